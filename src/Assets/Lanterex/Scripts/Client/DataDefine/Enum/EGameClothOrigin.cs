@@ -1,0 +1,18 @@
+/*
+ * 服饰获取来源
+ * 
+ */
+public enum EGameClothOrigin
+{
+	ECLOTH_ORIGIN_DEFAULT		= 0,	//默认身上穿的
+	ECLOTH_ORIGIN_MAKER			= 1,	//展馆制作
+	ECLOTH_ORIGIN_DEPOTBUY		= 2,	//服饰仓库买
+	ECLOTH_ORIGIN_HEART			= 3,	//猜心
+	ECLOTH_ORIGIN_MONTHATTEND	= 4,	//月初登陆
+	ECLOTH_ORIGIN_LUCKYROUL		= 5,	//幸运转盘摇出
+	ECLOTH_ORIGIN_MIZHIWU		= 6,	//加奖之物
+	ECLOTH_ORIGIN_MENGZHIWU		= 7,	//梦之物
+	ECLOTH_ORIGIN_HUANZHIWU		= 8,	//幻之物
+	ECLOTH_ORIGIN_BEAUTYGROUP	= 9,	//萝莉天团领取
+	ECLOTH_ORIGIN_EXHCANGE		= 10,	//兑换所领取
+}

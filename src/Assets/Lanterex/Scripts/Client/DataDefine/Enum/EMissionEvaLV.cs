@@ -1,0 +1,13 @@
+public enum EMissionEvaLV
+{
+	EMISSIONEVA_LV_NONE	=0,	//无级别
+	EMISSIONEVA_LV_F	=1,		//F级别服饰
+	EMISSIONEVA_LV_C	=2,	//C级别服饰
+	EMISSIONEVA_LV_B	=3,	//B级别服饰
+	EMISSIONEVA_LV_A	=4,	//A级别服饰
+	EMISSIONEVA_LV_S	=5,	//S级别服饰
+	EMISSIONEVA_LV_SS	=6,	//SS级别服饰
+	EMISSIONEVA_LV_SSS	=7,	//SSS级别服饰
+
+	EMISSIONEVA_LV_AUTOMAX
+}

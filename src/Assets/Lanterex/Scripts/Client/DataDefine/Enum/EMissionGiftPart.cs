@@ -1,0 +1,14 @@
+/*
+ * 发放大礼包类型--五部曲/六部曲
+ * 部分基本相同，只是1对1/1对2/1对3的区别
+ */
+public enum EMissionGiftPart
+{
+	EMISSIONGIFT_PART_HAIR = 1,	//发饰
+	EMISSIONGIFT_PART_SHOOES,	//鞋子
+	EMISSIONGIFT_PART_SOCKS,	//袜子
+	EMISSIONGIFT_PART_PANTS,	//裤装
+	EMISSIONGIFT_PART_CLOTH,	//裙装
+	EMISSIONGIFT_PART_ACCESS,	//配饰
+	EMISSIONGIFT_PART_MAX
+}

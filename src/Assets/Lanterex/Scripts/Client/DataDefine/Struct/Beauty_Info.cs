@@ -1,0 +1,6 @@
+public struct Beauty_Info
+{
+    public int nType;
+    public int nID;
+    public string strName;
+};

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct CameraLookAt
+{
+    public Vector3 v0;
+    public Vector3 v1;
+};

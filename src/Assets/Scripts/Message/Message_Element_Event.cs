@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Message_Element_Event : MonoBehaviour
+{
+    public GameObject m_Root = null;
+    GameObject m_UI = null;
+
+    void OnClick()
+    {
+        m_Root.SendMessage("SelectOne", SendMessageOptions.DontRequireReceiver);
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        if (null == m_UI)
+        {
+            m_UI = GameObject.FindWithTag("UI");
+        }
+    }
+
+    void OnPress(bool isDown)
+    {
+        if (null == m_UI)
+        {
+            m_UI = GameObject.FindWithTag("UI");
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Aide_Close : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AttireMagicToClothingList : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

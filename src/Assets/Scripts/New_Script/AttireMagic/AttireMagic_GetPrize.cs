@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AttireMagic_GetPrize : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AttireMagic_ToMagic : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class BeautyEnterClose : MonoBehaviour 
+{
+	void OnClick()
+	{
+		
+		
+		
+		
+	}
+}

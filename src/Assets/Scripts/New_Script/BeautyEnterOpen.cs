@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BeautyEnterOpen : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BeautyLeaveClose : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

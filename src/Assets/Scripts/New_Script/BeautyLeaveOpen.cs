@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BeautyLeaveOpen : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

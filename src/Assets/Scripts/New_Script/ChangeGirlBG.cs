@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChangeGirlBG : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseAttireMagicWindow : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CloseCoverWindow : MonoBehaviour 
+{
+	void OnPress( bool isDown )
+	{
+		if (isDown)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CloseMaterialEncourage : MonoBehaviour 
+{
+	void OnClick()
+	{
+		
+		
+		
+	}
+}

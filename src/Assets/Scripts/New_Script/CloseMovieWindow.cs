@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseMovieWindow : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

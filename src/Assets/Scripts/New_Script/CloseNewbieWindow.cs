@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseNewbieWindow : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

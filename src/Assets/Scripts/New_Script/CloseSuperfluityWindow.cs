@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CloseSuperfluityWindow : MonoBehaviour 
+{
+	void OnPress( bool isDown )
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FriendWindow_Close : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FriendWindow_Open : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

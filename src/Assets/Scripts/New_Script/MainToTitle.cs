@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MainToTitle : MonoBehaviour 
+{
+	void OnClick()
+	{
+		
+		
+		
+		
+	}
+	
+}

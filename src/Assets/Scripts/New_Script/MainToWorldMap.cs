@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainToWorldMap : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MatchEntry_Close : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

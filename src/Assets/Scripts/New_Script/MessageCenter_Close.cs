@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MessageCenter_Close : MonoBehaviour 
+{
+	void OnClick()
+	{
+	}
+}

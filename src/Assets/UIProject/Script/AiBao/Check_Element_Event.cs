@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Check_Element_Event : MonoBehaviour
+{
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class FirstChargeFlag : MonoBehaviour {
+
+    public GameObject m_Sign_Obj;
+
+	// Use this for initialization
+    void OnEnable()
+    {
+        if (PlayerHelper.InStance().mLadiesWealFlag.Contains(8000))
+        {
+            m_Sign_Obj.SetActive(false);
+        }
+        else
+        { 
+            m_Sign_Obj.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MovieWindow : MonoBehaviour
+{
+    public MovieWindow()
+    {
+    }
+}

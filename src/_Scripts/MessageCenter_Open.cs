@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MessageCenter_Open : MonoBehaviour {
+
+	void OnClick()
+	{
+
+	}
+
+}

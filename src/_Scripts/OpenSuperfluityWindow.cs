@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OpenSuperfluityWindow : MonoBehaviour {
+
+	void OnClick()
+	{
+	
+	}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OtherPlayerAide_Close : MonoBehaviour {
+
+	void OnClick()
+	{
+
+	}
+
+}

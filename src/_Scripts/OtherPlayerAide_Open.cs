@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OtherPlayerAide_Open : MonoBehaviour {
+
+	void OnPress(bool isDown)
+	{
+
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PrizeCenter_Close : MonoBehaviour {
+
+	void OnClick()
+	{
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PrizeCenter_Open : MonoBehaviour {
+
+	void OnClick()
+	{
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WorldMapToLotteryWindow : MonoBehaviour {
+	
+	void OnClick()
+	{
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+public class InviteCodeWindow_Close : MonoBehaviour {
+	void OnClick()
+	{
+		SendMessageUpwards("OpenWindow", 0, SendMessageOptions.DontRequireReceiver);
+	}
+}

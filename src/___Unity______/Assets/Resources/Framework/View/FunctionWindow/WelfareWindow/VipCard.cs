@@ -1,0 +1,5 @@
+using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+public class VipCard : MonoBehaviour {
+}
