@@ -1,4 +1,4 @@
-using Foundation;
+using static Foundation;
 
 public class UpdateMonitor : Foundation.IMonitor
 {

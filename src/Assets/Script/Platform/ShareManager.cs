@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using Holoville.HOTween;
 using System.IO;
-using CustomLitJson;
 
 
 public class ShareManager : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LuaInterface;
 using Newtonsoft.Json.Linq;
 
 public class Mark_GetPrize : MonoBehaviour {

@@ -1,8 +1,7 @@
-using WeekTaxisWindow;
+using static WeekTaxisWindow;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 
 public class MatchUserList_Day : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 using Newtonsoft.Json.Linq;
 
 public class MaterialInfo : MonoBehaviour {

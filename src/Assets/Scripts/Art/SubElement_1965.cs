@@ -1,5 +1,4 @@
 using UnityEngine;
-using LuaInterface;
 
 public class MapSwitch_Element_Event : MonoBehaviour {
 

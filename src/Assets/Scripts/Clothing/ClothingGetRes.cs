@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using SystemMessage;
 using Object = UnityEngine.Object;
 
 public class ClothingGetRes : MonoBehaviour {

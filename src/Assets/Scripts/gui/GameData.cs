@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
-using cmd;
 using UnityEngine;
 
 public class GameData : MonoBehaviour {

@@ -1,4 +1,3 @@
-using Otaku.Data;
 
 public struct AvtData //服饰拥有值
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
-using SampleClassLibrary;
 
 public class MissionHelper : Singleton<MissionHelper> {
 	private Dictionary<int, MissionTle> mMissionTles;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using SerializeJson;
-using SimpleJSON;
 using Newtonsoft.Json.Linq;
 
 public class MissionLottoHelper : Singleton<MissionLottoHelper>

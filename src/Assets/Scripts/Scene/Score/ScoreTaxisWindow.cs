@@ -2,7 +2,6 @@ using UnityEngine;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using CSProtocol;
 
 public class ScoreTaxisWindow : MonoBehaviour
 {

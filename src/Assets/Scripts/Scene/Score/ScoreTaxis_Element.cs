@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 
 public class ScoreTaxis_Element : MonoBehaviour {
 

@@ -3,9 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;  
 using UnityEngine;
-using LitJson;
 using System.Security.Cryptography;  
-using Foundation;
+using static Foundation;
 using Newtonsoft.Json.Linq;
 
 public class DownLoadWindow : MonoBehaviour

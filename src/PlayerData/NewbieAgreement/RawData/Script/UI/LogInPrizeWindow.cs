@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SdkForCS;
 using Newtonsoft.Json.Linq;
 
 public class LogInPrizeWindow : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SdkForCS;
 
 public class MapSwitch_Element : MonoBehaviour {
 

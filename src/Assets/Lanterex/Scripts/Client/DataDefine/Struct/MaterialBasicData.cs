@@ -1,4 +1,3 @@
-using Otaku.Data;
 
 public struct MaterialBasicData
 {
