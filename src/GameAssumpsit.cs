@@ -272,6 +272,7 @@ public class CSAskStoreContent : GameAssumpsit {
 public class SCRetStoreContent : GameAssumpsit {
     public int result = 2;
     public System.Collections.Generic.List<LadiesStoreGoods> ltGoods = new System.Collections.Generic.List<LadiesStoreGoods>();
+    public System.Collections.Generic.List<RMBGoodsCtx> ltPay = new System.Collections.Generic.List<RMBGoodsCtx>();
     
     public SCRetStoreContent () {
         op = 3201;

@@ -82,6 +82,7 @@ namespace UnityEngine
         public static void Log(object message) { output?.Invoke(Convert.ToString(message)); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Log(message); }
+        public static void LogWarning(object message, Object context) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void LogError(object message, Object context) { Log(message); }
         public static void LogException(Exception ex) { Log(ex); }
@@ -157,7 +158,7 @@ namespace UnityEngine
     /// <summary>Assets by path; the host hands in how a path becomes an asset (prefabs, text).</summary>
     public static class Resources
     {
-        public static Func<string, Type, Object> loader;
+        public static Func<string, Type, Object> loader = Prefabs.Load;
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type) { return loader?.Invoke(path, type); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -77,3 +77,16 @@ public class UIEventListener : MonoBehaviour
         return go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
     }
 }
+
+/// <summary>NGUI's button message: a tap sends the named message to the target (with no target, up to the window).</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (target != null) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+        else SendMessageUpwards(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}

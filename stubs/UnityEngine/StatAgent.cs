@@ -21,6 +21,7 @@ public static class StatAgent
     }
 
     public static void onEvent(string eventId) { Record("onEvent", eventId); }
+    public static void onEvent(string eventId, string label, int value) { Record("onEvent", eventId, label, value); }
     public static void EntryScene(string scene) { Record("EntryScene", scene); }
     public static void QuitScene(string scene) { Record("QuitScene", scene); }
     public static void startLevel(string level) { Record("startLevel", level); }

@@ -19,7 +19,16 @@ namespace UnityEngine
         public float progress { get { return isDone ? 1f : 0f; } }
         public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
-        public AssetBundle assetBundle { get { return error == null && bytes != null ? new AssetBundle { name = url, mainAsset = new GameObject(Path.GetFileName(url), true) } : null; } }
+        /// <summary>An asset bundle: art is a blank placeholder; a bundle with a line in the prefab table (a chapter map) is built from it.</summary>
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (error != null || bytes == null) return null;
+                string name = Path.GetFileNameWithoutExtension(url);
+                return new AssetBundle { name = name, mainAsset = Prefabs.Table.ContainsKey(name) ? Prefabs.Load(name, typeof(GameObject)) : new GameObject(name, true) };
+            }
+        }
         public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, (byte[])null) { }
@@ -27,7 +36,17 @@ namespace UnityEngine
         public WWW(string url, byte[] postData)
         {
             this.url = url;
+            lock (pending) pending.Add(this);
             Task.Run(() => Fetch(url, postData));
+        }
+
+        static readonly List<WWW> pending = new List<WWW>();
+        /// <summary>Waits (in real time, up to the given limit) for the requests in flight, so that the simulated
+        /// clock does not run ahead of the network: a frame sees a request done as soon as its answer is in.</summary>
+        internal static void AwaitPending(int millis)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(millis);
+            while (DateTime.UtcNow < until) { lock (pending) { if (pending.Count == 0) return; } System.Threading.Thread.Sleep(2); }
         }
 
         /// <summary>Where a request goes: another host is mapped to the UNITY_SERVER setting.</summary>
@@ -46,7 +65,12 @@ namespace UnityEngine
         {
             try
             {
-                if (target.StartsWith("file://")) bytes = File.ReadAllBytes(target.Substring(7));
+                if (target.StartsWith("file://"))
+                {
+                    string file = target.Substring(7);
+                    // an art bundle that the project does not ship is a blank placeholder
+                    bytes = File.Exists(file) || !file.EndsWith(".unity3d") ? File.ReadAllBytes(file) : new byte[0];
+                }
                 else if (!target.StartsWith("http")) throw new IOException("unsupported url " + target);
                 else
                 {
@@ -59,6 +83,7 @@ namespace UnityEngine
             }
             catch (Exception ex) { error = ex.Message; }
             isDone = true;
+            lock (pending) pending.Remove(this);
         }
 
         public void Dispose() { }

@@ -402,7 +402,7 @@ public class EnlivenMonitor : Singleton<EnlivenMonitor>{
     //完成一次评分大于等于5的急速任务
     public void OnActionMissionSEva(int param, int val)
     {
-        if (Common.MissionEvaLvByScore(val) < EMissionEvalute.eMissionEvaluteFive)
+        if (Common.MissionEvaLvByScore(val) < EMissionEvaLV.EMISSIONEVA_LV_S)
         {
             return;
         }
@@ -593,6 +593,7 @@ class HeartArenaHelper : Singleton<HeartArenaHelper>{
         mTicketType     = int.Parse(resp["type"].ToString());
         mTicketCost     = int.Parse(resp["cost"].ToString());
         mFreeCount      = int.Parse(resp["freeCount"].ToString());
+        CommonData.bGet1v1TicketInfo = true;
     }
     //请求心跳赛门票信息
     public void OnAskHeartMatchTicketInfo(System.Action<JObject>cb)
@@ -968,7 +969,7 @@ public class InvestContentHelper : Singleton<InvestContentHelper>{
 }
 
 //语言管理
-public class LanguageHelper : Singleton<LanguageHelper> {
+public partial class LanguageHelper : Singleton<LanguageHelper> {
 
     SystemLanguage nLangeuageConfig     = SystemLanguage.Chinese;
     string strLangColName               = "CH";

@@ -31,7 +31,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.HAIR)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.HAIRFRONT)
                     {
                         AttireInst[] ainst2 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num2 = 0;
@@ -53,7 +53,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNDRESS:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.GARTER)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.DRESS)
                     {
                         AttireInst[] ainst3 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num3 = 0;
@@ -75,7 +75,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNOVERCOAT:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.DRESS)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.OVERCOAT)
                     {
                         AttireInst[] ainst4 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num4 = 0;
@@ -97,7 +97,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNCLOTH:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.TOP)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.CLOTH)
                     {
                         AttireInst[] ainst5 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num5 = 0;
@@ -119,7 +119,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNPANTS:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.TROUSER)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.PANTS)
                     {
                         AttireInst[] ainst6 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num6 = 0;
@@ -163,7 +163,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNSHOOES:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.FOOT)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.SHOOES)
                     {
                         AttireInst[] ainst = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num = 0;
@@ -185,9 +185,9 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNACCESS:
                 {
                     AttireTle avtTle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    if (avtTle.nPart == (int)AttireTle.EAvtPart.NECKLACE || avtTle.nPart == (int)AttireTle.EAvtPart.EARRING || avtTle.nPart == (int)AttireTle.EAvtPart.RING
-                        || avtTle.nPart == (int)AttireTle.EAvtPart.FASTEN || avtTle.nPart == (int)AttireTle.EAvtPart.GLASS || avtTle.nPart == (int)AttireTle.EAvtPart.GLOVE
-                        || avtTle.nPart == (int)AttireTle.EAvtPart.HAT || avtTle.nPart == (int)AttireTle.EAvtPart.BAG)
+                    if (avtTle.nPart == (int)AttireTle.EAvtPart.NECKLACE || avtTle.nPart == (int)AttireTle.EAvtPart.EARRINGS || avtTle.nPart == (int)AttireTle.EAvtPart.BRACELET
+                        || avtTle.nPart == (int)AttireTle.EAvtPart.WAISTDEC || avtTle.nPart == (int)AttireTle.EAvtPart.HEADDRESS || avtTle.nPart == (int)AttireTle.EAvtPart.ANKLET
+                        || avtTle.nPart == (int)AttireTle.EAvtPart.HEADDRESS || avtTle.nPart == (int)AttireTle.EAvtPart.BAG)
                     {
                         AttireInst[] ainst8 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
                         int num8 = 0;
@@ -242,7 +242,7 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_MATERIAL_OWNGOLDMATERIAL:
                 {
                     MaterialTle materialTle = Singleton<MaterialTleHelper>.InStance().FindMaterialTle(param);
-                    if (materialTle.nLev == (int)MaterialTle.EMtrlLev.PUREGOLD)
+                    if (materialTle.nLev == (int)EMaterialLv.EMaterial_LV_Gold)
                     {
                         nProgress += val;
                     }

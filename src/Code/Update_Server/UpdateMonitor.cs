@@ -8,7 +8,7 @@ public class UpdateMonitor : Foundation.IMonitor
 
     public void NotifyStatus(EComponentType type, EErrorCode code, int param)
     {
-        if (EErrorCode.ERROR_SUCCESS == code)
+        if (EErrorCode.EERROR_CODE_OK == code)
         {
             switch (type)
             {

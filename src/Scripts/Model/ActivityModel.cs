@@ -238,6 +238,9 @@ public class SCRetValentineInit : GameAssumpsit
     }
     public List<ValentinePrize> prizes = new List<ValentinePrize>();
     public List<int> rec = new List<int>();
+    public int pay;
+    public List<ValentinePayGift> gifts = new List<ValentinePayGift>();
+    public List<int> his = new List<int>();
 }
 public class CSAskValentineExchange : GameAssumpsit
 {

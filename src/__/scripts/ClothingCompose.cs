@@ -268,7 +268,7 @@ public class ClothingCompose : MonoBehaviour
                 {
                     int num = (int)resp["cloth"];
                     ItemDesc desc = new ItemDesc();
-                    desc.type = ItemDesc.Type.CLOTH;
+                    desc.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                     desc.FillParam(num, 1);
                     GameData.ShowItemGet(desc);
                 }

@@ -70,7 +70,7 @@ public class ShareManager : MonoBehaviour
                 if (addGem > 0)
                 {
                     ItemDesc it = new ItemDesc();
-                    it.type = (int)EUObjType.EUOBJ_TYPE_GEM;
+                    it.type = (int)EGameItemType.EITEM_TYPE_GEM;
                     it.FillParam(addGem, 0);
                     GameData.ShowItemGet(it);
                 }
@@ -679,7 +679,7 @@ public class ShareManager : MonoBehaviour
                     ItemDesc it = new ItemDesc();
                     it.type = (int)jarry[idx]["type"];
                     it.param = (int)jarry[idx]["param"];
-                    if (it.type != (int)EUObjType.EUOBJ_TYPE_GEM)
+                    if (it.type != (int)EGameItemType.EITEM_TYPE_GEM)
                     {
                         Singleton<PlayerHelper>.InStance().AddItem(it);
                     }

@@ -674,7 +674,7 @@ public class ScoreWindow : MonoBehaviour
 	{
 		Base.GetInit().DeleteWindow("Panel-MissionScore");
 		Base.GetInit().GetWindow("Panel-DepotWindow").SetActive(true);
-		Base.GetInit().GetWindow("Panel-DepotWindow").SendMessage("SetSource",DepotWindow.MORemodeling.RemodelingBeta,SendMessageOptions.DontRequireReceiver);
+		Base.GetInit().GetWindow("Panel-DepotWindow").SendMessage("SetSource",2,SendMessageOptions.DontRequireReceiver);
 		Base.GetInit().GetWindow("Panel-DepotWindow").SendMessage("Reset",AttireTle.EAvtPart.AVTMAX,SendMessageOptions.DontRequireReceiver);
 	}
 

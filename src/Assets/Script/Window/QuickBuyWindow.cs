@@ -120,7 +120,7 @@ public class QuickBuyWindow : MonoBehaviour
                      Singleton<PlayerHelper>.InStance().SetMoney(nGold);
 
                      ItemDesc itemDesc = new ItemDesc();
-                     itemDesc.type = (Int32)EItemType.EITEM_TYPE_MONEY;
+                     itemDesc.type = (Int32)EGameItemType.EITEM_TYPE_MONEY;
                      itemDesc.FillParam(nNum, 0);
                      GameData.ShowItemGet(itemDesc);
 
@@ -160,7 +160,7 @@ public class QuickBuyWindow : MonoBehaviour
                      Singleton<PlayerHelper>.InStance().SetPower(nPower);
 
                      ItemDesc itemDesc = new ItemDesc();
-                     itemDesc.type = (Int32)EItemType.EITEM_TYPE_POWER;
+                     itemDesc.type = (Int32)EGameItemType.EITEM_TYPE_POWER;
                      itemDesc.FillParam(nNum, 0);
                      GameData.ShowItemGet(itemDesc);
 

@@ -122,7 +122,7 @@ public class ItemSelect_Element : MonoBehaviour
         }
         else
         {
-            m_RootObj.DeleteOne(m_TleData.nItemID);
+            m_RootObj.DeleteOne(m_TleData.nItemID, 1);
         }
 
         RefreshUI();

@@ -17,7 +17,7 @@ public class Mark_GetPrize : MonoBehaviour {
             if (nRet == (int)CSResult.SUCCESS)
             {
                 ItemDesc money = new ItemDesc();
-                money.type = (int)ClothType.Money;
+                money.type = (int)EGameItemType.EITEM_TYPE_MONEY;
                 money.FillParam(nPrize, 0);
                 Singleton<PlayerHelper>.InStance().AddItem(money);
                 GameData.ShowItemGet(money);

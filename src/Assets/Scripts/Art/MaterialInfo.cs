@@ -263,7 +263,7 @@ public class MaterialInfo : MonoBehaviour {
                 }
 
                 ItemDesc desc = new ItemDesc();
-                desc.type = (int)ClothType.Material;
+                desc.type = (int)EGameItemType.EITEM_TYPE_MATERIAL;
                 desc.FillParam(nDst, 1);
                 GameData.ShowItemGet(desc);
                 this.gameObject.SendMessage("ScaleEnd", SendMessageOptions.DontRequireReceiver);

@@ -39,12 +39,12 @@ public class OneVsOne_PrizeTip : MonoBehaviour
                     int cloth = (int)resp["cloth"];
 
                     ItemDesc item = new ItemDesc();
-                    item.type = (int)ItemDesc.ITEM_TYPE.ITEM_GEM;
+                    item.type = (int)EGameItemType.EITEM_TYPE_GEM;
                     item.FillParam(gems, 0);
                     GameData.ShowItemGet(item);
 
                     ItemDesc desc = new ItemDesc();
-                    desc.type = (int)ItemDesc.ITEM_TYPE.ITEM_CLOTHING;
+                    desc.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                     desc.FillParam(cloth, 1);
                     GameData.ShowItemGet(desc);
 

@@ -163,11 +163,11 @@ public class PayGemWindow : MonoBehaviour
 		{
 			m_VipPresent.SetActive(true);
 			m_PresentLv.GetComponent<UISprite>().spriteName = string.Format("{0}", m_CurVipPresent.vip);
-			if (m_CurVipPresent.currency == (int)EPLAYER_GIFT_TYPE.Gold)
+			if (m_CurVipPresent.currency == (int)ELadiesStoreCostCurrency.ESTORECOST_GOLD)
 			{
 				m_Icon_Gold.SetActive(true);
 			}
-			else if (m_CurVipPresent.currency == (int)EPLAYER_GIFT_TYPE.Gem)
+			else if (m_CurVipPresent.currency == (int)ELadiesStoreCostCurrency.ESTORECOST_GEM)
 			{
 				m_Icon_Gem.SetActive(true);
 			}
@@ -264,7 +264,7 @@ public class PayGemWindow : MonoBehaviour
 		{
 			nPrice = m_CurVipPresent.price;
 		}
-		if (m_CurVipPresent.currency == (int)EPLAYER_GIFT_TYPE.Gold)
+		if (m_CurVipPresent.currency == (int)ELadiesStoreCostCurrency.ESTORECOST_GOLD)
 		{
 			if (Singleton<PlayerHelper>.InStance().GetMoney() < nPrice)
 			{
@@ -274,7 +274,7 @@ public class PayGemWindow : MonoBehaviour
 
 			}
 		}
-		else if (m_CurVipPresent.currency == (int)EPLAYER_GIFT_TYPE.Gem)
+		else if (m_CurVipPresent.currency == (int)ELadiesStoreCostCurrency.ESTORECOST_GEM)
 		{
 			if (Singleton<PlayerHelper>.InStance().GetGem() < nPrice)
 			{

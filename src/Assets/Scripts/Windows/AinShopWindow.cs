@@ -289,7 +289,7 @@ public class AinShopWindow : MonoBehaviour
 				int nSupergold = int.Parse(resp["sgold"].ToString());
 				
 				ItemDesc itemDesc = new ItemDesc();
-				itemDesc.type = (int)EngineDefine.eGainItemType.GOLD;
+				itemDesc.type = (int)EGameItemType.EITEM_TYPE_MONEY;
 				itemDesc.FillParam(nSupergold,0);
 			    GameData.ShowItemGet(itemDesc);
 				

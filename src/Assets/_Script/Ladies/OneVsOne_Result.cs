@@ -90,7 +90,7 @@ public class OneVsOne_Result : MonoBehaviour
 				if (m_Data.money > 0)
 				{
 					ItemDesc objItem = new ItemDesc();
-					objItem.type = (int)EItemType.Gold;
+					objItem.type = (int)EGameItemType.EITEM_TYPE_MONEY;
 					objItem.FillParam(m_Data.money, 0);
 					GameData.ShowItemGet(objItem);
 				}
@@ -128,12 +128,12 @@ public class OneVsOne_Result : MonoBehaviour
 
 						// 奖励显示
 						ItemDesc objGems = new ItemDesc();
-						objGems.type = (int)EItemType.Gem;
+						objGems.type = (int)EGameItemType.EITEM_TYPE_GEM;
 						objGems.FillParam(nGems, 0);
 						GameData.ShowItemGet(objGems);
 
 						ItemDesc objCloth = new ItemDesc();
-						objCloth.type = (int)EItemType.HeartCloth;
+						objCloth.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
 						objCloth.FillParam(nCloth, 1);
 						GameData.ShowItemGet(objCloth);
 

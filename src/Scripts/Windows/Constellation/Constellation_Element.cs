@@ -113,7 +113,7 @@ public class Constellation_Element : MonoBehaviour
                 int nCloth = int.Parse(resp["cloth"].ToString());
 
                 ItemDesc item_add = new ItemDesc();
-                item_add.type = (int)EItemType.EIT_Cloth;
+                item_add.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                 item_add.FillParam(nCloth, 1);
                 GameData.ShowItemGet(item_add);
 

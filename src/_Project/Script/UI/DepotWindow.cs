@@ -945,7 +945,7 @@ public class DepotWindow : MonoBehaviour
                                 m_vipID = 0;
                             }
                             ItemDesc kItem = new ItemDesc();
-                            kItem.type = (int)ItemType.Cloth;
+                            kItem.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                             kItem.FillParam(ClothID, 1);
                             GameData.ShowItemGet(kItem);
 
@@ -980,7 +980,7 @@ public class DepotWindow : MonoBehaviour
                             int ClothID = (int)resp["cloth"];
                            
                             ItemDesc kItem = new ItemDesc();
-                            kItem.type = (int)ItemType.Cloth;
+                            kItem.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                             kItem.FillParam(ClothID, 1);
                             GameData.ShowItemGet(kItem);
 

@@ -61,7 +61,7 @@ public class CheckWindow : MonoBehaviour
             if (nRes == (int)eServerError.kFind)
             {
                 ItemDesc intoDepotItem = new ItemDesc();
-                intoDepotItem.type = (int)eServerType.online;
+                intoDepotItem.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                 intoDepotItem.FillParam(nItemID, 1);
                 DownloadManager.GetInit().UnLoadTexture(nItemID);
                 GameData.ShowItemGet(intoDepotItem);

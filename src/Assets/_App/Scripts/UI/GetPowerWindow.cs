@@ -60,7 +60,7 @@ public class GetPowerWindow : MonoBehaviour
                 if(nIncreasePower > 0)
                 {
                     ItemDesc curItemDesc = new ItemDesc();
-                    curItemDesc.type = (int)(EItemType.Power);
+                    curItemDesc.type = (int)(EGameItemType.EITEM_TYPE_POWER);
                     curItemDesc.FillParam(nIncreasePower, 0);
                     GameData.ShowItemGet(curItemDesc);
                 }

@@ -144,7 +144,7 @@ public class GuoGuan_Element : MonoBehaviour
                 if(nClothID > 0)
                 {
                     ItemDesc curItemDesc = new ItemDesc();
-                    curItemDesc.type = (int)(EItemType.Equipment);
+                    curItemDesc.type = (int)(EGameItemType.EITEM_TYPE_ATTIRE);
                     curItemDesc.FillParam(nClothID, 1);
                     GameData.ShowItemGet(curItemDesc);
                 }

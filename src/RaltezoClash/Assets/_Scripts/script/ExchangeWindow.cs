@@ -155,14 +155,14 @@ public class ExchangeWindow : MonoBehaviour
                     {
                         int nStars = (int)resp["stars"];
                         ItemDesc itemDesc = new ItemDesc();
-                        itemDesc.type = (int)RES_TYPE.RES_STAR;
+                        itemDesc.type = (int)EGameItemType.EITEM_TYPE_MATERIAL;
                         itemDesc.FillParam(76, nStars);
                         GameData.ShowItemGet(itemDesc);
 
                         for (int i = 0; i < Singleton<DailyExchangeHelper>.InStance().mExchangeTheme.Count; i++)
                         {
                             ItemDesc attireItemDesc = new ItemDesc();
-                            attireItemDesc.type = (int)RES_TYPE.RES_ATTIRE;
+                            attireItemDesc.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                             attireItemDesc.FillParam(Singleton<DailyExchangeHelper>.InStance().mExchangeTheme[i], 1);
                             GameData.ShowItemGet(attireItemDesc);
                         }

@@ -448,11 +448,11 @@ public class DownLoadWindow : MonoBehaviour
         UnityHttpHelper.InStance().Post(Ask_Av, 10000, (JObject resp) =>
             {
                 int result = (int)resp["result"];
-                if (result == (int)Foundation.EErrorCode.FAILE) //通讯失败弹出提示框
+                if (result == (int)Notice.ENotice_Failed) //通讯失败弹出提示框
                 {
                     CueWindow.GetInit().Open("通讯失败,是否重试?", E_CueType.TwoButton, OK_Event, Cancle_Event);
                 }
-                else if (result == (int)Foundation.EErrorCode.GAME_SERVERLOSE)
+                else if (result == (int)Notice.ENotice_Server_Maintaining)
                 {
                     CueWindow.GetInit().Open("服务器维护中......", E_CueType.OneButton, Cancle_Event);
                 }
@@ -475,11 +475,11 @@ public class DownLoadWindow : MonoBehaviour
                         CueWindow.GetInit().Open("服务器维护中......", E_CueType.OneButton, Cancle_Event);
                         return;
                     }
-                    if (result == (int)Foundation.EErrorCode.GAME_RESUPDATE)
+                    if (result == (int)Notice.ENotice_Game_ResUpdate)
                     {
                         StartCoroutine(StartUpdate(Ask_Av.resource, ServerInfo.GetInit().m_ResServer, ServerInfo.GetInit().m_ResMd5)); //启动更新程序
                     }
-                    else if (result == (int)Foundation.EErrorCode.GAME_NEW)
+                    else if (result == (int)Notice.ENotice_err_msg_ver)
                     {
                         if (strType == "url")
                         {
@@ -515,7 +515,7 @@ public class DownLoadWindow : MonoBehaviour
             // 申请宣传公告返回结果
             int result = (int)resp["result"];
             Debug.Log("申请游戏公告：" + result);
-            if (result == (int)Foundation.EErrorCode.SUCCESS)
+            if (result == (int)Notice.ENotice_OK)
             {
                 List<LadiesAnnouncement> gameann = new List<LadiesAnnouncement>();
                 JArray ctx = JArray.Parse(resp["ctx"].ToString());

@@ -55,7 +55,7 @@ public class OrderConfirm : MonoBehaviour
                 if (gold > 0)
                 {
                     ItemDesc item = new ItemDesc();
-                    item.type = (int)SellHelper.ESDetail.SD_ShopMoney;
+                    item.type = (int)EGameItemType.EITEM_TYPE_MONEY;
                     item.FillParam(gold, 0);
                     GameData.ShowItemGet(item);
                 }

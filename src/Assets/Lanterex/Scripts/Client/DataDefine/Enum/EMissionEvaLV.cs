@@ -8,6 +8,7 @@ public enum EMissionEvaLV
 	EMISSIONEVA_LV_S	=5,	//S级别服饰
 	EMISSIONEVA_LV_SS	=6,	//SS级别服饰
 	EMISSIONEVA_LV_SSS	=7,	//SSS级别服饰
+	EMISSIONEVA_LV_SSS_2	=8,	//SSS+级别服饰
 
 	EMISSIONEVA_LV_AUTOMAX
 }

@@ -101,7 +101,7 @@ public class NewYear_Cracker : MonoBehaviour
                 int nTotal = int.Parse(resp["total"].ToString());
 
                 ItemDesc itemDesc = new ItemDesc();
-                itemDesc.type = (int)E_ItemDesc_Type.ItemDesc_Item;
+                itemDesc.type = (int)EGameItemType.EITEM_TYPE_MATERIAL;
                 itemDesc.FillParam(iItemID, nCount);
                 GameData.ShowItemGet(itemDesc);
 
@@ -129,7 +129,7 @@ public class NewYear_Cracker : MonoBehaviour
                 }
                 else {
                     ItemDesc itemDesc = new ItemDesc();
-                    itemDesc.type = (int)E_ItemDesc_Type.ItemDesc_Item;
+                    itemDesc.type = (int)EGameItemType.EITEM_TYPE_MATERIAL;
                     itemDesc.FillParam(iItemID, nCount);
                     GameData.ShowItemGet(itemDesc);
                 }

@@ -83,7 +83,7 @@ public class NewYear_Suit_Element : MonoBehaviour
                 int nPrizeID = int.Parse(resp["prizeid"].ToString());
                 
                 ItemDesc itemDesc = new ItemDesc();
-                itemDesc.type = (int)E_ItemDesc_Type.ItemDesc_Cloth;
+                itemDesc.type = (int)EGameItemType.EITEM_TYPE_ATTIRE;
                 itemDesc.FillParam(nPrizeID, 1);
                 GameData.ShowItemGet(itemDesc);
 

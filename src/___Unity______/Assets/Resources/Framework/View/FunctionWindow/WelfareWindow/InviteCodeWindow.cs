@@ -78,7 +78,7 @@ public class InviteCodeWindow : MonoBehaviour {
 				int goods = (int)resp["gems"];
 				PlayerHelper.InStance().SetGem(PlayerHelper.InStance().GetGem() + goods);
 				ItemDesc desc = new ItemDesc();
-				desc.type = (int)EGameItemType.ITEM_GEMS;
+				desc.type = (int)EGameItemType.EITEM_TYPE_GEM;
 				desc.FillParam(goods, 0);
 				GameData.ShowItemGet(desc);
 			}

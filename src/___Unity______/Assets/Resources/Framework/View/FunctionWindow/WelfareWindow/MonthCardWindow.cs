@@ -154,7 +154,7 @@ public class MonthCardWindow : MonoBehaviour {
 				int sum = (int)resp["sum"];
 				PlayerHelper.InStance().SetGem(sum);
 				ItemDesc desc = new ItemDesc();
-				desc.type = (int)EGameItemType.ITEM_GEMS;
+				desc.type = (int)EGameItemType.EITEM_TYPE_GEM;
 				desc.FillParam(goods, 0);
 				GameData.ShowItemGet(desc);
 				PlayerHelper.InStance().mVipReward = 1;
@@ -178,7 +178,7 @@ public class MonthCardWindow : MonoBehaviour {
 				int sum = (int)resp["sum"];
 				PlayerHelper.InStance().SetGem(sum);
 				ItemDesc desc = new ItemDesc();
-				desc.type = (int)EGameItemType.ITEM_GEMS;
+				desc.type = (int)EGameItemType.EITEM_TYPE_GEM;
 				desc.FillParam(goods, 0);
 				GameData.ShowItemGet(desc);
 				PlayerHelper.InStance().mMonth50Reward = 1;

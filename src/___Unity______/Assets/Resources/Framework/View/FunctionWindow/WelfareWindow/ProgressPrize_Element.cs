@@ -229,14 +229,14 @@ public class ProgressPrize_Element : MonoBehaviour {
 				if(nMoney > 0)
 				{
 					ItemDesc desc = new ItemDesc();
-					desc.type = (int)EGameItemType.ITEM_MONEY;
+					desc.type = (int)EGameItemType.EITEM_TYPE_MONEY;
 					desc.FillParam(nMoney, 0);
 					m_PrizeCache.Add(desc);
 				}
 				if(nGems > 0)
 				{
 					ItemDesc desc = new ItemDesc();
-					desc.type = (int)EGameItemType.ITEM_GEMS;
+					desc.type = (int)EGameItemType.EITEM_TYPE_GEM;
 					desc.FillParam(nGems, 0);
 					m_PrizeCache.Add(desc);
 				}

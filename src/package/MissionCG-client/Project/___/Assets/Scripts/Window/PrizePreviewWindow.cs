@@ -36,7 +36,7 @@ public class PrizePreviewWindow : MonoBehaviour
         {
             ItemDesc desc = new ItemDesc();
             desc.type = (int)EGameItemType.EITEM_TYPE_MATERIAL;
-            desc.FillParam(tle.materials[i]);
+            desc.FillParam(tle.materials[i], 1);
             list.Add(desc);
         }
 

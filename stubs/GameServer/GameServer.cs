@@ -1,0 +1,209 @@
+// The game server stand-in (not the game's server; a plain stand-in for runs and tests).
+// A small HTTP server on 127.0.0.1:
+//   GET  .../gpconfig.php, WebConfig.php (DownLoadWindow's configuration page) -> base64 of {"main_server": "http://127.0.0.1:PORT/"}
+//   other .php (the platform's session check): 403, platform sign-in refused (the guest login works)
+//   POST (the game protocol, as UnityHttpHelper sends it) body = Encrypt.EncryptDES({"sn":N,"op":OP,"data":{request}}, key)
+//        answer = Encrypt.EncryptDES(JSON of the SC* class whose op is OP + 1, key)
+//   Each answer has the SC class's fields (defaults), the request's fields where the names match, the player's
+//   record (kept in memory per uid for the run), world data from seed.json beside it, and "result": 2 (success).
+//   Login answers 7 (new player: give a name) until the player was created. Payments answer 1 (unpaid).
+//   Op 9901 (CSAskRequestAgain) re-sends a request; an already answered one gets the same answer again.
+// Start: dotnet run --project stubs/GameServer -- PORT [KEY]     (tests: new GameServer().Start(port); Stop())
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+public class GameServer
+{
+    const int Success = 2, NewPlayer = 7, Unpaid = 1;
+
+    class Player
+    {
+        public string uid, name = string.Empty;
+        public int gold, gem, power, powermax, vip, pos;
+        public SortedDictionary<int, int> clothes = new SortedDictionary<int, int>();
+        public SortedDictionary<int, int> materials = new SortedDictionary<int, int>();
+        public SortedDictionary<int, int> missions = new SortedDictionary<int, int>();
+    }
+
+    public string Keys = "KEY_HERE";
+    public int Port { get; private set; }
+    HttpListener listener;
+    Thread thread;
+    readonly object gate = new object();
+    readonly JObject seed;
+    readonly Dictionary<int, Type> answers = new Dictionary<int, Type>();
+    readonly HashSet<int> requests = new HashSet<int>();
+    readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
+    readonly Dictionary<long, (string request, string answer)> answered = new Dictionary<long, (string, string)>();
+    string session = string.Empty;      // the uid of the last login: requests without a uid are that player's
+    static readonly MethodInfo encrypt = typeof(GameAssumpsit).Assembly.GetType("Encrypt").GetMethod("EncryptDES");
+    static readonly MethodInfo decrypt = typeof(GameAssumpsit).Assembly.GetType("Encrypt").GetMethod("DecryptDES");
+
+    public GameServer()
+    {
+        seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        // the answers: every SC class of the game, by its op code
+        foreach (Type t in typeof(GameAssumpsit).Assembly.GetTypes())
+        {
+            if (!t.IsSubclassOf(typeof(GameAssumpsit)) || t.GetConstructor(Type.EmptyTypes) == null) continue;
+            int op;
+            try { op = ((GameAssumpsit)Activator.CreateInstance(t)).op; }
+            catch (TargetInvocationException) { continue; }
+            if (t.Name.StartsWith("CS")) requests.Add(op);
+            else if (t.Name.StartsWith("SC") && !answers.ContainsKey(op)) answers[op] = t;
+        }
+    }
+
+    public static void Main(string[] args)
+    {
+        var server = new GameServer();
+        if (args.Length > 1) server.Keys = args[1];
+        server.Start(args.Length > 0 ? int.Parse(args[0]) : 10866);
+        Console.WriteLine("game server stand-in on http://127.0.0.1:" + server.Port + "/ (Enter stops it)");
+        Console.ReadLine();
+        server.Stop();
+    }
+
+    public void Start(int port)
+    {
+        Port = port;
+        listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        listener.Start();
+        thread = new Thread(Serve) { IsBackground = true };
+        thread.Start();
+    }
+
+    public void Stop()
+    {
+        listener.Close();
+        thread.Join();
+    }
+
+    void Serve()
+    {
+        while (true)
+        {
+            HttpListenerContext ctx;
+            try { ctx = listener.GetContext(); }
+            catch (Exception) { return; }     // stopped
+            string text;
+            int status = 200;
+            try
+            {
+                string path = ctx.Request.Url.AbsolutePath;
+                if (path.EndsWith("config.php", StringComparison.OrdinalIgnoreCase))      // gpconfig.php, WebConfig.php
+                {
+                    var config = new JObject { ["main_server"] = "http://127.0.0.1:" + Port + "/" };
+                    text = Convert.ToBase64String(Encoding.UTF8.GetBytes(config.ToString(Formatting.None)));
+                }
+                else if (path.EndsWith(".php")) { status = 403; text = "sign-in refused"; }   // the platform's session check
+                else if (ctx.Request.HttpMethod == "POST")
+                {
+                    string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    lock (gate) text = Crypt(encrypt, Answer(JObject.Parse(Crypt(decrypt, body))).ToString(Formatting.None));
+                }
+                else { status = 404; text = "no such file"; }   // no resource files: art is a placeholder
+            }
+            catch (Exception ex) { status = 500; text = ex.Message; }
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            ctx.Response.StatusCode = status;
+            ctx.Response.ContentLength64 = bytes.Length;
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
+        }
+    }
+
+    string Crypt(MethodInfo m, string s) { return (string)m.Invoke(null, new object[] { s, Keys }); }
+
+    JObject Answer(JObject wire)
+    {
+        long sn = (long)wire["sn"];
+        var req = (JObject)wire["data"];
+        if ((int)wire["op"] == 9901)       // CSAskRequestAgain: paras is the request sent before
+        {
+            string paras = (string)req["paras"];
+            if (answered.TryGetValue(sn, out var done) && done.request == paras) return JObject.Parse(done.answer);
+            req = JObject.Parse(paras);
+        }
+        JObject resp = Handle(req);
+        answered[sn] = (req.ToString(Formatting.None), resp.ToString(Formatting.None));
+        return resp;
+    }
+
+    JObject Handle(JObject req)
+    {
+        int op = (int)req["op"] + 1;
+        while (requests.Contains(op) && !answers.ContainsKey(op)) op++;    // 2600 and 2601 are both answered by 2602
+        Type type = answers.TryGetValue(op, out Type t) ? t : null;
+        JObject resp = type != null ? JObject.FromObject(Activator.CreateInstance(type)) : new JObject { ["op"] = op };
+        string name = type != null ? type.Name : "SC" + op;
+
+        string uid = (string)(req["uid"] ?? req["askeruid"] ?? req["puid"]);
+        if (string.IsNullOrEmpty(uid)) uid = session;
+        if (!players.TryGetValue(uid, out Player p))
+        {
+            p = seed["player"].ToObject<Player>();
+            p.uid = uid;
+            players[uid] = p;
+        }
+
+        // what the player does
+        switch (name)
+        {
+            case "SCLoginResult": session = uid; break;
+            case "SCRetCreateLady": p.name = (string)req["name"]; break;
+            case "SCUpdateMissionScoreResult":
+                int mission = (int)req["mission"], score = (int)req["score"];
+                p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
+                break;
+            case "SCRetBuyDepotCloth":
+                int cloth = (int)req["cloth"];
+                p.clothes[cloth] = (p.clothes.TryGetValue(cloth, out int n) ? n : 0) + 1;
+                break;
+        }
+
+        // the request's own fields, the player's record, then the world's data
+        foreach (JProperty f in req.Properties())
+            if (f.Name != "op" && resp[f.Name] != null) resp[f.Name] = f.Value;
+        var record = JObject.FromObject(p);
+        foreach (string f in new[] { "name", "gold", "gem", "power", "powermax", "vip", "pos" })
+            if (resp[f] != null && req[f] == null) resp[f] = record[f];
+        if (seed["answers"][name] is JObject world)
+            foreach (JProperty f in world.Properties()) resp[f.Name] = f.Value.DeepClone();
+
+        resp["result"] = Success;
+        switch (name)
+        {
+            case "SCLoginResult": resp["result"] = p.name == string.Empty ? NewPlayer : Success; break;
+            case "SCRetClothDepotInitialize": resp["info"] = Assets(p.clothes); break;
+            case "SCRetMaterialDepotInitialize": resp["info"] = Assets(p.materials); break;
+            case "SCRetMissionInitialize":
+                resp["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value, ["ts"] = 0 }));
+                break;
+            case "SCMissionRanking":
+                var ranking = ((JArray)resp["ranking"]).Select(r => (JObject)r).Where(r => (string)r["uid"] != uid).ToList();
+                if (p.missions.TryGetValue((int)req["mission"], out int mine))
+                    ranking.Add(new JObject { ["uid"] = uid, ["name"] = p.name, ["score"] = mine });
+                ranking = ranking.OrderByDescending(r => (int)r["score"]).ToList();
+                resp["ranking"] = new JArray(ranking);
+                resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == uid) + 1;
+                break;
+            case "SCRetPayRMB": resp["result"] = Unpaid; break;
+        }
+        return resp;
+    }
+
+    static JArray Assets(SortedDictionary<int, int> owned)
+    {
+        return new JArray(owned.Select(a => new JObject { ["id"] = a.Key, ["num"] = a.Value }));
+    }
+}

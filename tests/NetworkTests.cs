@@ -1,0 +1,136 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// The network: UnityHttpHelper's requests reach the game server stand-in (in-process) and its answers come back;
+// a request that failed opens CueWindow with its packet, and the player sends it again.
+[Collection("engine")]
+public class NetworkTests
+{
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// <summary>The scene objects the network layer uses: the waiting mask and the prompt.</summary>
+    static void Scene(int port)
+    {
+        Environment.SetEnvironmentVariable("UNITY_SERVER", "127.0.0.1:" + port);
+        Engine.Reset();
+        Prefabs.Make("SmallLoading", "SmallLoading");
+        GameObject cue = Prefabs.Make("CueWindow", "CueWindow; cueObj=CueInfo");
+        cue.GetComponent<CueWindow>().cueObj.SetActive(false);
+        UnityHttpHelper.InStance().Initialize("http://127.0.0.1:" + port + "/", "KEY_HERE");
+    }
+
+    static bool RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Engine.Frame(0.1f);
+            Thread.Sleep(10);
+        }
+        return done();
+    }
+
+    static JObject Ask(GameAssumpsit packet)
+    {
+        JObject got = null;
+        UnityHttpHelper.InStance().PostLit(packet, 10000, resp => got = resp);
+        Assert.True(RunUntil(() => got != null));
+        return got;
+    }
+
+    [Fact]
+    public void PostReachesTheServerAndTheAnswerReachesTheCallback()
+    {
+        int port = FreePort();
+        var server = new GameServer();
+        server.Start(port);
+        try
+        {
+            Scene(port);
+            JObject got = null;
+            UnityHttpHelper.InStance().Post(new CSAskLadiesInfo { uid = "net-post" }, 10000, resp => got = resp);
+            Assert.True(SmallLoading.GetInit().NetLoadingObj.activeSelf);
+            Assert.True(RunUntil(() => got != null));
+            Assert.Equal(2005, (int)got["op"]);
+            Assert.Equal(2, (int)got["result"]);
+            Assert.False(SmallLoading.GetInit().NetLoadingObj.activeSelf);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void TheConfigurationPageNamesTheServer()
+    {
+        int port = FreePort();
+        var server = new GameServer();
+        server.Start(port);
+        try
+        {
+            Scene(port);
+            var www = new WWW("http://config.example/gpconfig.php?plat=guest&ver=1.1.5.2000");
+            Assert.True(RunUntil(() => www.isDone));
+            Assert.Null(www.error);
+            JObject config = JObject.Parse(Base64Util.Decode(www.text));
+            Assert.Equal("http://127.0.0.1:" + port + "/", (string)config["main_server"]);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void FailedRequestOpensCueWindowAndIsSentAgain()
+    {
+        int port = FreePort();
+        Scene(port);
+        JObject got = null;
+        UnityHttpHelper.InStance().Post(new CSAskLadiesInfo { uid = "net-again" }, 10000, resp => got = resp);
+        GameObject cueObj = CueWindow.GetInit().cueObj;
+        Assert.True(RunUntil(() => cueObj.activeSelf));
+        CueInfo cue = CueWindow.GetInit().GetCurrentCue();
+        Assert.Equal(2004, cue.curNetPacket.op);
+        Assert.Null(got);
+
+        var server = new GameServer();
+        server.Start(port);
+        try
+        {
+            Engine.Frame(0.1f);
+            cue.okBtn.gameObject.SendMessage("OnClick");
+            Assert.True(RunUntil(() => got != null));
+            Assert.Equal(2005, (int)got["op"]);
+            Assert.False(cueObj.activeSelf);
+        }
+        finally { server.Stop(); }
+    }
+
+    [Fact]
+    public void ThePlayersRecordShowsInLaterAnswers()
+    {
+        int port = FreePort();
+        var server = new GameServer();
+        server.Start(port);
+        try
+        {
+            Scene(port);
+            Assert.Equal(7, (int)Ask(new CSAskLogin { uid = "net-lady" })["result"]);
+            Ask(new CSAskCreateLady { uid = "net-lady", name = "Lily" });
+            Assert.Equal(2, (int)Ask(new CSAskLogin { uid = "net-lady" })["result"]);
+            Assert.Equal("Lily", (string)Ask(new CSAskLadiesInfo { uid = "net-lady" })["name"]);
+            Ask(new CSAskUpdateMissionScore { uid = "net-lady", mission = 101, score = 25000 });
+            JObject ranking = Ask(new CSAskMissionRanking { uid = "net-lady", mission = 101 });
+            Assert.Contains(ranking["ranking"], r => (string)r["name"] == "Lily" && (int)r["score"] == 25000);
+            Assert.True((int)ranking["srank"] > 0);
+        }
+        finally { server.Stop(); }
+    }
+}
