@@ -2,7 +2,6 @@ using System.IO;
 using Xunit;
 
 // The table database: made from src/StreamingAssets/etc.sql at first start, opened by DBHelper.Start, read by the helpers it starts.
-[Collection("Game")]
 public class DataTests
 {
     static readonly bool started = StartOnce();

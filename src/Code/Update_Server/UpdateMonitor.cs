@@ -14,7 +14,7 @@ public class UpdateMonitor : Foundation.IMonitor
             {
                 case EComponentType.ECOMPONENT_TYPE_DOWNLOADER:
                     {
-                        DownLoadWindow.GetInit().SetInfo("更新进度: 1/1", (float)param);
+                        DownLoadWindow.GetInit().SetInfo("更新进度: 1/1", param / 1000.0f);
                     }
                     break;
                 case EComponentType.ECOMPONENT_TYPE_COMPARATOR:

@@ -99,6 +99,7 @@ public class SCRetGameVersion : GameAssumpsit
 	public string ver = string.Empty;
 	public string url = string.Empty;
 	public string sum = string.Empty;
+	public string type = string.Empty;
 
 	public SCRetGameVersion() {
 		op = 1889;

@@ -233,7 +233,7 @@ public class DownLoadWindow : MonoBehaviour
     {
         if (isSimple == 0)
         {
-            int oldResVersion = PlayerPrefs.GetInt(ServerInfo.GetInit().m_KeyVal + "a");
+            int oldResVersion = PlayerPrefs.GetInt(ServerInfo.GetInit().m_KeyVal);
             if (oldResVersion < curResVersion)
             {
                 StartCoroutine("IE_LoadCopyConfig");
