@@ -108,6 +108,15 @@ public static class Player
         return true;
     }
 
+    /// <summary>A key pressed and released within one frame.</summary>
+    public static bool Key(KeyCode key)
+    {
+        Input.released.Add(key);
+        Engine.Frame(0.1f);
+        Input.released.Clear();
+        return true;
+    }
+
     /// <summary>Typing into an input: its label takes the text.</summary>
     public static bool Type(string path, string text)
     {
@@ -118,18 +127,26 @@ public static class Player
         return true;
     }
 
-    /// <summary>The active windows with the text of their labels.</summary>
+    /// <summary>The active windows (and the scene's root objects) with the text of their labels and their buttons.</summary>
     public static string Show()
     {
         var sb = new StringBuilder();
-        foreach (GameObject g in Engine.AllObjects().Where(g => g.activeInHierarchy && g.name.StartsWith("Panel-")))
+        foreach (GameObject g in Engine.AllObjects().Where(g => g.activeInHierarchy && IsWindow(g.transform)))
         {
             sb.AppendLine(PathOf(g));
             foreach (UILabel l in g.GetComponentsInChildren<UILabel>())
-                if (l.text.Length > 0) sb.AppendLine("  " + l.name + ": " + l.text);
+                if (l.text.Length > 0 && WindowOf(l.transform) == g.transform) sb.AppendLine("  " + l.name + ": " + l.text);
             foreach (Collider c in g.GetComponentsInChildren<Collider>())
-                sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
+                if (WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
         }
         return sb.ToString();
+    }
+
+    static bool IsWindow(Transform t) { return t.parent == null || t.name.StartsWith("Panel-"); }
+
+    static Transform WindowOf(Transform t)
+    {
+        while (!IsWindow(t)) t = t.parent;
+        return t;
     }
 }

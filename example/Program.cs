@@ -2,8 +2,10 @@
 //   click PATH        tap an object (a path of names, or its own name)
 //   type PATH TEXT    type text into an input
 //   wait SECONDS      let the game run
+//   key NAME          press and release a key (Escape)
 //   show              the active windows with their labels' text
 //   quit
+// Arguments: a port (the server stand-in starts on it), or host:port of a server already running.
 using System;
 using UnityEngine;
 
@@ -11,13 +13,18 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        int port = args.Length > 0 ? int.Parse(args[0]) : 5055;
-        var server = new GameServer();
-        server.Start(port);
+        string address = args.Length > 0 ? args[0] : "5055";
+        GameServer server = null;
+        if (!address.Contains(':'))
+        {
+            server = new GameServer();
+            server.Start(int.Parse(address));
+            address = "127.0.0.1:" + address;
+        }
         if (Environment.GetEnvironmentVariable("UNITY_LOG") == null) Debug.output = null;
-        Player.Start("run", "127.0.0.1:" + port);
+        Player.Start(Environment.GetEnvironmentVariable("UNITY_RUN_DIR") ?? "run", address);
         Player.Run(1f);
-        Console.WriteLine("ready: click PATH | type PATH TEXT | wait SECONDS | show | quit");
+        Console.WriteLine("ready: click PATH | type PATH TEXT | key NAME | wait SECONDS | show | quit");
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
@@ -28,11 +35,12 @@ public static class Program
                 case "click": Console.WriteLine(w.Length > 1 && Player.Click(w[1]) ? "clicked " + w[1] : "no such object"); break;
                 case "type": Console.WriteLine(w.Length > 2 && Player.Type(w[1], w[2]) ? "typed" : "no such input"); break;
                 case "wait": Player.Run(w.Length > 1 ? float.Parse(w[1]) : 1f); Console.WriteLine("waited"); break;
+                case "key": Console.WriteLine(w.Length > 1 && Enum.TryParse(w[1], out KeyCode key) && Player.Key(key) ? "pressed" : "no such key"); break;
                 case "show": Console.Write(Player.Show()); break;
                 case "quit": Application.Quit(); break;
                 default: Console.WriteLine("unknown command"); break;
             }
         }
-        server.Stop();
+        server?.Stop();
     }
 }

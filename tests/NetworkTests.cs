@@ -41,14 +41,6 @@ public class NetworkTests
         return done();
     }
 
-    static JObject Ask(GameAssumpsit packet)
-    {
-        JObject got = null;
-        UnityHttpHelper.InStance().PostLit(packet, 10000, resp => got = resp);
-        Assert.True(RunUntil(() => got != null));
-        return got;
-    }
-
     [Fact]
     public void PostReachesTheServerAndTheAnswerReachesTheCallback()
     {
@@ -65,24 +57,6 @@ public class NetworkTests
             Assert.Equal(2005, (int)got["op"]);
             Assert.Equal(2, (int)got["result"]);
             Assert.False(SmallLoading.GetInit().NetLoadingObj.activeSelf);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void TheConfigurationPageNamesTheServer()
-    {
-        int port = FreePort();
-        var server = new GameServer();
-        server.Start(port);
-        try
-        {
-            Scene(port);
-            var www = new WWW("http://config.example/gpconfig.php?plat=guest&ver=1.1.5.2000");
-            Assert.True(RunUntil(() => www.isDone));
-            Assert.Null(www.error);
-            JObject config = JObject.Parse(Base64Util.Decode(www.text));
-            Assert.Equal("http://127.0.0.1:" + port + "/", (string)config["main_server"]);
         }
         finally { server.Stop(); }
     }
@@ -109,27 +83,6 @@ public class NetworkTests
             Assert.True(RunUntil(() => got != null));
             Assert.Equal(2005, (int)got["op"]);
             Assert.False(cueObj.activeSelf);
-        }
-        finally { server.Stop(); }
-    }
-
-    [Fact]
-    public void ThePlayersRecordShowsInLaterAnswers()
-    {
-        int port = FreePort();
-        var server = new GameServer();
-        server.Start(port);
-        try
-        {
-            Scene(port);
-            Assert.Equal(7, (int)Ask(new CSAskLogin { uid = "net-lady" })["result"]);
-            Ask(new CSAskCreateLady { uid = "net-lady", name = "Lily" });
-            Assert.Equal(2, (int)Ask(new CSAskLogin { uid = "net-lady" })["result"]);
-            Assert.Equal("Lily", (string)Ask(new CSAskLadiesInfo { uid = "net-lady" })["name"]);
-            Ask(new CSAskUpdateMissionScore { uid = "net-lady", mission = 101, score = 25000 });
-            JObject ranking = Ask(new CSAskMissionRanking { uid = "net-lady", mission = 101 });
-            Assert.Contains(ranking["ranking"], r => (string)r["name"] == "Lily" && (int)r["score"] == 25000);
-            Assert.True((int)ranking["srank"] > 0);
         }
         finally { server.Stop(); }
     }

@@ -28,6 +28,7 @@ public class GameServer
     {
         public string uid, name = string.Empty;
         public int gold, gem, power, powermax, vip, pos;
+        public long create;     // when the lady was created (unix seconds)
         public SortedDictionary<int, int> clothes = new SortedDictionary<int, int>();
         public SortedDictionary<int, int> materials = new SortedDictionary<int, int>();
         public SortedDictionary<int, int> missions = new SortedDictionary<int, int>();
@@ -160,7 +161,7 @@ public class GameServer
         switch (name)
         {
             case "SCLoginResult": session = uid; break;
-            case "SCRetCreateLady": p.name = (string)req["name"]; break;
+            case "SCRetCreateLady": p.name = (string)req["name"]; p.create = DateTimeOffset.UtcNow.ToUnixTimeSeconds(); break;
             case "SCUpdateMissionScoreResult":
                 int mission = (int)req["mission"], score = (int)req["score"];
                 p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
@@ -198,6 +199,13 @@ public class GameServer
                 resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == uid) + 1;
                 break;
             case "SCRetPayRMB": resp["result"] = Unpaid; break;
+            case "SCRetLadiesInfo":     // the login's whole record: the seed's template, the player's own parts
+                resp["create"] = p.create;
+                resp["clothdepot"]["info"] = Assets(p.clothes);
+                resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
+                resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
+                resp["vipinfo"]["lv"] = p.vip;
+                break;
         }
         return resp;
     }

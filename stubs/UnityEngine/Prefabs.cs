@@ -2,7 +2,8 @@
 // instead of Unity's asset files. Each line: "name = ClassA+ClassB; field=ClassC; list=3*ClassD; a.b=ClassE; tag=UI".
 // Inspector fields that a prefab would have wired (public fields of GameObject or component types) get blank
 // child objects named after the field, or the window's own component of that type; "field=1,2" sets numbers
-// (one to each element of a list of children), "field.active=false" makes a child start hidden, and
+// (one to each element of a list of children) or enum values by name, "field=^1" points a field at the object
+// one level up (^0 the object itself, ^ the prefab's root), "field.active=false" makes a child start hidden, and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
 // Art with no line is a blank placeholder.
 using System;
@@ -107,14 +108,21 @@ namespace UnityEngine
                     if (c is UIButtonMessage && spec == null) continue;
                     Type ft = f.FieldType;
                     Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
-                    if (spec != null && (ft.IsPrimitive || ft == typeof(string) || elem != null && (elem.IsPrimitive || elem == typeof(string))))
+                    if (spec != null && spec.StartsWith("^"))
+                    {
+                        Transform t = go.transform;
+                        if (spec == "^") t = t.root;
+                        else for (int up = int.Parse(spec.Substring(1)); up > 0 && t.parent != null; up--) t = t.parent;
+                        f.SetValue(c, ft == typeof(GameObject) ? (object)t.gameObject : t.gameObject.GetComponent(ft));
+                    }
+                    else if (spec != null && (Scalar(ft) || elem != null && Scalar(elem)))
                     {
                         string[] values = spec.Split(',');
-                        if (elem == null) f.SetValue(c, Convert.ChangeType(index >= 0 && values.Length > 1 ? values[index] : values[0], ft));
+                        if (elem == null) f.SetValue(c, Value(index >= 0 && values.Length > 1 ? values[index] : values[0], ft));
                         else
                         {
                             Array a = Array.CreateInstance(elem, values.Length);
-                            for (int i = 0; i < values.Length; i++) a.SetValue(Convert.ChangeType(values[i], elem), i);
+                            for (int i = 0; i < values.Length; i++) a.SetValue(Value(values[i], elem), i);
                             if (ft.IsArray) f.SetValue(c, a);
                             else { IList l = (IList)Activator.CreateInstance(ft); foreach (object o in a) l.Add(o); f.SetValue(c, l); }
                         }
@@ -152,6 +160,9 @@ namespace UnityEngine
                 }
             }
         }
+
+        static bool Scalar(Type t) { return t.IsPrimitive || t.IsEnum || t == typeof(string); }
+        static object Value(string v, Type t) { return t.IsEnum ? Enum.Parse(t, v.Trim()) : Convert.ChangeType(v.Trim(), t); }
 
         /// <summary>The window's own script of that type, when the field points back at it.</summary>
         static Component Ancestor(GameObject go, Type t)

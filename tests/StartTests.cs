@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+// The start, as a player goes through it: the example program (Unity's part) runs the game on typed commands
+// against the server stand-in, each test in a process and a run folder of its own, as a new launch is.
+public class StartTests : IDisposable
+{
+    readonly GameServer server = new GameServer();
+    readonly string runDir = Path.Combine(Path.GetTempPath(), "dressup-" + Guid.NewGuid().ToString("N"));
+    readonly string address;
+
+    public StartTests()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        address = "127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        server.Start(int.Parse(address.Split(':')[1]));
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        if (Directory.Exists(runDir)) Directory.Delete(runDir, true);
+    }
+
+    /// <summary>Launches the game, types the commands, and gives back what it printed.</summary>
+    string Play(params string[] commands)
+    {
+        var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" " + address)
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+        };
+        start.Environment["UNITY_RUN_DIR"] = runDir;
+        using (Process game = Process.Start(start))
+        {
+            game.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
+            game.StandardInput.Close();
+            string output = game.StandardOutput.ReadToEnd();
+            Assert.True(game.WaitForExit(60000));
+            return output;
+        }
+    }
+
+    static readonly string[] ToStartWindow =
+    {
+        "wait 1", "click Panel-DownLoad/ClosePlacard", "wait 1", "click Panel-GamePlacardWindow/Btn-Close", "wait 5",
+    };
+
+    static string[] Then(string[] first, params string[] more)
+    {
+        var all = new string[first.Length + more.Length];
+        first.CopyTo(all, 0);
+        more.CopyTo(all, first.Length);
+        return all;
+    }
+
+    [Fact]
+    public void TheConfigurationLeadsToThePlacardAndTheAnnouncement()
+    {
+        string output = Play("wait 1", "show", "click Panel-DownLoad/ClosePlacard", "wait 1", "show");
+        Assert.Contains("[ClosePlacard]", output);
+        Assert.Contains("m_Text_Label: 开服公告", output);
+    }
+
+    [Fact]
+    public void ClosingTheAnnouncementUnpacksTheFilesAndPassesTheVersionCheck()
+    {
+        string output = Play(Then(ToStartWindow, "show"));
+        Assert.True(File.Exists(Path.Combine(runDir, "persistent", "etc.unity3d")));
+        Assert.Contains("ResVersion\t3", File.ReadAllText(Path.Combine(runDir, "persistent", "PlayerPrefs.txt")));
+        Assert.Contains("/Panel-StartWindow", output);
+        Assert.Contains("VersionLab: 当前版本: 1.1.5.2000", output);
+    }
+
+    [Fact]
+    public void AnUnreachableConfigurationOffersToRetry()
+    {
+        server.Stop();
+        string output = Play("wait 1", "show");
+        Assert.Contains("获取服务器列表异常", output);
+    }
+
+    [Fact]
+    public void ANewPlayerMustGiveAName()
+    {
+        string output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 1", "click Panel-UserName/Btn-OK", "wait 1", "show"));
+        Assert.Contains("/Panel-UserName", output);
+        Assert.Contains("请输入名字", output);
+    }
+
+    [Fact]
+    public void EscapeAsksBeforeQuitting()
+    {
+        string output = Play(Then(ToStartWindow, "key Escape", "show", "click CueWindow/cueObj/okBtn", "show"));
+        Assert.Contains("您是否要退出游戏?", output);
+    }
+}
