@@ -69,7 +69,6 @@ public static class Player
                 // the scene's settings for this run: the server stand-in
                 info.m_strServer = "http://" + Server + "/";
                 info.m_ResServer = Server;
-                info.CurPlatformName = "guest";
             }
         }
     }
@@ -106,6 +105,17 @@ public static class Player
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Engine.Frame(0.1f);
         return true;
+    }
+
+    /// <summary>Closing the app, as a phone does it: it goes to the background (OnApplicationPause), then quits.</summary>
+    public static void Quit()
+    {
+        foreach (GameObject g in Engine.AllObjects().ToList())
+        {
+            g.SendMessage("OnApplicationPause", true, SendMessageOptions.DontRequireReceiver);
+            g.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+        }
+        Run(0.5f);
     }
 
     /// <summary>A key pressed and released within one frame.</summary>

@@ -41,6 +41,7 @@ public static class Program
                 default: Console.WriteLine("unknown command"); break;
             }
         }
+        Player.Quit();
         server?.Stop();
     }
 }

@@ -99,4 +99,12 @@ public class StartTests : IDisposable
         string output = Play(Then(ToStartWindow, "key Escape", "show", "click CueWindow/cueObj/okBtn", "show"));
         Assert.Contains("您是否要退出游戏?", output);
     }
+
+    [Fact]
+    public void SwitchingAccountIsRefusedAndTheGameStartsAgain()
+    {
+        string output = Play(Then(ToStartWindow, "click Panel-StartWindow/Btn-SwitchAcc", "wait 1", "show", "click CueWindow/cueObj/okBtnMid", "wait 1", "show"));
+        Assert.Contains("cueStr: 请重新登陆游戏!", output);
+        Assert.Contains("/Panel-DownLoad", output.Substring(output.LastIndexOf("clicked CueWindow")));
+    }
 }

@@ -282,6 +282,7 @@ public class StartWindow : MonoBehaviour {
 	private void Switch_Accounts()
 	{
 		Debug.Log("切换帐号");
+		ShareManager.GetInit().Login360();
 	}
 
 	void OnEnable() 

@@ -603,6 +603,7 @@ public class ShareManager : MonoBehaviour
                 CommonData.bPlatformLogIn = true;
                 CommonData.isChangle = true;
                 CommonData.bGameLogIn = false;
+                CommonData.bIsUpdate = false;
                 Application.LoadLevel((int)ELevelName.eLevelName_OPEN_MOVIE);
             }
             else
