@@ -15,7 +15,7 @@ public static class Player
         new[]
         {
             "ServerInfo = ServerInfo", "CueWindow = CueWindow; cueObj=CueInfo; cueObj.active=false", "SmallLoading = SmallLoading",
-            "TipsManager = TipsManager", "Base = Base; m_Camera=Camera; tag=UI", "Panel-DownLoad = DownLoadWindow",
+            "TipsManager = TipsManager; m_TipList=每天登录可以领取体力,完成任务可以获得材料和金币,任务评价达到S可以打开宝箱", "Base = Base; m_Camera=Camera; tag=UI", "Panel-DownLoad = DownLoadWindow",
         },
         new[] { "LevelLoading = LevelLoading; PointSpr=3" },
         new[]

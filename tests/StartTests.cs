@@ -64,6 +64,7 @@ public class StartTests : IDisposable
     {
         string output = Play("wait 1", "show", "click Panel-DownLoad/ClosePlacard", "wait 1", "show");
         Assert.Contains("[ClosePlacard]", output);
+        Assert.Matches("tipsLab: (每天|完成|任务)", output);
         Assert.Contains("m_Text_Label: 开服公告", output);
     }
 
@@ -72,7 +73,9 @@ public class StartTests : IDisposable
     {
         string output = Play(Then(ToStartWindow, "show"));
         Assert.True(File.Exists(Path.Combine(runDir, "persistent", "etc.unity3d")));
-        Assert.Contains("ResVersion\t3", File.ReadAllText(Path.Combine(runDir, "persistent", "PlayerPrefs.txt")));
+        // the version check found the server's resource version 4 newer: its patch was fetched, checked and applied
+        Assert.StartsWith("资源版本 4", File.ReadAllText(Path.Combine(runDir, "persistent", "res_notes.txt")));
+        Assert.Contains("ResVersion\t4", File.ReadAllText(Path.Combine(runDir, "persistent", "PlayerPrefs.txt")));
         Assert.Contains("/Panel-StartWindow", output);
         Assert.Contains("VersionLab: 当前版本: 1.1.5.2000", output);
     }
@@ -106,5 +109,27 @@ public class StartTests : IDisposable
         string output = Play(Then(ToStartWindow, "click Panel-StartWindow/Btn-SwitchAcc", "wait 1", "show", "click CueWindow/cueObj/okBtnMid", "wait 1", "show"));
         Assert.Contains("cueStr: 请重新登陆游戏!", output);
         Assert.Contains("/Panel-DownLoad", output.Substring(output.LastIndexOf("clicked CueWindow")));
+    }
+
+    static readonly string[] NewPlayer = Then(ToStartWindow,
+        "click Panel-StartWindow/AccountBtn", "wait 1", "type Panel-UserName/m_Label_Name 小美", "click Panel-UserName/Btn-OK", "wait 5");
+
+    [Fact]
+    public void ANewPlayerNamedHerselfAndLeavesTheFirstMissionForTheWorldMap()
+    {
+        string output = Play(Then(NewPlayer, "show", "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3", "show"));
+        Assert.Contains("m_MissionNameLabel: 第一次打扮", output);
+        string map = output.Substring(output.LastIndexOf("/Base/m_Camera/Panel-WorldMapWindow"));
+        Assert.Contains("m_Title_Label: 小美", map);
+        Assert.Contains("m_MoneyLabel: 5000", map);
+    }
+
+    [Fact]
+    public void AReturningPlayerLogsInWithoutANewName()
+    {
+        Play(NewPlayer);
+        string output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5", "show"));
+        Assert.DoesNotContain("/Panel-UserName", output);
+        Assert.Contains("m_MissionNameLabel: 第一次打扮", output);
     }
 }

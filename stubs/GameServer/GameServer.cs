@@ -2,6 +2,10 @@
 // A small HTTP server on 127.0.0.1:
 //   GET  .../gpconfig.php, WebConfig.php (DownLoadWindow's configuration page) -> base64 of {"main_server": "http://127.0.0.1:PORT/"}
 //   other .php (the platform's session check): 403, platform sign-in refused (the guest login works)
+//   GET  .../asset/android/N-android.patch -> the resource patch (seed.json "resource": version and files), in the
+//        layout of the game's PatchFileParser: int32 header length, PatchFileFormat header (BinaryFormatter), the files
+//   GET  .../DownList/NAME.txt -> a pack's list for DownResWindow (seed.json "downloads": its size, then its files, one a line);
+//        .../Res/FILE -> a file of a pack (art: a blank placeholder)
 //   POST (the game protocol, as UnityHttpHelper sends it) body = Encrypt.EncryptDES({"sn":N,"op":OP,"data":{request}}, key)
 //        answer = Encrypt.EncryptDES(JSON of the SC* class whose op is OP + 1, key)
 //   Each answer has the SC class's fields (defaults), the request's fields where the names match, the player's
@@ -22,7 +26,7 @@ using Newtonsoft.Json.Linq;
 
 public class GameServer
 {
-    const int Success = 2, NewPlayer = 7, Unpaid = 1;
+    const int Success = 2, NewPlayer = 7, Unpaid = 1, ResUpdate = 48;
 
     class Player
     {
@@ -32,6 +36,7 @@ public class GameServer
         public SortedDictionary<int, int> clothes = new SortedDictionary<int, int>();
         public SortedDictionary<int, int> materials = new SortedDictionary<int, int>();
         public SortedDictionary<int, int> missions = new SortedDictionary<int, int>();
+        public List<int> resprizes = new List<int>();     // the packs whose download prize was claimed
     }
 
     public string Keys = "KEY_HERE";
@@ -98,6 +103,7 @@ public class GameServer
             catch (Exception) { return; }     // stopped
             string text;
             int status = 200;
+            byte[] bytes = null;
             try
             {
                 string path = ctx.Request.Url.AbsolutePath;
@@ -112,10 +118,12 @@ public class GameServer
                     string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
                     lock (gate) text = Crypt(encrypt, Answer(JObject.Parse(Crypt(decrypt, body))).ToString(Formatting.None));
                 }
+                else if (path.EndsWith(".patch")) { bytes = Patch(); text = null; }     // the resource update
+                else if (path.Contains("/DownList/") || path.Contains("/Res/")) text = Download(path, ref status);   // the packs' download server
                 else { status = 404; text = "no such file"; }   // no resource files: art is a placeholder
             }
             catch (Exception ex) { status = 500; text = ex.Message; }
-            byte[] bytes = Encoding.UTF8.GetBytes(text);
+            bytes = bytes ?? Encoding.UTF8.GetBytes(text);
             ctx.Response.StatusCode = status;
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -170,6 +178,7 @@ public class GameServer
                 int cloth = (int)req["cloth"];
                 p.clothes[cloth] = (p.clothes.TryGetValue(cloth, out int n) ? n : 0) + 1;
                 break;
+            case "SCRetUpdatePrize": p.resprizes.Add((int)req["resid"]); break;
         }
 
         // the request's own fields, the player's record, then the world's data
@@ -199,15 +208,60 @@ public class GameServer
                 resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == uid) + 1;
                 break;
             case "SCRetPayRMB": resp["result"] = Unpaid; break;
+            case "SCRetGameVersion":      // an older resource version gets the patch to the server's
+                if ((int)req["resource"] < (int)seed["resource"]["version"])
+                {
+                    byte[] patch = Patch();
+                    resp["result"] = ResUpdate;
+                    resp["url"] = "127.0.0.1:" + Port;
+                    resp["size"] = (patch.Length + 1023) / 1024;
+                    resp["sum"] = Utils.CalcMD5FromMemory(patch);
+                    resp["ver"] = req["version"];
+                    resp["type"] = "patch";
+                }
+                break;
             case "SCRetLadiesInfo":     // the login's whole record: the seed's template, the player's own parts
                 resp["create"] = p.create;
                 resp["clothdepot"]["info"] = Assets(p.clothes);
                 resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
                 resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
                 resp["vipinfo"]["lv"] = p.vip;
+                resp["resprizes"] = new JArray(p.resprizes);
                 break;
         }
         return resp;
+    }
+
+    /// <summary>The resource patch: the int32 length of the PatchFileFormat header, the header, then the files one after another.</summary>
+    byte[] Patch()
+    {
+        var format = new PatchFileFormat { version = seed["resource"]["version"].ToString() };
+        var content = new MemoryStream();
+        foreach (JProperty f in ((JObject)seed["resource"]["files"]).Properties())
+        {
+            byte[] file = Encoding.UTF8.GetBytes((string)f.Value);
+            format.files.Add(new PatchFileFormat.PatchFileInfo { offset = (int)content.Length, length = file.Length, name = f.Name, md5 = Utils.CalcMD5FromMemory(file) });
+            content.Write(file, 0, file.Length);
+        }
+        byte[] header = PatchFileFormat.Serialize(format);
+        var patch = new MemoryStream();
+        var w = new BinaryWriter(patch);
+        w.Write(header.Length);
+        w.Write(header);
+        w.Write(content.ToArray());
+        return patch.ToArray();
+    }
+
+    /// <summary>The download server of the packs (DownResWindow): a list is the pack's size, then its files, one a line.</summary>
+    string Download(string path, ref int status)
+    {
+        var packs = (JObject)seed["downloads"];
+        string file = Path.GetFileName(path);
+        if (path.Contains("/DownList/") && packs[Path.GetFileNameWithoutExtension(file)] is JObject pack)
+            return (string)pack["size"] + "\n" + string.Join("\n", pack["files"].Select(f => (string)f));
+        if (path.Contains("/Res/") && packs.Properties().Any(p => p.Value["files"].Any(f => (string)f == file))) return "blank";
+        status = 404;
+        return "no such file";
     }
 
     static JArray Assets(SortedDictionary<int, int> owned)

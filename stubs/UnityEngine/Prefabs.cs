@@ -52,7 +52,8 @@ namespace UnityEngine
             if (!loaded.TryGetValue(path, out GameObject prefab))
             {
                 prefab = new GameObject(Path.GetFileName(path), true);
-                Fill(prefab, Table.TryGetValue(path, out string spec) ? spec : "");
+                // art with no line (a clothing layer, a background, a portrait) is a blank textured quad
+                Fill(prefab, Table.TryGetValue(path, out string spec) ? spec : "UITexture");
                 loaded[path] = prefab;
             }
             return prefab;

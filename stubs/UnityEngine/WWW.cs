@@ -26,7 +26,7 @@ namespace UnityEngine
             {
                 if (error != null || bytes == null) return null;
                 string name = Path.GetFileNameWithoutExtension(url);
-                return new AssetBundle { name = name, mainAsset = Prefabs.Table.ContainsKey(name) ? Prefabs.Load(name, typeof(GameObject)) : new GameObject(name, true) };
+                return new AssetBundle { name = name, mainAsset = Prefabs.Load(name, typeof(GameObject)) };
             }
         }
         public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
