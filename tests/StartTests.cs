@@ -132,4 +132,25 @@ public class StartTests : IDisposable
         Assert.DoesNotContain("/Panel-UserName", output);
         Assert.Contains("m_MissionNameLabel: 第一次打扮", output);
     }
+
+    [Fact]
+    public void AGameOlderThanTheServersIsToldToDownloadTheNewVersion()
+    {
+        server.Seed["client"] = "1.2.0.0";
+        string output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 1", "show"));
+        Assert.Contains("您的版本太旧了", output);
+        Assert.DoesNotContain("/Panel-UserName", output);
+    }
+
+    [Fact]
+    public void AChapterPackIsDownloadedAndItsRewardClaimed()
+    {
+        string output = Play(Then(NewPlayer, "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3",
+            "click Btn-DownRes", "wait 2", "click curTable/InfoObj/BtnDown", "wait 3", "show", "click curTable/InfoObj/BtnDown", "wait 1", "show"));
+        Assert.Contains("ProgressName: 下载中：3/3", output);
+        Assert.True(File.Exists(Path.Combine(runDir, "persistent", "hair-2.unity3d")));
+        string claimed = output.Substring(output.LastIndexOf("waited"));
+        Assert.Contains("LabBtnName: 已完成", claimed);
+        Assert.Contains("m_MoneyLabel: 6000", claimed);
+    }
 }

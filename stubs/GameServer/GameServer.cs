@@ -10,7 +10,8 @@
 //        answer = Encrypt.EncryptDES(JSON of the SC* class whose op is OP + 1, key)
 //   Each answer has the SC class's fields (defaults), the request's fields where the names match, the player's
 //   record (kept in memory per uid for the run), world data from seed.json beside it, and "result": 2 (success).
-//   Login answers 7 (new player: give a name) until the player was created. Payments answer 1 (unpaid).
+//   Login answers 7 (new player: give a name) until the player was created, 5 to a game older than seed.json "client".
+//   Payments answer 1 (unpaid).
 //   Op 9901 (CSAskRequestAgain) re-sends a request; an already answered one gets the same answer again.
 // Start: dotnet run --project stubs/GameServer -- PORT [KEY]     (tests: new GameServer().Start(port); Stop())
 using System;
@@ -26,7 +27,7 @@ using Newtonsoft.Json.Linq;
 
 public class GameServer
 {
-    const int Success = 2, NewPlayer = 7, Unpaid = 1, ResUpdate = 48;
+    const int Success = 2, NewPlayer = 7, TooOld = 5, Unpaid = 1, ResUpdate = 48;
 
     class Player
     {
@@ -44,7 +45,8 @@ public class GameServer
     HttpListener listener;
     Thread thread;
     readonly object gate = new object();
-    readonly JObject seed;
+    /// <summary>The world data (seed.json), read at construction; a test may change it before it starts.</summary>
+    public readonly JObject Seed;
     readonly Dictionary<int, Type> answers = new Dictionary<int, Type>();
     readonly HashSet<int> requests = new HashSet<int>();
     readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
@@ -55,7 +57,7 @@ public class GameServer
 
     public GameServer()
     {
-        seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        Seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
         // the answers: every SC class of the game, by its op code
         foreach (Type t in typeof(GameAssumpsit).Assembly.GetTypes())
         {
@@ -160,7 +162,7 @@ public class GameServer
         if (string.IsNullOrEmpty(uid)) uid = session;
         if (!players.TryGetValue(uid, out Player p))
         {
-            p = seed["player"].ToObject<Player>();
+            p = Seed["player"].ToObject<Player>();
             p.uid = uid;
             players[uid] = p;
         }
@@ -187,13 +189,16 @@ public class GameServer
         var record = JObject.FromObject(p);
         foreach (string f in new[] { "name", "gold", "gem", "power", "powermax", "vip", "pos" })
             if (resp[f] != null && req[f] == null) resp[f] = record[f];
-        if (seed["answers"][name] is JObject world)
+        if (Seed["answers"][name] is JObject world)
             foreach (JProperty f in world.Properties()) resp[f.Name] = f.Value.DeepClone();
 
         resp["result"] = Success;
         switch (name)
         {
-            case "SCLoginResult": resp["result"] = p.name == string.Empty ? NewPlayer : Success; break;
+            case "SCLoginResult":       // a game older than the server's client version must be downloaded anew
+                resp["result"] = new Version((string)req["version"]) < new Version((string)Seed["client"]) ? TooOld
+                    : p.name == string.Empty ? NewPlayer : Success;
+                break;
             case "SCRetClothDepotInitialize": resp["info"] = Assets(p.clothes); break;
             case "SCRetMaterialDepotInitialize": resp["info"] = Assets(p.materials); break;
             case "SCRetMissionInitialize":
@@ -209,7 +214,7 @@ public class GameServer
                 break;
             case "SCRetPayRMB": resp["result"] = Unpaid; break;
             case "SCRetGameVersion":      // an older resource version gets the patch to the server's
-                if ((int)req["resource"] < (int)seed["resource"]["version"])
+                if ((int)req["resource"] < (int)Seed["resource"]["version"])
                 {
                     byte[] patch = Patch();
                     resp["result"] = ResUpdate;
@@ -235,9 +240,9 @@ public class GameServer
     /// <summary>The resource patch: the int32 length of the PatchFileFormat header, the header, then the files one after another.</summary>
     byte[] Patch()
     {
-        var format = new PatchFileFormat { version = seed["resource"]["version"].ToString() };
+        var format = new PatchFileFormat { version = Seed["resource"]["version"].ToString() };
         var content = new MemoryStream();
-        foreach (JProperty f in ((JObject)seed["resource"]["files"]).Properties())
+        foreach (JProperty f in ((JObject)Seed["resource"]["files"]).Properties())
         {
             byte[] file = Encoding.UTF8.GetBytes((string)f.Value);
             format.files.Add(new PatchFileFormat.PatchFileInfo { offset = (int)content.Length, length = file.Length, name = f.Name, md5 = Utils.CalcMD5FromMemory(file) });
@@ -255,7 +260,7 @@ public class GameServer
     /// <summary>The download server of the packs (DownResWindow): a list is the pack's size, then its files, one a line.</summary>
     string Download(string path, ref int status)
     {
-        var packs = (JObject)seed["downloads"];
+        var packs = (JObject)Seed["downloads"];
         string file = Path.GetFileName(path);
         if (path.Contains("/DownList/") && packs[Path.GetFileNameWithoutExtension(file)] is JObject pack)
             return (string)pack["size"] + "\n" + string.Join("\n", pack["files"].Select(f => (string)f));
