@@ -8,7 +8,6 @@ using Xunit;
 
 // The network: UnityHttpHelper's requests reach the game server stand-in (in-process) and its answers come back;
 // a request that failed opens CueWindow with its packet, and the player sends it again.
-[Collection("engine")]
 public class NetworkTests
 {
     static int FreePort()

@@ -70,9 +70,7 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return time; } }
         public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1f;
     }
 
     public static class Debug
@@ -111,14 +109,9 @@ namespace UnityEngine
             }
         }
         public static int GetInt(string key, int def = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : def; }
-        public static float GetFloat(string key, float def = 0) { return Values.TryGetValue(key, out string v) && float.TryParse(v, out float f) ? f : def; }
         public static string GetString(string key, string def = "") { return Values.TryGetValue(key, out string v) ? v : def; }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString()); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         static void Set(string key, string value) { Values[key] = value; Save(); }
         public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value.Replace("\n", "\\n"))); }
         /// <summary>Forgets the values read, so that the file is read again (a new run).</summary>
@@ -148,11 +141,7 @@ namespace UnityEngine
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { return new Touch(); }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
     }
 
     /// <summary>Assets by path; the host hands in how a path becomes an asset (prefabs, text).</summary>
@@ -172,8 +161,6 @@ namespace UnityEngine
         {
             get { return Environment.GetEnvironmentVariable("UNITY_DEVICE_ID") ?? ("dev-" + Environment.MachineName); }
         }
-        public static string deviceModel { get { return "desktop"; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
     public static class AudioListener { public static float volume { get; set; } = 1f; }

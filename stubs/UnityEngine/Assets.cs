@@ -13,8 +13,6 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
-        public void Apply() { }
-        public bool LoadImage(byte[] data) { return true; }
         /// <summary>A blank image: the PNG signature only.</summary>
         public byte[] EncodeToPNG() { return new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }; }
     }
@@ -30,7 +28,6 @@ namespace UnityEngine
         public Texture mainTexture { get; set; }
         public Color color { get; set; } = Color.white;
     }
-    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
     public class AssetBundle : Object
     {
         /// <summary>The bundle's main asset: a blank object of the bundle's name.</summary>
@@ -49,12 +46,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { }
         public void SetInteger(string name, int value) { }
     }
-    public class Animation : Behaviour
-    {
-        public bool Play() { return true; }
-        public bool Play(string name) { return true; }
-        public bool isPlaying { get { return false; } }
-    }
     public class Camera : Behaviour
     {
         public static Camera main { get { return GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>() ?? FindObjectOfType<Camera>(); } }
@@ -68,25 +59,4 @@ namespace UnityEngine
         public Vector3 size { get; set; }
         public Vector3 center { get; set; }
     }
-    public class Renderer : Component
-    {
-        public bool enabled { get; set; } = true;
-        public Material material { get; set; } = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-    }
-    public class AudioClip : Object { }
-    public class AudioSource : Behaviour
-    {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
-        public void Play() { }
-        public void Stop() { }
-    }
-    public class ParticleSystem : Component
-    {
-        public void Play() { }
-        public void Stop() { }
-    }
-    public class Rigidbody : Component { }
 }

@@ -35,9 +35,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-        public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
-        public int GetSiblingIndex() { return parentRaw == null ? 0 : parentRaw.children.IndexOf(this); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRaw) if (t == p) return true; return false; }
 
         /// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string path)
@@ -65,12 +62,8 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers) { eulerAngles += eulers; }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers, Space relativeTo) { Rotate(eulers); }
-        public void Translate(Vector3 v) { localPosition += v; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void LookAt(Transform target) { }
         public void LookAt(Vector3 target) { }
-        public Vector3 TransformPoint(Vector3 p) { return parentRaw == null ? localPosition + p : position + Vector3.Scale(lossyScale, p); }
-        public Vector3 InverseTransformPoint(Vector3 p) { return Vector3.Scale(p - position, Inverse(lossyScale)); }
         public Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public Vector3 up { get { return new Vector3(0, 1, 0); } }
         public Vector3 right { get { return new Vector3(1, 0, 0); } }

@@ -29,10 +29,8 @@ namespace UnityEngine
                 return new AssetBundle { name = name, mainAsset = Prefabs.Load(name, typeof(GameObject)) };
             }
         }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, (byte[])null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data) { }
         public WWW(string url, byte[] postData)
         {
             this.url = url;
@@ -87,13 +85,5 @@ namespace UnityEngine
         }
 
         public void Dispose() { }
-    }
-
-    public class WWWForm
-    {
-        readonly List<string> fields = new List<string>();
-        public void AddField(string name, string value) { fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value)); }
-        public void AddField(string name, int value) { AddField(name, value.ToString()); }
-        public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
     }
 }
