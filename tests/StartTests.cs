@@ -1,64 +1,9 @@
-using System;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using Xunit;
 
-// The start, as a player goes through it: the example program (Unity's part) runs the game on typed commands
-// against the server stand-in, each test in a process and a run folder of its own, as a new launch is.
-public class StartTests : IDisposable
+// The start, as a player goes through it, from the launch to the world map.
+public class StartTests : GameTest
 {
-    readonly GameServer server = new GameServer();
-    readonly string runDir = Path.Combine(Path.GetTempPath(), "dressup-" + Guid.NewGuid().ToString("N"));
-    readonly string address;
-
-    public StartTests()
-    {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        address = "127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        server.Start(int.Parse(address.Split(':')[1]));
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        if (Directory.Exists(runDir)) Directory.Delete(runDir, true);
-    }
-
-    /// <summary>Launches the game, types the commands, and gives back what it printed.</summary>
-    string Play(params string[] commands)
-    {
-        var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" " + address)
-        {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
-        };
-        start.Environment["UNITY_RUN_DIR"] = runDir;
-        using (Process game = Process.Start(start))
-        {
-            game.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
-            game.StandardInput.Close();
-            string output = game.StandardOutput.ReadToEnd();
-            Assert.True(game.WaitForExit(60000));
-            return output;
-        }
-    }
-
-    static readonly string[] ToStartWindow =
-    {
-        "wait 1", "click Panel-DownLoad/ClosePlacard", "wait 1", "click Panel-GamePlacardWindow/Btn-Close", "wait 5",
-    };
-
-    static string[] Then(string[] first, params string[] more)
-    {
-        var all = new string[first.Length + more.Length];
-        first.CopyTo(all, 0);
-        more.CopyTo(all, first.Length);
-        return all;
-    }
-
     [Fact]
     public void TheConfigurationLeadsToThePlacardAndTheAnnouncement()
     {
@@ -111,9 +56,6 @@ public class StartTests : IDisposable
         Assert.Contains("/Panel-DownLoad", output.Substring(output.LastIndexOf("clicked CueWindow")));
     }
 
-    static readonly string[] NewPlayer = Then(ToStartWindow,
-        "click Panel-StartWindow/AccountBtn", "wait 1", "type Panel-UserName/m_Label_Name 小美", "click Panel-UserName/Btn-OK", "wait 5");
-
     [Fact]
     public void ANewPlayerNamedHerselfAndLeavesTheFirstMissionForTheWorldMap()
     {
@@ -145,8 +87,7 @@ public class StartTests : IDisposable
     [Fact]
     public void AChapterPackIsDownloadedAndItsRewardClaimed()
     {
-        string output = Play(Then(NewPlayer, "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3",
-            "click Btn-DownRes", "wait 2", "click curTable/InfoObj/BtnDown", "wait 3", "show", "click curTable/InfoObj/BtnDown", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click Btn-DownRes", "wait 2", "click curTable/InfoObj/BtnDown", "wait 3", "show", "click curTable/InfoObj/BtnDown", "wait 1", "show"));
         Assert.Contains("ProgressName: 下载中：3/3", output);
         Assert.True(File.Exists(Path.Combine(runDir, "persistent", "hair-2.unity3d")));
         string claimed = output.Substring(output.LastIndexOf("waited"));

@@ -8,8 +8,11 @@
 //        .../Res/FILE -> a file of a pack (art: a blank placeholder)
 //   POST (the game protocol, as UnityHttpHelper sends it) body = Encrypt.EncryptDES({"sn":N,"op":OP,"data":{request}}, key)
 //        answer = Encrypt.EncryptDES(JSON of the SC* class whose op is OP + 1, key)
-//   Each answer has the SC class's fields (defaults), the request's fields where the names match, the player's
-//   record (kept in memory per uid for the run), world data from seed.json beside it, and "result": 2 (success).
+//   Each answer has the SC class's fields (defaults), the request's fields where the names match, world data from
+//   seed.json beside it, "result": 2 (success), then the answer's own rule: a method named after the SC class (in this
+//   file or a Rules*.cs beside it) that may change the player's record and the answer; last, the record's name, gold,
+//   gem, power, powermax, vip and pos (kept in memory per uid for the run). Prices and rewards come from the game's
+//   table data (src/StreamingAssets/etc.sql, read through Rows) where a table holds them.
 //   Login answers 7 (new player: give a name) until the player was created, 5 to a game older than seed.json "client".
 //   Payments answer 1 (unpaid).
 //   Op 9901 (CSAskRequestAgain) re-sends a request; an already answered one gets the same answer again.
@@ -23,13 +26,14 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
+using Mono.Data.Sqlite;
 using Newtonsoft.Json.Linq;
 
-public class GameServer
+public partial class GameServer
 {
     const int Success = 2, NewPlayer = 7, TooOld = 5, Unpaid = 1, ResUpdate = 48;
 
-    class Player
+    partial class Player
     {
         public string uid, name = string.Empty;
         public int gold, gem, power, powermax, vip, pos;
@@ -50,6 +54,7 @@ public class GameServer
     readonly Dictionary<int, Type> answers = new Dictionary<int, Type>();
     readonly HashSet<int> requests = new HashSet<int>();
     readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
+    readonly SqliteConnection tables = new SqliteConnection("Data Source=:memory:");    // the game's table data
     readonly Dictionary<long, (string request, string answer)> answered = new Dictionary<long, (string, string)>();
     string session = string.Empty;      // the uid of the last login: requests without a uid are that player's
     static readonly MethodInfo encrypt = typeof(GameAssumpsit).Assembly.GetType("Encrypt").GetMethod("EncryptDES");
@@ -58,6 +63,9 @@ public class GameServer
     public GameServer()
     {
         Seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")));
+        tables.Open();
+        using (var command = new SqliteCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "etc.sql")), tables))
+            command.ExecuteNonQuery();
         // the answers: every SC class of the game, by its op code
         foreach (Type t in typeof(GameAssumpsit).Assembly.GetTypes())
         {
@@ -167,74 +175,147 @@ public class GameServer
             players[uid] = p;
         }
 
-        // what the player does
-        switch (name)
-        {
-            case "SCLoginResult": session = uid; break;
-            case "SCRetCreateLady": p.name = (string)req["name"]; p.create = DateTimeOffset.UtcNow.ToUnixTimeSeconds(); break;
-            case "SCUpdateMissionScoreResult":
-                int mission = (int)req["mission"], score = (int)req["score"];
-                p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
-                break;
-            case "SCRetBuyDepotCloth":
-                int cloth = (int)req["cloth"];
-                p.clothes[cloth] = (p.clothes.TryGetValue(cloth, out int n) ? n : 0) + 1;
-                break;
-            case "SCRetUpdatePrize": p.resprizes.Add((int)req["resid"]); break;
-        }
-
-        // the request's own fields, the player's record, then the world's data
+        // the request's own fields, the world's data, then the answer's own rule; last, the player's record
         foreach (JProperty f in req.Properties())
             if (f.Name != "op" && resp[f.Name] != null) resp[f.Name] = f.Value;
+        if (Seed["answers"][name] is JObject world)
+            foreach (JProperty f in world.Properties()) resp[f.Name] = f.Value.DeepClone();
+        resp["result"] = Success;
+        MethodInfo rule = typeof(GameServer).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        if (rule != null)
+        {
+            try { rule.Invoke(this, new object[] { req, resp, p }); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
         var record = JObject.FromObject(p);
         foreach (string f in new[] { "name", "gold", "gem", "power", "powermax", "vip", "pos" })
             if (resp[f] != null && req[f] == null) resp[f] = record[f];
-        if (Seed["answers"][name] is JObject world)
-            foreach (JProperty f in world.Properties()) resp[f.Name] = f.Value.DeepClone();
-
-        resp["result"] = Success;
-        switch (name)
-        {
-            case "SCLoginResult":       // a game older than the server's client version must be downloaded anew
-                resp["result"] = new Version((string)req["version"]) < new Version((string)Seed["client"]) ? TooOld
-                    : p.name == string.Empty ? NewPlayer : Success;
-                break;
-            case "SCRetClothDepotInitialize": resp["info"] = Assets(p.clothes); break;
-            case "SCRetMaterialDepotInitialize": resp["info"] = Assets(p.materials); break;
-            case "SCRetMissionInitialize":
-                resp["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value, ["ts"] = 0 }));
-                break;
-            case "SCMissionRanking":
-                var ranking = ((JArray)resp["ranking"]).Select(r => (JObject)r).Where(r => (string)r["uid"] != uid).ToList();
-                if (p.missions.TryGetValue((int)req["mission"], out int mine))
-                    ranking.Add(new JObject { ["uid"] = uid, ["name"] = p.name, ["score"] = mine });
-                ranking = ranking.OrderByDescending(r => (int)r["score"]).ToList();
-                resp["ranking"] = new JArray(ranking);
-                resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == uid) + 1;
-                break;
-            case "SCRetPayRMB": resp["result"] = Unpaid; break;
-            case "SCRetGameVersion":      // an older resource version gets the patch to the server's
-                if ((int)req["resource"] < (int)Seed["resource"]["version"])
-                {
-                    byte[] patch = Patch();
-                    resp["result"] = ResUpdate;
-                    resp["url"] = "127.0.0.1:" + Port;
-                    resp["size"] = (patch.Length + 1023) / 1024;
-                    resp["sum"] = Utils.CalcMD5FromMemory(patch);
-                    resp["ver"] = req["version"];
-                    resp["type"] = "patch";
-                }
-                break;
-            case "SCRetLadiesInfo":     // the login's whole record: the seed's template, the player's own parts
-                resp["create"] = p.create;
-                resp["clothdepot"]["info"] = Assets(p.clothes);
-                resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
-                resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
-                resp["vipinfo"]["lv"] = p.vip;
-                resp["resprizes"] = new JArray(p.resprizes);
-                break;
-        }
         return resp;
+    }
+
+    // the answers' own rules (req: the request, resp: the answer so far, p: the player's record)
+    void SCLoginResult(JObject req, JObject resp, Player p)
+    {
+        session = p.uid;
+        // a game older than the server's client version must be downloaded anew
+        resp["result"] = new Version((string)req["version"]) < new Version((string)Seed["client"]) ? TooOld
+            : p.name == string.Empty ? NewPlayer : Success;
+    }
+
+    void SCRetCreateLady(JObject req, JObject resp, Player p)
+    {
+        p.name = (string)req["name"];
+        p.create = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    void SCUpdateMissionScoreResult(JObject req, JObject resp, Player p)
+    {
+        int mission = (int)req["mission"], score = (int)req["score"];
+        p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
+    }
+
+    void SCRetBuyDepotCloth(JObject req, JObject resp, Player p) { Add(p.clothes, (int)req["cloth"], 1); }
+
+    void SCRetUpdatePrize(JObject req, JObject resp, Player p)
+    {
+        p.resprizes.Add((int)req["resid"]);
+        foreach (JToken prize in resp["prize"]) Give(p, (int)prize["type"], (int)prize["param"]);
+    }
+
+    void SCRetClothDepotInitialize(JObject req, JObject resp, Player p) { resp["info"] = Assets(p.clothes); }
+
+    void SCRetMaterialDepotInitialize(JObject req, JObject resp, Player p) { resp["info"] = Assets(p.materials); }
+
+    void SCRetMissionInitialize(JObject req, JObject resp, Player p)
+    {
+        resp["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value, ["ts"] = 0 }));
+    }
+
+    void SCMissionRanking(JObject req, JObject resp, Player p)
+    {
+        var ranking = ((JArray)resp["ranking"]).Select(r => (JObject)r).Where(r => (string)r["uid"] != p.uid).ToList();
+        if (p.missions.TryGetValue((int)req["mission"], out int mine))
+            ranking.Add(new JObject { ["uid"] = p.uid, ["name"] = p.name, ["score"] = mine });
+        ranking = ranking.OrderByDescending(r => (int)r["score"]).ToList();
+        resp["ranking"] = new JArray(ranking);
+        resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == p.uid) + 1;
+    }
+
+    void SCRetPayRMB(JObject req, JObject resp, Player p) { resp["result"] = Unpaid; }
+
+    void SCRetGameVersion(JObject req, JObject resp, Player p)
+    {
+        if ((int)req["resource"] >= (int)Seed["resource"]["version"]) return;
+        // an older resource version gets the patch to the server's
+        byte[] patch = Patch();
+        resp["result"] = ResUpdate;
+        resp["url"] = "127.0.0.1:" + Port;
+        resp["size"] = (patch.Length + 1023) / 1024;
+        resp["sum"] = Utils.CalcMD5FromMemory(patch);
+        resp["ver"] = req["version"];
+        resp["type"] = "patch";
+    }
+
+    void SCRetLadiesInfo(JObject req, JObject resp, Player p)
+    {
+        // the login's whole record: the seed's template, the player's own parts
+        resp["create"] = p.create;
+        resp["clothdepot"]["info"] = Assets(p.clothes);
+        resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
+        resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
+        resp["vipinfo"]["lv"] = p.vip;
+        resp["resprizes"] = new JArray(p.resprizes);
+    }
+
+    // shared by the rules
+
+    /// <summary>Rows of the game's table data (src/StreamingAssets/etc.sql), each by its column names.</summary>
+    List<JObject> Rows(string sql)
+    {
+        var rows = new List<JObject>();
+        using (var command = new SqliteCommand(sql, tables))
+        using (SqliteDataReader reader = command.ExecuteReader())
+            while (reader.Read())
+            {
+                var row = new JObject();
+                for (int i = 0; i < reader.FieldCount; i++) row[reader.GetName(i)] = reader.IsDBNull(i) ? null : JToken.FromObject(reader.GetValue(i));
+                rows.Add(row);
+            }
+        return rows;
+    }
+
+    /// <summary>What an ItemDesc gives the player: gold, gems or power by its high half; a material or a garment by its id (high half) and count (low half).</summary>
+    static void Give(Player p, int type, int param)
+    {
+        int high = param >> 11, low = param & ((1 << 11) - 1);
+        switch ((EGameItemType)type)
+        {
+            case EGameItemType.EITEM_TYPE_MONEY: p.gold += high; break;
+            case EGameItemType.EITEM_TYPE_GEM: p.gem += high; break;
+            case EGameItemType.EITEM_TYPE_POWER: p.power += high; break;
+            case EGameItemType.EITEM_TYPE_POWERLIMIT: p.powermax += high; break;
+            case EGameItemType.EITEM_TYPE_MATERIAL: Add(p.materials, high, low); break;
+            case EGameItemType.EITEM_TYPE_ATTIRE: Add(p.clothes, high, Math.Max(low, 1)); break;
+        }
+    }
+
+    /// <summary>Takes a price in gold, gems or power (EGameItemType); false, and nothing taken, when the player has too little.</summary>
+    static bool Pay(Player p, int type, int price)
+    {
+        switch ((EGameItemType)type)
+        {
+            case EGameItemType.EITEM_TYPE_MONEY: if (p.gold < price) return false; p.gold -= price; return true;
+            case EGameItemType.EITEM_TYPE_GEM: if (p.gem < price) return false; p.gem -= price; return true;
+            case EGameItemType.EITEM_TYPE_POWER: if (p.power < price) return false; p.power -= price; return true;
+        }
+        return false;
+    }
+
+    /// <summary>Adds to (or, with a negative count, takes from) what the player owns of an id; none left, the id goes.</summary>
+    static void Add(SortedDictionary<int, int> owned, int id, int num)
+    {
+        owned[id] = (owned.TryGetValue(id, out int n) ? n : 0) + num;
+        if (owned[id] <= 0) owned.Remove(id);
     }
 
     /// <summary>The resource patch: the int32 length of the PatchFileFormat header, the header, then the files one after another.</summary>
