@@ -4,6 +4,7 @@ public class WorldMapToLotteryWindow : MonoBehaviour {
 	
 	void OnClick()
 	{
+		Base.GetInit().GetWindow("Panel-LuckyRollWindow").SetActive(true);
 	}
 	
 }
