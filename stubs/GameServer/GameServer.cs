@@ -241,8 +241,6 @@ public partial class GameServer
         resp["srank"] = ranking.FindIndex(r => (string)r["uid"] == p.uid) + 1;
     }
 
-    void SCRetPayRMB(JObject req, JObject resp, Player p) { resp["result"] = Unpaid; }
-
     void SCRetGameVersion(JObject req, JObject resp, Player p)
     {
         if ((int)req["resource"] >= (int)Seed["resource"]["version"]) return;
@@ -264,6 +262,9 @@ public partial class GameServer
         resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
         resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
         resp["vipinfo"]["lv"] = p.vip;
+        resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
+        resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);
+        resp["share"] = p.shares;
         resp["resprizes"] = new JArray(p.resprizes);
     }
 

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+// Paying, settings, notices and sharing, from where the player starts them.
+public class PayTests : GameTest
+{
+    [Fact]
+    public void RechargingGemsFromTheMapEndsUnpaid()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-BuyGem", "wait 1", "show", "click m_Element_Gem1", "wait 1", "show",
+            "click CueWindow/cueObj/okBtnMid", "wait 1", "show"));
+        Assert.Contains("m_InfoLabel: 宝石+330", output);
+        Assert.Contains("cueStr: 该功能暂未开放!", After(output, "clicked m_Element_Gem1"));
+        Assert.Contains("m_GemLabel: 50", After(output, "clicked CueWindow"));
+    }
+
+    [Fact]
+    public void SoundAndLightSettingsAreKeptAcrossARestart()
+    {
+        Play(Then(ToStartWindow, "click Panel-StartWindow/Btn-GameConfig", "click Panel-GameConfigWindow/Btn-Sound", "click Panel-GameConfigWindow/Btn-Light"));
+        string prefs = Path.Combine(runDir, "persistent", "PlayerPrefs.txt");
+        Assert.Contains("SoundKey\t1", File.ReadAllText(prefs));
+        Assert.Contains("LightKey\t1", File.ReadAllText(prefs));
+        Play(Then(ToStartWindow, "click Panel-StartWindow/Btn-GameConfig", "click Panel-GameConfigWindow/Btn-Sound"));
+        Assert.Contains("SoundKey\t0", File.ReadAllText(prefs));
+        Assert.Contains("LightKey\t1", File.ReadAllText(prefs));
+    }
+
+    [Fact]
+    public void TheBbsIsNotOnThisPlatform()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-BBS", "wait 1", "show"));
+        Assert.Contains("m_InfoLabel: BBS Open 1", After(output, "clicked Btn-BBS"));
+    }
+
+    /// <summary>The game's objects that the platform SDK's callbacks reach, in this process, against the server stand-in.</summary>
+    void Scene()
+    {
+        Environment.SetEnvironmentVariable("UNITY_SERVER", "127.0.0.1:" + server.Port);
+        Engine.Reset();
+        Prefabs.Reset();
+        Application.root = AppContext.BaseDirectory;
+        Prefabs.Make("Base", "Base; m_Camera=Camera; tag=UI");
+        Prefabs.Make("SmallLoading", "SmallLoading");
+        Prefabs.Make("CueWindow", "CueWindow; cueObj=CueInfo; cueObj.active=false");
+        UnityHttpHelper.InStance().Initialize("http://127.0.0.1:" + server.Port + "/", "KEY_HERE");
+        Singleton<PlayerHelper>.InStance().SetGem(50);
+    }
+
+    static bool RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++)
+        {
+            Engine.Frame(0.1f);
+            Thread.Sleep(10);
+        }
+        return done();
+    }
+
+    [Fact]
+    public void OnlyAPaymentTheBillingConfirmsCreditsGemsAndTheVipLevel()
+    {
+        Scene();
+        JObject got = null;
+        ShareManager.GetInit().OnAskBuyGem("order-1", 3000, 3, 1, resp => got = resp);
+        Assert.True(RunUntil(() => got != null));
+        Assert.Equal(1, (int)got["result"]);
+        Assert.Equal(50, Singleton<PlayerHelper>.InStance().GetGem());
+
+        server.Paid = true;     // the test's own call: the billing reported the payment
+        got = null;
+        ShareManager.GetInit().OnAskBuyGem("order-2", 3000, 3, 1, resp => got = resp);
+        Assert.True(RunUntil(() => got != null));
+        Assert.Equal(50 + 330, Singleton<PlayerHelper>.InStance().GetGem());
+        Assert.Equal(1, Singleton<PlayerHelper>.InStance().mVipLev);
+    }
+
+    [Fact]
+    public void AShareThePlatformReportsGivesGemsOnceADay()
+    {
+        Scene();
+        ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
+        Assert.True(RunUntil(() => Singleton<PlayerHelper>.InStance().GetGem() == 55));
+        ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
+        Assert.True(RunUntil(() => Singleton<PlayerHelper>.InStance().mShareCount == 2));
+        Assert.Equal(55, Singleton<PlayerHelper>.InStance().GetGem());
+    }
+}
