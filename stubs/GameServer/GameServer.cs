@@ -73,8 +73,8 @@ public partial class GameServer
             int op;
             try { op = ((GameAssumpsit)Activator.CreateInstance(t)).op; }
             catch (TargetInvocationException) { continue; }
-            if (t.Name.StartsWith("CS")) requests.Add(op);
-            else if (t.Name.StartsWith("SC") && !answers.ContainsKey(op)) answers[op] = t;
+            if (t.Name.StartsWith("CS") && !t.Name.StartsWith("CSRet")) requests.Add(op);
+            else if ((t.Name.StartsWith("SC") || t.Name.StartsWith("CSRet")) && !answers.ContainsKey(op)) answers[op] = t;
         }
     }
 
@@ -189,7 +189,7 @@ public partial class GameServer
         }
         var record = JObject.FromObject(p);
         foreach (string f in new[] { "name", "gold", "gem", "power", "powermax", "vip", "pos" })
-            if (resp[f] != null && req[f] == null) resp[f] = record[f];
+            if (resp[f] is JValue && req[f] == null) resp[f] = record[f];
         return resp;
     }
 

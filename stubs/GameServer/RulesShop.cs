@@ -1,0 +1,101 @@
+// The server stand-in's rules for the player's shop: the daily orders, the advance (senior) order, the mission orders,
+// the floor and carpet, the NPC counter, consigned garments, other players' shops, the street, quick buy.
+// The order templates are the login's shopOrderCtx (seed.json); prices of floors, carpets and garments from the tables.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+public partial class GameServer
+{
+    const int NotEnoughGold = 12, NotEnoughGems = 13, Failed = 1, BadParas = 10;
+
+    partial class Player
+    {
+        public List<int[]> shoporders;     // the daily order board: { template id, unix time its cooldown ends }
+        public int superorder, ordercount = -1, ordersdone;
+    }
+
+    JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
+
+    static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+    /// <summary>The next order template for a slot of the board (in turn).</summary>
+    int NextOrder(Player p)
+    {
+        var orders = (JArray)ShopOrders["order"];
+        return (int)orders[p.ordersdone++ % orders.Count]["id"];
+    }
+
+    /// <summary>The board as the answers carry it: each order's template id and seconds of cooldown left.</summary>
+    JArray Board(Player p)
+    {
+        if (p.shoporders == null)
+        {
+            p.shoporders = new List<int[]>();
+            for (int i = 0; i < 3; i++) p.shoporders.Add(new[] { NextOrder(p), 0 });
+        }
+        return new JArray(p.shoporders.Select(o => new JObject { ["id"] = o[0], ["cd"] = Math.Max(0, o[1] - Now) }));
+    }
+
+    void SCRetShopDailyMission(JObject req, JObject resp, Player p)
+    {
+        if (p.ordercount < 0) p.ordercount = (int)Seed["shop"]["orderCount"];
+        resp["orders"] = Board(p);
+        resp["superOrder"] = p.superorder;
+        resp["orderCount"] = p.ordercount;
+    }
+
+    void CSRetShopDailyRefresh(JObject req, JObject resp, Player p)
+    {
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)Seed["answers"]["SCRetShopDailyMission"]["freshcast"])) { resp["result"] = NotEnoughGems; return; }
+        Board(p);
+        foreach (int[] o in p.shoporders) { o[0] = NextOrder(p); o[1] = 0; }
+        resp["orders"] = Board(p);
+        resp["gem"] = p.gem;
+    }
+
+    void CSRetShopDailyClearCD(JObject req, JObject resp, Player p)
+    {
+        Board(p);
+        int slot = (int)req["orderIndex"] - 1;
+        if (slot < 0 || slot >= p.shoporders.Count) { resp["result"] = BadParas; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)Seed["answers"]["SCRetShopDailyMission"]["cdcast"])) { resp["result"] = NotEnoughGems; return; }
+        p.shoporders[slot][1] = 0;
+        resp["orders"] = Board(p);
+        resp["gem"] = p.gem;
+    }
+
+    void SCRetShopDailyMissionPrize(JObject req, JObject resp, Player p)
+    {
+        Board(p);
+        int slot = (int)req["order"] - 1;
+        if (slot < 0 || slot >= p.shoporders.Count || p.shoporders[slot][1] > Now || p.ordercount == 0) { resp["result"] = Failed; return; }
+        JToken order = ShopOrders["order"].First(o => (int)o["id"] == p.shoporders[slot][0]);
+        // the garments given: owned, of the order's level, as many as it asks; they are sold at their price
+        var given = req["cloth"].Select(c => (id: (int)c["id"], num: (int)c["num"])).ToList();
+        var prices = Rows("SELECT ID, Lv, Price FROM attire").ToDictionary(r => (int)r["ID"]);
+        if (given.Sum(c => c.num) < (int)order["num"]
+            || given.Any(c => c.num <= 0 || !prices.ContainsKey(c.id) || (int)prices[c.id]["Lv"] != (int)order["lv"]
+                || (p.clothes.TryGetValue(c.id, out int n) ? n : 0) < c.num)) { resp["result"] = BadParas; return; }
+        int sold = 0;
+        foreach (var c in given)
+        {
+            Add(p.clothes, c.id, -c.num);
+            sold += c.num * (int)prices[c.id]["Price"];
+        }
+        p.gold += sold;
+        resp["sgold"] = sold;
+        resp["prize"] = order["prize"].DeepClone();
+        foreach (JToken prize in order["prize"]) Give(p, (int)prize["type"], (int)prize["param"]);
+        p.shoporders[slot] = new[] { NextOrder(p), (int)(Now + (int)Seed["answers"]["SCRetShopDailyMission"]["cdsum"]) };
+        p.ordercount--;
+        // a finished order brings the advance order's customer, when none waits
+        if (p.superorder == 0) p.superorder = (int)ShopOrders["senior"][0]["id"];
+        resp["orders"] = Board(p);
+        resp["superOrder"] = p.superorder;
+        resp["orderCount"] = p.ordercount;
+        resp["gold"] = p.gold;
+        resp["gem"] = p.gem;
+    }
+}

@@ -1,0 +1,47 @@
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// The player's shop, from the world map's shop button: the order board, orders, counters, other players' shops, the street.
+public class ShopTests : GameTest
+{
+    static readonly string[] InTheShop = Then(OnTheMap, "click Btn-AinShop", "wait 3");
+
+    /// <summary>The player's depot at login: two 2-star hair pieces, one 2-star top, one 5-star hair piece.</summary>
+    void OwnsGarments() { server.Seed["player"]["clothes"] = JObject.Parse("{ '1002': 2, '2002': 1, '1001': 1 }"); }
+
+    [Fact]
+    public void TheShopOpensWithItsOrderBoard()
+    {
+        string shop = After(Play(Then(InTheShop, "show")), "/Base/m_Camera/Panel-AinShop");
+        Assert.Contains("m_Label_Require: 0/2", shop);
+        Assert.Contains("剩余订单次数：10", shop);
+    }
+
+    [Fact]
+    public void TheBoardIsRefreshedAnOrderFilledAndItsCooldownSkipped()
+    {
+        OwnsGarments();
+        string output = Play(Then(InTheShop, "click Btn-Refresh", "wait 1", "click m_NormalOrderList0", "wait 1",
+            "click Panel-NormalOrderWindow/Btn-Accept", "wait 1", "click Panel-ItemSelectWindow/m_Element_Prefab/Btn-NumAdd",
+            "click Panel-ItemSelectWindow/m_PosObj/m_Element_Prefab/Btn-NumAdd", "click CueWindow/cueObj/okBtn",
+            "click Panel-ItemSelectWindow/m_Button_Sale", "wait 2", "show",
+            "click m_NormalOrderList0/Btn-ClearCD", "click CueWindow/cueObj/okBtn", "wait 1", "show"));
+        string sold = After(output, "clicked Panel-ItemSelectWindow/m_Button_Sale");
+        Assert.Contains("m_MoneyLabel: 5800", sold);     // two 2-star garments sold at 400
+        Assert.Contains("m_GemLabel: 40", sold);         // the refresh cost 10
+        Assert.Contains("剩余订单次数：9", sold);
+        Assert.Contains("m_Label_CountDown: 09:5", sold);
+        string cleared = After(output, "clicked CueWindow/cueObj/okBtn");
+        Assert.Contains("m_GemLabel: 35", cleared);
+        Assert.DoesNotContain("m_Label_CountDown", cleared);
+        Assert.Contains("m_Label_Require: 1/2", cleared);   // one 2-star garment left in the depot
+    }
+
+    [Fact]
+    public void AnOrderNeedsEnoughGarmentsOfItsLevel()
+    {
+        string output = Play(Then(InTheShop, "click m_NormalOrderList0", "wait 1", "click Panel-NormalOrderWindow/Btn-Accept", "wait 1", "show"));
+        Assert.Contains("不足以完成此项订单", output);
+        Assert.DoesNotContain("/Panel-ItemSelectWindow", output);
+    }
+}
