@@ -214,7 +214,18 @@ public partial class GameServer
         p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
     }
 
-    void SCRetBuyDepotCloth(JObject req, JObject resp, Player p) { Add(p.clothes, (int)req["cloth"], 1); }
+    void SCRetBuyDepotCloth(JObject req, JObject resp, Player p)
+    {
+        // the garment's price from the attire table (DBuyMoneyType: gold 1 or gems 2); a VIP exchange asks the VIP level it names
+        JObject cloth = Rows("SELECT DBuyMoneyType, DBuyPrice, CanSale FROM attire WHERE ID = " + (int)req["cloth"]).FirstOrDefault();
+        int type = cloth == null ? 0 : (int)cloth["DBuyMoneyType"];
+        if (cloth == null || (int)cloth["CanSale"] != 1 || p.vip < (int)req["vip"]) resp["result"] = (int)Notice.ENotice_Failed;
+        else if (!Pay(p, type, (int)cloth["DBuyPrice"]))
+            resp["result"] = (int)(type == (int)EGameItemType.EITEM_TYPE_GEM ? Notice.ENotice_NotEnoughGems : Notice.ENotice_NotEnoughtGold);
+        else Add(p.clothes, (int)req["cloth"], 1);
+        resp["gold"] = p.gold;
+        resp["gem"] = p.gem;
+    }
 
     void SCRetUpdatePrize(JObject req, JObject resp, Player p)
     {
