@@ -99,7 +99,7 @@ public static class Player
     public static bool Click(string path)
     {
         GameObject go = Find(path);
-        if (go == null) return false;
+        if (go == null || go.GetComponent<Collider>() is Collider c && !c.enabled) return false;     // a switched-off collider takes no tap
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -147,7 +147,7 @@ public static class Player
             foreach (UILabel l in g.GetComponentsInChildren<UILabel>())
                 if (l.text.Length > 0 && WindowOf(l.transform) == g.transform) sb.AppendLine("  " + l.name + ": " + l.text);
             foreach (Collider c in g.GetComponentsInChildren<Collider>())
-                if (WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
+                if (c.enabled && WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
         }
         return sb.ToString();
     }

@@ -1,0 +1,49 @@
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// The daily suit exchange, the codes, friends, messages, achievements and prizes, from the world map.
+public class ExchangeTests : GameTest
+{
+    static readonly string[] ToExchange = Then(OnTheMap, "click Btn-Exchange", "wait 3");
+
+    void Owns(params int[] clothes)
+    {
+        var owned = new JObject();
+        foreach (int c in clothes) owned[c.ToString()] = 1;
+        server.Seed["player"]["clothes"] = owned;
+    }
+
+    [Fact]
+    public void TheDailySuitIsExchangedForTheSixGarmentsOnceADay()
+    {
+        Owns(1001, 2001, 3001, 4001, 5001, 6001);
+        string output = Play(Then(ToExchange, "show", "click m_Button_GetPrize", "wait 1", "show",
+            "click Panel-ItemGetWindow/Btn-OK", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show"));
+        Assert.Contains("m_NameLabel: 星空礼服", output);     // the suit, in the detail
+        string claimed = output.Substring(output.IndexOf("clicked m_Button_GetPrize"));
+        Assert.Contains("星星 5", claimed.Substring(0, claimed.IndexOf("clicked Panel-ItemGetWindow")));
+        Assert.Contains("星空礼服", After(output, "clicked Panel-ItemGetWindow/Btn-OK"));
+        Assert.Contains("m_Label_Info: Exchange 1", After(output, "clicked m_Button_GetPrize"));   // the already-done tip
+        // the garments left the depot: at the next login the exchange can't be claimed
+        Assert.DoesNotContain("[m_Button_GetPrize]", After(Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5",
+            "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3", "click Btn-Exchange", "wait 3", "show")), "/Panel-Exchange-UI"));
+    }
+
+    [Fact]
+    public void WithoutTheGarmentsTheClaimIsOffAndTryingOnNeedsVipFour()
+    {
+        string output = Play(Then(ToExchange, "show", "click m_Button_GetPrize", "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
+        Assert.Contains("m_NameList0: 俏皮刘海", output);
+        Assert.DoesNotContain("[m_Button_GetPrize]", output);
+        Assert.Contains("m_InfoLabel: ExchangeDetail 1", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
+        Assert.DoesNotContain("/Panel-TryOnWindow", output);
+    }
+
+    [Fact]
+    public void AVipFourPlayerTriesTheSuitOn()
+    {
+        server.Seed["player"]["vip"] = 4;
+        string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
+        Assert.Contains("/Panel-TryOnWindow", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
+    }
+}
