@@ -107,6 +107,17 @@ public static class Player
         return true;
     }
 
+    /// <summary>A press held down for that many seconds of game time, then let go (no click).</summary>
+    public static bool Hold(string path, float seconds)
+    {
+        GameObject go = Find(path);
+        if (go == null) return false;
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        Run(seconds);
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
     /// <summary>Closing the app, as a phone does it: it goes to the background (OnApplicationPause), then quits.</summary>
     public static void Quit()
     {

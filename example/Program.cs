@@ -1,5 +1,6 @@
 // The start: plays Unity's part for the game's scripts against the game server stand-in, on typed commands.
 //   click PATH        tap an object (a path of names, or its own name)
+//   hold PATH SECONDS press an object, keep it pressed that long, then let go
 //   type PATH TEXT    type text into an input
 //   wait SECONDS      let the game run
 //   key NAME          press and release a key (Escape)
@@ -33,6 +34,7 @@ public static class Program
             switch (w[0])
             {
                 case "click": Console.WriteLine(w.Length > 1 && Player.Click(w[1]) ? "clicked " + w[1] : "no such object"); break;
+                case "hold": Console.WriteLine(w.Length > 2 && Player.Hold(w[1], float.Parse(w[2])) ? "held " + w[1] : "no such object"); break;
                 case "type": Console.WriteLine(w.Length > 2 && Player.Type(w[1], w[2]) ? "typed" : "no such input"); break;
                 case "wait": Player.Run(w.Length > 1 ? float.Parse(w[1]) : 1f); Console.WriteLine("waited"); break;
                 case "key": Console.WriteLine(w.Length > 1 && Enum.TryParse(w[1], out KeyCode key) && Player.Key(key) ? "pressed" : "no such key"); break;
