@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int Failed = 1, ThemeInvalid = 0x21, ExchangedToday = 0x22;
+    const int ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
 
     partial class Player
     {
