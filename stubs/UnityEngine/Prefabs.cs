@@ -1,7 +1,8 @@
 // Unity engine stand-in: prefabs built from the game's plain-text table (Resources/prefabs.txt in the run folder)
 // instead of Unity's asset files. Each line: "name = ClassA+ClassB; field=ClassC; list=3*ClassD; a.b=ClassE; tag=UI".
 // Inspector fields that a prefab would have wired (public fields of GameObject or component types) get blank
-// child objects named after the field, or the window's own component of that type; "field=1,2" sets numbers
+// child objects named after the field, or the window's own component of that type ("list=2*ClassA,ClassB": one class
+// for each element); "field=1,2" sets numbers
 // (one to each element of a list of children) or enum values by name, "field=^1" points a field at the object
 // one level up (^0 the object itself, ^ the prefab's root), "field.active=false" makes a child start hidden, and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
@@ -140,7 +141,7 @@ namespace UnityEngine
                         }
                         var items = new List<object>();
                         for (int i = 0; i < count; i++)
-                            items.Add(Child(go, f.Name + i, elem, classes, specs, prefix + f.Name + ".", depth, i));
+                            items.Add(Child(go, f.Name + i, elem, classes.Contains(',') ? classes.Split(',')[i] : classes, specs, prefix + f.Name + ".", depth, i));
                         if (ft.IsArray)
                         {
                             Array a = Array.CreateInstance(elem, count);

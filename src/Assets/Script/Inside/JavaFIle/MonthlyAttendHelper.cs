@@ -28,7 +28,7 @@ public class MonthlyAttendHelper : Singleton<MonthlyAttendHelper>
             {
                 mAttendInfos.Clear();
 
-                mToday = (int)resp["day"] + 1;
+                mToday = (int)resp["days"] + 1;
 
                 mFlag = (int)resp["flag"];
 

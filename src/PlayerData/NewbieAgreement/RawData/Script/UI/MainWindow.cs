@@ -14,6 +14,10 @@ public class MainWindow : MonoBehaviour {
         if (!m_bGetLogInPrize)
         {
             m_bGetLogInPrize = true;
+            if (1 == DailyAttendHelper.InStance().mRequstDailyAttendFlag)
+            {
+                DailyAttendHelper.InStance().OnAskDailyAttendInfo(resp => Base.GetInit().GetWindow("Panel-LogInPrize").SetActive(2 == (int)resp["result"]));
+            }
         }
     }
 }

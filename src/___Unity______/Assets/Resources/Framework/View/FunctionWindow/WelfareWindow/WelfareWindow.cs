@@ -1,0 +1,17 @@
+using UnityEngine;
+
+// 活动中心的福利页: 首充, 月卡, 存钱罐, 过关礼包...各分页是它的子物体, ActivitiesWindow 以 Open(分页) 打开
+public class WelfareWindow : MonoBehaviour {
+
+	void Open(int nPart)
+	{
+		if (nPart < 0)
+		{
+			nPart = 0;		// 默认第一页
+		}
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			transform.GetChild(i).gameObject.SetActive(i == nPart);
+		}
+	}
+}
