@@ -279,7 +279,7 @@ public partial class GameServer
         resp["resprizes"] = new JArray(p.resprizes);
         resp["enlive"]["val"] = p.enlive;
         resp["enlive"]["prize"] = p.enliveprize;
-        resp["week"] = p.weeklast == Today() ? 0 : 1;     // the 7-day login prize is still to be signed today
+        resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today
     }
 
     // shared by the rules
