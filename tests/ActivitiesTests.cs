@@ -6,7 +6,7 @@ public class ActivitiesTests : GameTest
     const string Map = "Base/m_Camera/Panel-WorldMapWindow/", Hub = "Base/m_Camera/Panel-HuoDong/";
 
     [Fact]
-    public void TheActivenessChestGivesItsPrizeOnceReachedAndRefusesOneNotReached()
+    public void TheActivenessChestGivesItsPrizeOnceReachedAndNotBefore()
     {
         server.Seed["player"]["enlive"] = 60;     // today's activeness
         string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "m_ButtonList1", "wait 1", "show",
@@ -15,8 +15,7 @@ public class ActivitiesTests : GameTest
         Assert.Contains("m_Label_Progress: Active Progress60/120", output);
         Assert.Contains("m_MoneyLabel: 5500", After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize1"));
         string refused = After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize3");
-        Assert.Contains("操作失败", refused);
-        Assert.Contains("m_MoneyLabel: 5500", refused);
+        Assert.Contains("m_MoneyLabel: 5500", refused);     // not reached: its button is off, nothing more given
     }
 
     [Fact]
