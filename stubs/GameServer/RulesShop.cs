@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int NotEnoughGold = 12, NotEnoughGems = 13, BadParas = 10;     // Failed: RulesExchange.cs
+    const int NotEnoughGold = 12, NotEnoughGems = 13, Failed = 1, BadParas = 10;
 
     partial class Player
     {
