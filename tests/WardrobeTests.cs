@@ -1,8 +1,16 @@
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The wardrobe: the depot, buying and trying on garments, making them, materials, the beauty salon, the background.
 public class WardrobeTests : GameTest
 {
+    /// <summary>The player has cleared the first mission (making opens after it) and owns these materials.</summary>
+    void Owns(string materials)
+    {
+        server.Seed["player"]["missions"] = JObject.Parse("{ '1': 16000 }");
+        server.Seed["player"]["materials"] = JObject.Parse(materials);
+    }
+
     static readonly string[] InTheDepot = Then(OnTheMap, "click Btn-Depot", "wait 2");
 
     [Fact]
@@ -33,5 +41,39 @@ public class WardrobeTests : GameTest
         string last = After(output, "waited");
         Assert.Contains("/Panel-PayTipWindow", last);
         Assert.Contains("蕾丝上衣[-] [FF6D3B]1", last);
+    }
+
+    [Fact]
+    public void AGarmentIsMadeFromItsRecipeAtTheRateThePlayerPaysFor()
+    {
+        Owns("{ '1': 4, '2': 2 }");
+        string output = Play(Then(InTheDepot, "click element-0", "click m_Button_Compose", "wait 1", "show",
+            "click Btn-RateAdd", "click Btn-RateAdd", "click Btn-RateAdd", "click Btn-RateAdd", "click Btn-RateAdd", "wait 1", "show",
+            "click Btn-Make", "wait 4", "show", "click Panel-ItemGetWindow/Btn-OK", "click Panel-ClothingCompose/Btn-Close", "wait 1", "show",
+            "click Panel-DepotWindow/Btn-Close", "wait 3", "show"));
+        Assert.Contains("m_Num_Label: [3D2839]4/2[-]", output);
+        string paid = After(output, "clicked Btn-RateAdd");
+        Assert.Contains("[423431]100%[-]", paid);
+        Assert.Contains("m_MoneyLabel: 需要金币: 2440", paid);
+        Assert.Contains("m_InfoLabel: 成功率已经是100%", paid);
+        string made = After(output, "clicked Btn-Make");
+        Assert.Contains("m_Num_Label: [3D2839]2/2[-]", made);
+        Assert.Contains("m_Num_Label: [3D2839]1/1[-]", made);
+        Assert.Contains("/Panel-ItemGetWindow", made);
+        Assert.Contains("俏皮刘海[-] [FF6D3B]1", After(output, "clicked Panel-ClothingCompose/Btn-Close"));
+        Assert.Contains("m_MoneyLabel: 2560", After(output, "/Panel-WorldMapWindow"));
+    }
+
+    [Theory]
+    [InlineData(5000, "{ '1': 1, '2': 2 }", "m_InfoLabel: 材料不足")]
+    [InlineData(100, "{ '1': 4, '2': 2 }", "/Panel-PayTipWindow")]
+    public void MakingWithTooFewMaterialsOrTooLittleGoldIsRefused(int gold, string materials, string refusal)
+    {
+        Owns(materials);
+        server.Seed["player"]["gold"] = gold;
+        string output = Play(Then(InTheDepot, "click element-0", "click m_Button_Compose", "wait 1", "click Btn-Make", "wait 4", "show"));
+        string after = After(output, "clicked Btn-Make");
+        Assert.Contains(refusal, after);
+        Assert.DoesNotContain("/Panel-ItemGetWindow", after);
     }
 }
