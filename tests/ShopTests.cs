@@ -45,15 +45,21 @@ public class ShopTests : GameTest
         Assert.DoesNotContain("/Panel-ItemSelectWindow", output);
     }
 
-    [Fact]
-    public void TheAdvanceOrdersCustomerGetsTheGarmentSheWantsAndPays()
+    /// <summary>The advance order's customer is given the depot's garment of that place in the picker.</summary>
+    string ServeTheAdvanceOrder(string element)
     {
         OwnsGarments();
         server.Seed["player"]["superorder"] = 101;
-        string output = Play(Then(InTheShop, "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "show", "click Panel-AdvanceOrderWindow/Btn-Accept", "wait 1",
-            "click Panel-ClothingList/m_PosObj/element-1", "wait 2", "show"));
+        return Play(Then(InTheShop, "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "show", "click Panel-AdvanceOrderWindow/Btn-Accept", "wait 1",
+            "click Panel-ClothingList/m_PosObj/" + element, "click CueWindow/cueObj/okBtn", "wait 2", "show"));
+    }
+
+    [Fact]
+    public void TheAdvanceOrdersCustomerGetsTheGarmentSheWantsAndPays()
+    {
+        string output = ServeTheAdvanceOrder("element-1");
         Assert.Contains("m_Label_Content: 一位贵妇想用高价收一件发型", output);
-        string paid = After(output, "clicked Panel-ClothingList/m_PosObj/element-1");
+        string paid = After(output, "m_PosObj/element-1");
         Assert.Contains("m_Label_Content: 她很满意", paid);
         Assert.Contains("m_MoneyLabel: 7000", paid);
         Assert.DoesNotContain("[m_AdvOrderNpc]", paid);
@@ -62,12 +68,9 @@ public class ShopTests : GameTest
     [Fact]
     public void AWrongGarmentEarnsNothingFromTheAdvanceOrder()
     {
-        OwnsGarments();
-        server.Seed["player"]["superorder"] = 101;
-        string output = Play(Then(InTheShop, "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "click Panel-AdvanceOrderWindow/Btn-Accept", "wait 1",
-            "click Panel-ClothingList/m_PosObj/element-0", "click CueWindow/cueObj/okBtn", "wait 2", "show"));
+        string output = ServeTheAdvanceOrder("element-0");
         Assert.Contains("m_Label_Content: 她拿走了衣服, 没有付钱", output);
-        Assert.Contains("m_MoneyLabel: 5000", After(output, "clicked CueWindow"));
+        Assert.Contains("m_MoneyLabel: 5000", After(output, "m_PosObj/element-0"));
     }
 
     [Fact]
