@@ -29,4 +29,29 @@ public class DrawTests : GameTest
         string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 2", "click Btn-Roll10", "wait 1", "click Btn-Roll10", "wait 1", "show"));
         Assert.Contains("/Panel-PayTipWindow", After(output, "waited"));
     }
+
+    /// <summary>The activeness page's go-to for the magic room opens it on its gold draw.</summary>
+    static readonly string[] ToMagicRoom = Then(OnTheMap, "click Btn-HuoDong", "wait 1", "click Panel-HuoDong/m_ButtonList1", "wait 1", "click element-5/m_Button_GoTo", "wait 2");
+
+    [Fact]
+    public void TheMagicRoomsGoldDrawsAndCrazyGoldTapsAddGold()
+    {
+        server.Seed["magicroom"]["mi"] = JArray.Parse("[ { \"type\": 1, \"param\": 614400 } ]");     // 300 gold
+        string output = Play(Then(ToMagicRoom, "show", "click Btn-Enter", "click Btn-Play", "wait 1", "click Btn-Enter", "click Btn-Play", "wait 1", "show",
+            "click m_Button_Mode_1", "wait 1", "click Btn-Enter", "wait 5.2", "click Btn-Click", "click Btn-Click", "click Btn-Click", "wait 4",
+            "click Panel-GamingWindow/Btn-Close", "wait 3", "show"));
+        Assert.Contains("m_Label_Free_0: 免费金币抽奖: 1/1", output);
+        Assert.Contains("m_Label_Tip_0: 本次消耗200金币", After(output, "clicked Btn-Play"));      // the second paid draw's price
+        Assert.Contains("m_MoneyLabel: 5560", After(output, "Btn-Close"));      // 5000 + 300 free + 300 - 100 + 3 taps * 20
+    }
+
+    [Fact]
+    public void TheMagicRoomsGemDrawsStopAtThePayTipWhenTheGemsRunShort()
+    {
+        server.Seed["magicroom"]["ha"] = JArray.Parse("[" + Hairdo + "]");
+        string output = Play(Then(ToMagicRoom, "click m_Button_Mode_2", "wait 1", "click Btn-Enter", "click Btn-Play", "wait 1", "click Btn-Enter", "click Btn-Play", "wait 1",
+            "click Btn-Enter", "click Btn-Play", "wait 1", "show", "click Btn-Enter", "wait 1", "show"));
+        Assert.Contains("m_Label_Tip_2: 本次消耗30宝石", After(output, "clicked Btn-Play"));      // free, 10 and 20 paid: 20 gems left
+        Assert.Contains("/Panel-PayTipWindow", After(output, "clicked Btn-Enter"));
+    }
 }

@@ -8,6 +8,7 @@ public partial class GameServer
     partial class Player
     {
         public int luckyfree;   // free lucky rolls used
+        public int mi, me, ha;  // the magic room's gold, crazy gold and gem draws made
     }
 
     readonly Random chance = new Random();
@@ -44,5 +45,53 @@ public partial class GameServer
         resp["items"] = new JArray(Enumerable.Range(0, 10).Select(i => Draw(Lucky["prize"])));
         foreach (JToken item in resp["items"]) Give(p, (int)item["type"], (int)item["param"]);
         resp["gems"] = p.gem;
+    }
+
+    // the magic room: free draws, most draws and the cost of each paid one are the seed's (SCRetMagicRoomInitialize)
+    JObject Magic { get { return (JObject)Seed["answers"]["SCRetMagicRoomInitialize"]; } }
+
+    void SCRetMagicRoomInitialize(JObject req, JObject resp, Player p)
+    {
+        resp["mi"] = p.mi;
+        resp["me"] = p.me;
+        resp["ha"] = p.ha;
+    }
+
+    /// <summary>A draw of the magic room: made is the draws made before; false (and the failure code) when past the most or too little to pay.</summary>
+    bool MagicDraw(JObject resp, Player p, string room, int made, int type, string cost)
+    {
+        int paid = made - (int)Magic["free" + room];
+        if (paid >= (int)Magic[room + "max"]) { resp["result"] = Failed; return false; }
+        int price = paid < 0 ? 0 : (int)Magic["costinfo"][(paid + 1).ToString()][cost];
+        if (!Pay(p, type, price)) { resp["result"] = type == (int)EGameItemType.EITEM_TYPE_GEM ? NotEnoughGems : NotEnoughGold; return false; }
+        resp["time"] = made + 1;
+        resp[type == (int)EGameItemType.EITEM_TYPE_GEM ? "gen" : "cost"] = price;
+        return true;
+    }
+
+    void SCRetMagicRoomExeMI(JObject req, JObject resp, Player p)
+    {
+        if (!MagicDraw(resp, p, "mi", p.mi, (int)EGameItemType.EITEM_TYPE_MONEY, "micost")) return;
+        p.mi++;
+        resp["item"] = Draw(Seed["magicroom"]["mi"]);
+        Give(p, (int)resp["item"]["type"], (int)resp["item"]["param"]);
+    }
+
+    void SCRetMagicRoomExeHuan(JObject req, JObject resp, Player p)
+    {
+        if (!MagicDraw(resp, p, "ha", p.ha, (int)EGameItemType.EITEM_TYPE_GEM, "huancost")) return;
+        p.ha++;
+        resp["prize"] = Draw(Seed["magicroom"]["ha"]);
+        Give(p, (int)resp["prize"]["type"], (int)resp["prize"]["param"]);
+    }
+
+    void SCRetMagicRoomExeMeng(JObject req, JObject resp, Player p)
+    {
+        if (!MagicDraw(resp, p, "me", p.me, (int)EGameItemType.EITEM_TYPE_MONEY, "mengcost")) return;
+        p.me++;
+        // crazy gold: the gold of a tap for each tap
+        int gold = (int)req["hits"] * (int)Seed["magicroom"]["me"];
+        resp["prizes"] = new JArray(new JObject { ["type"] = (int)EGameItemType.EITEM_TYPE_MONEY, ["param"] = gold << 11 });
+        Give(p, (int)EGameItemType.EITEM_TYPE_MONEY, gold << 11);
     }
 }
