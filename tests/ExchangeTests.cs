@@ -46,4 +46,20 @@ public class ExchangeTests : GameTest
         string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
         Assert.Contains("/Panel-TryOnWindow", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
     }
+
+    [Fact]
+    public void TheFriendListOpensAndCloses()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-Friend", "wait 1", "show", "click Panel-FriendWindow/Btn-Close", "wait 1", "show"));
+        Assert.Contains("/Panel-FriendWindow", output);
+        Assert.DoesNotContain("/Panel-FriendWindow", After(output, "clicked Panel-FriendWindow/Btn-Close"));
+    }
+
+    [Fact]
+    public void TheMessageCentreShowsTheServersTidingsNewestFirst()
+    {
+        string output = After(Play(Then(OnTheMap, "click Btn-MessageCenter", "wait 1", "show")), "/Panel-MessageCenter");
+        Assert.Contains("m_Info_Label: 安琪Message 6300Message 7公主卷发", output);
+        Assert.True(output.IndexOf("10:30") < output.IndexOf("m_Info_Label: 欢迎来到服装小店!"));
+    }
 }

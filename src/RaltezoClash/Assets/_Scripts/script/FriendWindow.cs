@@ -33,7 +33,7 @@ public class FriendWindow : MonoBehaviour
         m_Menu_BG.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
         m_Menu_BG.SendMessage("Show", SendMessageOptions.DontRequireReceiver);
         m_Data.Clear();
-        m_Menu_BG.SendMessage("SetFriendList", m_Data, SendMessageOptions.DontRequireReceiver);
+        m_Menu_BG.SendMessage("SetFriendData", m_Data, SendMessageOptions.DontRequireReceiver);
     }
 
     void SetFriendData(List<SCLadyShopInfo> data)
