@@ -76,4 +76,35 @@ public class WardrobeTests : GameTest
         Assert.Contains(refusal, after);
         Assert.DoesNotContain("/Panel-ItemGetWindow", after);
     }
+
+    [Fact]
+    public void TheMaterialDepotShowsWhatIsOwnedAndAMaterialsInfoLeadsToItsSourceMission()
+    {
+        Owns("{ '1': 4, '2': 2 }");
+        string output = Play(Then(InTheDepot, "click Btn-MaterialDepot", "wait 1", "show",
+            "click Panel-Material-Depot/m_PosObj/element-0", "wait 1", "show", "click BtnToMission0", "wait 3", "show"));
+        Assert.Contains("m_Title_Label: 材料仓库", output);
+        Assert.Contains("m_NumObj: 数量: 2", output);
+        string info = After(output, "clicked Panel-Material-Depot/m_PosObj/element-0");
+        Assert.Contains("m_NumLabel: 拥有4个", info);
+        Assert.Contains("LabMissionName0: 第一次打扮", info);
+        Assert.Contains("LabMissionScore0: A", info);
+        Assert.Contains("LabMissionScore1: 未通关", info);
+        Assert.Contains("m_Label_MapName: 梦想小镇", After(output, "clicked BtnToMission0"));
+    }
+
+    [Theory]
+    [InlineData(7, "m_Num_Label: [3D2839]1/1[-]", "m_Num_Label: [3D2839]4/2[-]")]
+    [InlineData(2, "m_Num_Label: [EE3D56]0[-][3D2839]/1[-]", "m_Num_Label: [3D2839]2/2[-]")]
+    public void ThreeLacesMakeAPearlForTheRecipeThatNeedsIt(int laces, string pearls, string lacesLeft)
+    {
+        Owns("{ '3': " + laces + " }");
+        string output = Play(Then(InTheDepot, "click element-1", "click m_Button_Compose", "wait 1",
+            "click Panel-ClothingCompose/m_ElementList1", "wait 1", "show", "click ComposeBtn", "wait 2", "show"));
+        Assert.Contains("m_NameLabel: 珍珠", output);
+        Assert.Contains("LeftMaterialNum: 拥有" + laces + "个", output);
+        string after = After(output, "waited");     // a switched-off button takes no tap
+        Assert.Contains(pearls, after);
+        Assert.Contains(lacesLeft, after);
+    }
 }

@@ -28,4 +28,18 @@ public partial class GameServer
         }
         resp["gold"] = p.gold;
     }
+
+    /// <summary>A higher material from its recipe (material_recipe: Num of the lower Stuff make one).</summary>
+    void SCRetMaterialMake(JObject req, JObject resp, Player p)
+    {
+        JObject recipe = Rows("SELECT * FROM material_recipe WHERE ID = " + (int)req["id"]).FirstOrDefault();
+        int src = recipe == null ? 0 : (int)recipe["Stuff"], dst = (int)req["id"];
+        if (recipe == null || (p.materials.TryGetValue(src, out int have) ? have : 0) < (int)recipe["Num"]) { resp["result"] = (int)Notice.ENotice_NotEnough_Material; return; }
+        Add(p.materials, src, -(int)recipe["Num"]);
+        Add(p.materials, dst, 1);
+        resp["src"] = src;
+        resp["srcNum"] = p.materials.TryGetValue(src, out int left) ? left : 0;
+        resp["dst"] = dst;
+        resp["dstNum"] = p.materials[dst];
+    }
 }

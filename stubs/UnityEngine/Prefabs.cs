@@ -4,7 +4,8 @@
 // child objects named after the field, or the window's own component of that type ("list=2*ClassA,ClassB": one class
 // for each element); "field=1,2" sets numbers
 // (one to each element of a list of children) or enum values by name, "field=^1" points a field at the object
-// one level up (^0 the object itself, ^ the prefab's root), "field.active=false" makes a child start hidden, and
+// one level up (^0 the object itself, ^ the prefab's root), "field.active=false" makes a child start hidden,
+// "list.in=Row" puts item i of a list into a child Row{i} (rows that hold one item of several lists), and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
 // Art with no line is a blank placeholder.
 using System;
@@ -140,8 +141,9 @@ namespace UnityEngine
                             if (nc.Length > 1) classes = nc[1];
                         }
                         var items = new List<object>();
+                        specs.TryGetValue(prefix + f.Name + ".in", out string row);
                         for (int i = 0; i < count; i++)
-                            items.Add(Child(go, f.Name + i, elem, classes.Contains(',') ? classes.Split(',')[i] : classes, specs, prefix + f.Name + ".", depth, i));
+                            items.Add(Child(row == null ? go : Row(go, row + i), f.Name + i, elem, classes.Contains(',') ? classes.Split(',')[i] : classes, specs, prefix + f.Name + ".", depth, i));
                         if (ft.IsArray)
                         {
                             Array a = Array.CreateInstance(elem, count);
@@ -165,6 +167,16 @@ namespace UnityEngine
 
         static bool Scalar(Type t) { return t.IsPrimitive || t.IsEnum || t == typeof(string); }
         static object Value(string v, Type t) { return t.IsEnum ? Enum.Parse(t, v.Trim()) : Convert.ChangeType(v.Trim(), t); }
+
+        /// <summary>The child of that name that holds the i-th items of lists ("list.in=Row": item i sits in child Row{i}, made once).</summary>
+        static GameObject Row(GameObject go, string name)
+        {
+            Transform t = go.transform.Find(name);
+            if (t != null) return t.gameObject;
+            var row = new GameObject(name);
+            row.transform.SetParent(go.transform, false);
+            return row;
+        }
 
         /// <summary>The window's own script of that type, when the field points back at it.</summary>
         static Component Ancestor(GameObject go, Type t)
