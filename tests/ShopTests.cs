@@ -44,4 +44,41 @@ public class ShopTests : GameTest
         Assert.Contains("不足以完成此项订单", output);
         Assert.DoesNotContain("/Panel-ItemSelectWindow", output);
     }
+
+    /// <summary>The advance order's customer is given the depot's garment of that place in the picker.</summary>
+    string ServeTheAdvanceOrder(string element)
+    {
+        OwnsGarments();
+        server.Seed["player"]["superorder"] = 101;
+        return Play(Then(InTheShop, "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "show", "click Panel-AdvanceOrderWindow/Btn-Accept", "wait 1",
+            "click Panel-ClothingList/m_PosObj/" + element, "click CueWindow/cueObj/okBtn", "wait 2", "show"));
+    }
+
+    [Fact]
+    public void TheAdvanceOrdersCustomerGetsTheGarmentSheWantsAndPays()
+    {
+        string output = ServeTheAdvanceOrder("element-1");
+        Assert.Contains("m_Label_Content: 一位贵妇想用高价收一件发型", output);
+        string paid = After(output, "m_PosObj/element-1");
+        Assert.Contains("m_Label_Content: 她很满意", paid);
+        Assert.Contains("m_MoneyLabel: 7000", paid);
+        Assert.DoesNotContain("[m_AdvOrderNpc]", paid);
+    }
+
+    [Fact]
+    public void AWrongGarmentEarnsNothingFromTheAdvanceOrder()
+    {
+        string output = ServeTheAdvanceOrder("element-0");
+        Assert.Contains("m_Label_Content: 她拿走了衣服, 没有付钱", output);
+        Assert.Contains("m_MoneyLabel: 5000", After(output, "m_PosObj/element-0"));
+    }
+
+    [Fact]
+    public void ARejectedAdvanceOrderLeaves()
+    {
+        server.Seed["player"]["superorder"] = 101;
+        string output = Play(Then(InTheShop, "show", "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "click Panel-AdvanceOrderWindow/Btn-Reject", "wait 1", "show"));
+        Assert.Contains("[m_AdvOrderNpc]", output);
+        Assert.DoesNotContain("[m_AdvOrderNpc]", After(output, "clicked Panel-AdvanceOrderWindow/Btn-Reject"));
+    }
 }

@@ -14,6 +14,7 @@ public partial class GameServer
     {
         public List<int[]> shoporders;     // the daily order board: { template id, unix time its cooldown ends }
         public int superorder, ordercount = -1, ordersdone;
+        public List<int> missionorders;     // the mission orders not yet done
     }
 
     JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
@@ -98,4 +99,32 @@ public partial class GameServer
         resp["gold"] = p.gold;
         resp["gem"] = p.gem;
     }
+
+    /// <summary>A garment given for the advance order (flag 1: the one its customer wants) or for a mission order (flag 1: of its level).</summary>
+    void SCRetFinishShopOrderMission(JObject req, JObject resp, Player p)
+    {
+        int order = (int)req["order"], cloth = (int)req["cloth"];
+        JToken senior = order != 0 && order == p.superorder ? ShopOrders["senior"].First(o => (int)o["id"] == order) : null;
+        JToken mission = senior == null && MissionOrders(p).Contains(order) ? Seed["shop"]["missionOrders"].First(o => (int)o["id"] == order) : null;
+        if (senior == null && mission == null || !p.clothes.ContainsKey(cloth)) { resp["result"] = Failed; return; }
+        Add(p.clothes, cloth, -1);
+        bool ok = senior != null ? cloth == (int)senior["cloth"]
+            : Rows("SELECT Lv FROM attire WHERE ID = " + cloth).Any(r => (int)r["Lv"] == (int)mission["lv"]);
+        var prize = ok ? (JArray)(senior ?? mission)["prize"].DeepClone() : new JArray();
+        foreach (JToken item in prize) Give(p, (int)item["type"], (int)item["param"]);
+        if (senior != null) p.superorder = 0;
+        else p.missionorders.Remove(order);
+        resp["flag"] = ok ? 1 : 0;
+        resp["gold"] = prize;
+        resp["orderCount"] = p.ordercount;
+    }
+
+    void SCRetShopOrderCancle(JObject req, JObject resp, Player p) { p.superorder = 0; }
+
+    List<int> MissionOrders(Player p)
+    {
+        return p.missionorders ?? (p.missionorders = Seed["shop"]["missionOrders"].Select(o => (int)o["id"]).ToList());
+    }
+
+    void SCRetShopOrderMissionInit(JObject req, JObject resp, Player p) { resp["orders"] = new JArray(MissionOrders(p)); }
 }
