@@ -11,7 +11,7 @@
 //   Each answer has the SC class's fields (defaults), the request's fields where the names match, world data from
 //   seed.json beside it, "result": 2 (success), then the answer's own rule: a method named after the SC class (in this
 //   file or a Rules*.cs beside it) that may change the player's record and the answer; last, the record's name, gold,
-//   gem, power, powermax, vip and pos (kept in memory per uid for the run). Prices and rewards come from the game's
+//   gem, power, powermax, vip and pos (kept in memory per uid for the run) where the answer still has its blank. Prices and rewards come from the game's
 //   table data (src/StreamingAssets/etc.sql, read through Rows) where a table holds them.
 //   Login answers 7 (new player: give a name) until the player was created, 5 to a game older than seed.json "client".
 //   Payments answer 1 (unpaid).
@@ -175,7 +175,8 @@ public partial class GameServer
             players[uid] = p;
         }
 
-        // the request's own fields, the world's data, then the answer's own rule; last, the player's record
+        // the request's own fields, the world's data, then the answer's own rule; last, the player's record where they left a blank
+        JObject blank = (JObject)resp.DeepClone();
         foreach (JProperty f in req.Properties())
             if (f.Name != "op" && resp[f.Name] != null) resp[f.Name] = f.Value;
         if (Seed["answers"][name] is JObject world)
@@ -189,7 +190,7 @@ public partial class GameServer
         }
         var record = JObject.FromObject(p);
         foreach (string f in new[] { "name", "gold", "gem", "power", "powermax", "vip", "pos" })
-            if (resp[f] is JValue && req[f] == null) resp[f] = record[f];
+            if (resp[f] is JValue && req[f] == null && JToken.DeepEquals(resp[f], blank[f])) resp[f] = record[f];
         return resp;
     }
 

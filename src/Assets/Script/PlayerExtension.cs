@@ -626,7 +626,7 @@ class HeartArenaHelper : Singleton<HeartArenaHelper>{
             int result                  = (int)resp["result"];
             if (result == 2)
             {
-                mArenaToken             = ((int)resp["token"]).ToString();
+                mArenaToken             = (string)resp["token"];
                 int costtype            = (int)resp["type"];
                 int cost                = (int)resp["cost"];
 

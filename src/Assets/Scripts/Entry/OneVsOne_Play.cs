@@ -161,7 +161,7 @@ public class OneVsOne_Play : MonoBehaviour
 
             List<int> arrTemp = new List<int>();
             int nProgress = m_nProgress * 5;
-            for (int i = nProgress; i < nProgress + 5; i++)
+            for (int i = nProgress; i < nProgress + 5 && i < m_AttireData.Count; i++)
             {
                 arrTemp.Add(m_AttireData[i]);
             }

@@ -38,7 +38,7 @@ public class OneVsOne_Entry : MonoBehaviour
 
     void Reset()
     {
-
+        Singleton<HeartArenaHelper>.InStance().OnAskHeartMatchTicketInfo(null);
     }
 
     static private Action<JObject> mo;

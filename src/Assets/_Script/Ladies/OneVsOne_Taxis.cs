@@ -109,6 +109,7 @@ public class OneVsOne_Taxis : MonoBehaviour
 				}
 
 				SetData(data);
+				SetAinRank(data.FindIndex(r => r.name == Singleton<PlayerHelper>.InStance().mName) + 1);
 			}
 			// 错误提示
 			else

@@ -1,0 +1,159 @@
+// The server stand-in's rules for the 1v1 duel (the heart arena) and the beauty, display and theme contests.
+// World data: seed.json "heartarena" (ticket, prize boards, the win's money, the opponents); the themes and the
+// garments' scores come from the game's table "competition" (a garment scores the value listed for it in its part).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+public partial class GameServer
+{
+    const int NotEnoughGems = 13, NotEnoughStar = 15, HeartInvalidToken = 38, HeartMinPrizeScore = 40, HeartStillAlive = 41, Star = 76, TicketStar = 3;
+
+    partial class Player
+    {
+        public int heartjoins, heartwins, heartbest, heartboard, heartscore;
+        public bool heartdead;
+        public string hearttoken = string.Empty, heartavt = string.Empty;
+    }
+
+    JObject Arena => (JObject)Seed["heartarena"];
+
+    void SCRetHeartArenaMatchInfo(JObject req, JObject resp, Player p)
+    {
+        resp["ctx"] = new JObject { ["type"] = Arena["type"], ["cost"] = Arena["cost"], ["freeCount"] = FreeCount(p) };
+    }
+
+    int FreeCount(Player p) { return Math.Max(0, (int)Arena["free"] - p.heartjoins); }
+
+    void SCRetJoinHeartMatch(JObject req, JObject resp, Player p)
+    {
+        int type = (int)Arena["type"], cost = FreeCount(p) > 0 ? 0 : (int)Arena["cost"];
+        if (cost > 0 && type == TicketStar)     // the ticket's kinds as the game reads them: 1 gold, 2 gems, 3 stars
+        {
+            if ((p.materials.TryGetValue(Star, out int stars) ? stars : 0) < cost) { resp["result"] = NotEnoughStar; return; }
+            Add(p.materials, Star, -cost);
+        }
+        else if (cost > 0 && !Pay(p, type, cost)) { resp["result"] = type == (int)EGameItemType.EITEM_TYPE_GEM ? NotEnoughGems : (int)Notice.ENotice_NotEnoughtGold; return; }
+        p.heartjoins++;
+        p.hearttoken = p.uid + "-" + p.heartjoins;
+        p.heartwins = 0;
+        p.heartdead = false;
+        p.heartboard = 0;
+        resp["token"] = p.hearttoken;
+        resp["type"] = type;
+        resp["cost"] = cost;
+        resp["freeCount"] = FreeCount(p);
+        Board(resp, p);
+    }
+
+    /// <summary>The prize board in force: gems and garments for the wins 3 to 10.</summary>
+    void Board(JObject resp, Player p)
+    {
+        var boards = (JArray)Arena["boards"];
+        JToken board = boards[p.heartboard % boards.Count];
+        resp["gems"] = board["gems"].DeepClone();
+        resp["cloth"] = board["cloth"].DeepClone();
+    }
+
+    void SCRetHeartArenaNewPrize(JObject req, JObject resp, Player p)
+    {
+        if ((string)req["token"] != p.hearttoken) { resp["result"] = HeartInvalidToken; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)Arena["reroll"])) { resp["result"] = NotEnoughGems; return; }
+        p.heartboard++;
+        resp["rgems"] = p.gem;
+        Board(resp, p);
+    }
+
+    /// <summary>The opponent of the player's next duel: the seed's opponents in turn, by the wins so far.</summary>
+    JObject Opponent(Player p)
+    {
+        var all = (JArray)Arena["opponents"];
+        return (JObject)all[p.heartwins % all.Count];
+    }
+
+    JObject Theme(int id) { return Rows("SELECT * FROM competition WHERE ID = " + id).FirstOrDefault(); }
+
+    void SCRetSearchHeartMatch(JObject req, JObject resp, Player p)
+    {
+        if ((string)req["token"] != p.hearttoken || p.heartdead) { resp["result"] = HeartInvalidToken; return; }
+        JObject other = Opponent(p), theme = Theme((int)other["themeid"]);
+        resp["match"] = p.hearttoken + "-" + p.heartwins;
+        foreach (string f in new[] { "uid", "name", "score", "themeid" }) resp[f] = other[f];
+        resp["theme"] = theme["Name"];
+        // the garments to choose from: the theme's, part by part
+        resp["cloths"] = new JArray(Enumerable.Range(1, 15).SelectMany(k => Ids((string)theme["Cloths" + k])));
+    }
+
+    static IEnumerable<int> Ids(string list) { return list.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse); }
+
+    /// <summary>An outfit's score in a theme: each garment the value the theme's table row lists for it in its part.</summary>
+    int ThemeScore(int themeid, string avt)
+    {
+        JObject theme = Theme(themeid);
+        int score = 0;
+        foreach (int id in (avt ?? string.Empty).Split(',').Take(15).Select(s => int.TryParse(s, out int n) ? n : 0).Where(id => id >= 1000))
+        {
+            List<int> cloths = Ids((string)theme["Cloths" + id / 1000]).ToList(), vals = Ids((string)theme["Vals" + id / 1000]).ToList();
+            int at = cloths.IndexOf(id);
+            if (at >= 0 && at < vals.Count) score += vals[at];
+        }
+        return score;
+    }
+
+    void SCRetHeartArenaCommitResult(JObject req, JObject resp, Player p)
+    {
+        if ((string)req["token"] != p.hearttoken) { resp["result"] = HeartInvalidToken; return; }
+        p.heartavt = (string)req["avt"];
+        p.heartscore = ThemeScore((int)req["themeid"], p.heartavt);
+    }
+
+    void SCRetHeartMatchResult(JObject req, JObject resp, Player p)
+    {
+        JObject other = Opponent(p);
+        bool win = p.heartscore > (int)other["score"];
+        resp["succ"] = win ? 1 : 0;
+        resp["money"] = win ? Arena["money"] : 0;
+        resp["theme"] = Theme((int)other["themeid"])["Name"];
+        foreach (string f in new[] { "uid", "name", "avt", "score" }) resp[f] = other[f];
+        resp["savt"] = p.heartavt;
+        resp["sscore"] = p.heartscore;
+        if (win)
+        {
+            p.gold += (int)Arena["money"];
+            p.heartwins++;
+            p.heartbest = Math.Max(p.heartbest, p.heartwins);
+        }
+        else p.heartdead = true;
+    }
+
+    void SCRetGetHeartArenaPrize(JObject req, JObject resp, Player p)
+    {
+        if ((string)req["token"] != p.hearttoken) { resp["result"] = HeartInvalidToken; return; }
+        if (p.heartwins < 3) { resp["result"] = HeartMinPrizeScore; return; }
+        var board = new JObject();
+        Board(board, p);
+        int gems = (int)board["gems"][p.heartwins - 3], cloth = (int)board["cloth"][p.heartwins - 3];
+        p.gem += gems;
+        if (cloth != 0) Add(p.clothes, cloth, 1);
+        resp["gems"] = gems;
+        resp["cloth"] = cloth;
+        p.hearttoken = string.Empty;
+    }
+
+    void SCRetHeartArenaAgain(JObject req, JObject resp, Player p)
+    {
+        if ((string)req["token"] != p.hearttoken) { resp["result"] = HeartInvalidToken; return; }
+        if (!p.heartdead) { resp["result"] = HeartStillAlive; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, Common.CalcHeartAgainGems(p.heartwins))) { resp["result"] = NotEnoughGems; return; }
+        p.heartdead = false;
+        resp["gem"] = p.gem;
+    }
+
+    void SCRetHeartArenaRanking(JObject req, JObject resp, Player p)
+    {
+        var ranking = ((JArray)resp["ranking"]).Select(r => (JObject)r).ToList();
+        if (p.heartbest > 0) ranking.Add(new JObject { ["name"] = p.name, ["score"] = p.heartbest });
+        resp["ranking"] = new JArray(ranking.OrderByDescending(r => (int)r["score"]));
+    }
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+// The 1v1 duel and the beauty, display and theme contests, from the world map's match entry.
+public class ContestTests : GameTest
+{
+    static readonly string[] ToDuel = Then(OnTheMap, "click Btn-MatchEntry", "click Btn-MatchEntry/Btn-1v1", "wait 2",
+        "click Panel-PrizeTip-1v1/Btn-Close", "wait 1");
+
+    static readonly string[] OnThePrizeBoard = Then(ToDuel, "click Panel-1v1-Entry/Btn-Join", "wait 1");
+
+    /// <summary>A duel: the opponent is found, one garment is picked in each of the groups, the outfit is sent, the result is shown.</summary>
+    static string[] Duel(int groups, int pick)
+    {
+        var c = new List<string> { "click Panel-1v1-Prize/Btn-Start", "wait 10" };
+        for (int g = 0; g < groups; g++) c.Add("click Panel-1v1-Play/m_Element_List" + g + "/m_IconList" + pick);
+        c.AddRange(new[] { "click Panel-1v1-Play/m_Button_Score", "wait 3", "show", "wait 12" });
+        return c.ToArray();
+    }
+
+    static readonly string[] BackToTheMap = { "click Panel-1v1-Prize/Btn-Exit", "click Panel-1v1-Exit/Btn-OK", "wait 1", "click Panel-1v1-Entry/Btn-Close", "wait 3", "show" };
+
+    [Fact]
+    public void TheMatchEntryOpensTheContestHub()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-MatchEntry", "click Btn-MatchEntry/Btn-Match", "wait 2", "show",
+            "click Panel-MatchEntryWindow/Btn-Theme", "wait 1", "show"));
+        Assert.Contains("m_Label_Title: MatchEntry Title", After(output, "clicked Btn-MatchEntry/Btn-Match"));
+        Assert.DoesNotContain("/Panel-WorldMapWindow", After(output, "clicked Btn-MatchEntry/Btn-Match"));
+        Assert.Contains("/Panel-Attire-Theme", After(output, "clicked Panel-MatchEntryWindow/Btn-Theme"));
+    }
+
+    [Fact]
+    public void TheFirstTicketIsFreeTheNextCostsAStarAndWithoutStarsTheArenaIsRefused()
+    {
+        server.Seed["player"]["materials"] = new JObject { ["76"] = 1 };
+        string output = Play(Then(OnThePrizeBoard, "show", "click Panel-1v1-Prize/Btn-Exit", "click Panel-1v1-Exit/Btn-OK", "wait 1",
+            "click Panel-1v1-Entry/Btn-Join", "wait 1", "click Panel-1v1-StarCost/Btn-OK", "wait 1", "show",
+            "click Panel-1v1-Prize/Btn-Exit", "click Panel-1v1-Exit/Btn-OK", "wait 1",
+            "click Panel-1v1-Entry/Btn-Join", "wait 1", "click Panel-1v1-StarCost/Btn-OK", "wait 1", "show"));
+        Assert.Contains("/Panel-1v1-Prize", output.Substring(output.IndexOf("clicked Panel-1v1-Entry/Btn-Join")));
+        string paid = output.Substring(output.IndexOf("clicked Panel-1v1-StarCost/Btn-OK"));
+        Assert.Contains("/Panel-1v1-Prize", paid.Substring(0, paid.IndexOf("clicked Panel-1v1-Prize/Btn-Exit")));
+        string last = After(output, "clicked Panel-1v1-StarCost/Btn-OK");
+        Assert.Contains("m_InfoLabel: OneVsOne StarCost 10", last);
+        Assert.DoesNotContain("/Panel-1v1-Prize", last);
+    }
+
+    [Fact]
+    public void ANewPrizeBoardCostsTenGems()
+    {
+        string output = Play(Then(Then(OnThePrizeBoard, "click Panel-1v1-Prize/Btn-Refresh", "click Panel-1v1-RefreshCost/Btn-OK", "wait 1", "show"), BackToTheMap));
+        string board = After(output, "clicked Panel-1v1-RefreshCost/Btn-OK");
+        Assert.Contains("m_Label_Gem: ×120", board);
+        Assert.DoesNotContain("m_Label_Gem: ×100", board);
+        Assert.Contains("m_GemLabel: 40", After(output, "/Panel-WorldMapWindow"));
+    }
+
+    [Fact]
+    public void TooFewGemsForANewPrizeBoardOpenTheGemShop()
+    {
+        server.Seed["player"]["gem"] = 5;
+        string output = Play(Then(OnThePrizeBoard, "click Panel-1v1-Prize/Btn-Refresh", "click Panel-1v1-RefreshCost/Btn-OK", "wait 1", "show"));
+        string after = After(output, "clicked Panel-1v1-RefreshCost/Btn-OK");
+        Assert.Contains("/Panel-PayTipWindow", after);
+        Assert.Contains("m_Label_Gem: ×100", after);
+    }
+
+    [Fact]
+    public void AWonDuelPaysItsMoney()
+    {
+        string output = Play(Then(Then(OnThePrizeBoard, Duel(3, 0)), BackToTheMap));
+        Assert.Contains("m_Label_Name: 莉莉", output);
+        Assert.Contains("m_MoneyLabel: 5200", After(output, "/Panel-WorldMapWindow"));
+    }
+
+    [Fact]
+    public void ThreeWinsOfferThePrizeALostFourthOffersARelifeForGems()
+    {
+        // the third opponent's theme has 29 garments: its last group holds four
+        string output = Play(Then(Then(Then(Then(OnThePrizeBoard, Duel(3, 0)), Duel(3, 0)), Duel(6, 1)),
+            Then(Then(new[] { "click Panel-1v1-PrizeTip/Btn-Continue", "show", "click Panel-1v1-Continue/Btn-OK", "wait 1" }, Duel(6, 1)),
+                Then(new[] { "click Panel-1v1-Relive/Btn-Relive", "click Panel-1v1-Relive-Cost/Btn-OK", "wait 1", "show" }, BackToTheMap))));
+        Assert.Contains("/Panel-1v1-Continue", After(output, "clicked Panel-1v1-PrizeTip/Btn-Continue"));
+        Assert.DoesNotContain("no such object", output);
+        Assert.Contains("/Panel-1v1-Prize", After(output, "clicked Panel-1v1-Relive-Cost/Btn-OK"));
+        string map = After(output, "/Panel-WorldMapWindow");
+        Assert.Contains("m_MoneyLabel: 5600", map);
+        Assert.Contains("m_GemLabel: 40", map);
+    }
+
+    [Fact]
+    public void ThreeWinsClaimTheBoardsPrize()
+    {
+        string output = Play(Then(Then(Then(Then(OnThePrizeBoard, Duel(3, 0)), Duel(3, 0)), Duel(6, 1)),
+            "click Panel-1v1-PrizeTip/Btn-GetPrize", "wait 2", "show", "click Panel-1v1-Entry/Btn-Close", "wait 3", "show"));
+        Assert.Contains("/Panel-1v1-Entry", After(output, "clicked Panel-1v1-PrizeTip/Btn-GetPrize"));
+        Assert.Contains("m_GemLabel: 55", After(output, "/Panel-WorldMapWindow"));
+    }
+
+    [Fact]
+    public void TheRankingShowsTheBestAndOnesOwnPlace()
+    {
+        string output = Play(Then(ToDuel, "click Panel-1v1-Entry/Btn-Taxis", "wait 1", "show"));
+        string ranking = After(output, "/Panel-1v1Taxis");
+        Assert.Contains("m_AinInfo_Label: OneVsOne Taxis AinInfo", ranking);
+        Assert.Contains("m_Name_Label: 小雪", ranking);
+        Assert.Contains("m_Score_Label: 9", ranking);
+    }
+}
