@@ -8,7 +8,7 @@ using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int NotEnoughGems = 13, NotEnoughStar = 15, HeartInvalidToken = 38, HeartMinPrizeScore = 40, HeartStillAlive = 41, Star = 76, TicketStar = 3;
+    const int NotEnoughStar = 15, HeartInvalidToken = 38, HeartMinPrizeScore = 40, HeartStillAlive = 41, Star = 76, TicketStar = 3;
 
     partial class Player
     {
@@ -34,7 +34,7 @@ public partial class GameServer
             if ((p.materials.TryGetValue(Star, out int stars) ? stars : 0) < cost) { resp["result"] = NotEnoughStar; return; }
             Add(p.materials, Star, -cost);
         }
-        else if (cost > 0 && !Pay(p, type, cost)) { resp["result"] = type == (int)EGameItemType.EITEM_TYPE_GEM ? NotEnoughGems : (int)Notice.ENotice_NotEnoughtGold; return; }
+        else if (cost > 0 && !Pay(p, type, cost)) { resp["result"] = type == (int)EGameItemType.EITEM_TYPE_GEM ? NotEnoughGems : NotEnoughGold; return; }
         p.heartjoins++;
         p.hearttoken = p.uid + "-" + p.heartjoins;
         p.heartwins = 0;
