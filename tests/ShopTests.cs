@@ -81,4 +81,29 @@ public class ShopTests : GameTest
         Assert.Contains("[m_AdvOrderNpc]", output);
         Assert.DoesNotContain("[m_AdvOrderNpc]", After(output, "clicked Panel-AdvanceOrderWindow/Btn-Reject"));
     }
+
+    [Fact]
+    public void QuickBuyTurnsGemsIntoPowerAndGold()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-BuyPower", "wait 1", "click m_Element_Power0", "wait 1",
+            "click Btn-BuyGold", "wait 1", "click m_Element_Gold0", "wait 1", "show", "click m_Element_Gold2", "wait 1", "show"));
+        string bought = After(output, "clicked m_Element_Gold0");
+        Assert.Contains("m_PowerLabel: 40/30", bought);
+        Assert.Contains("m_MoneyLabel: 10000", bought);
+        Assert.Contains("m_GemLabel: 30", bought);
+        // 50000 gold for 100 gems: too few, the gem packs are shown instead
+        Assert.Contains("m_InfoLabel: 宝石+", After(output, "clicked m_Element_Gold2"));
+    }
+
+    [Fact]
+    public void TooFewGemsForARefreshLeadToTheGemPacksWhichStayUnpaid()
+    {
+        server.Seed["player"]["gem"] = 5;
+        string output = Play(Then(InTheShop, "click Btn-Refresh", "wait 1", "show", "click Panel-PayTipWindow/Btn-OK", "wait 1",
+            "click m_Element_Gem0", "wait 2", "show"));
+        Assert.Contains("/Panel-PayTipWindow", output);
+        string packs = After(output, "clicked m_Element_Gem0");
+        Assert.Contains("m_InfoLabel: 宝石+", packs);
+        Assert.Matches("m_GemLabel: 5\\r?\\n", packs);
+    }
 }

@@ -127,4 +127,19 @@ public partial class GameServer
     }
 
     void SCRetShopOrderMissionInit(JObject req, JObject resp, Player p) { resp["orders"] = new JArray(MissionOrders(p)); }
+
+    /// <summary>Quick buy: gold or power for gems, at the seed's price of that amount.</summary>
+    void QuickBuy(JObject resp, Player p, string what, int num, ref int owned)
+    {
+        JToken price = Seed["shop"]["quickBuy"][what][num.ToString()];
+        if (price == null) { resp["result"] = BadParas; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)price)) { resp["result"] = NotEnoughGems; return; }
+        owned += num;
+        resp[what] = owned;
+        resp["gems"] = p.gem;
+    }
+
+    void SCRetPurchaseForGold(JObject req, JObject resp, Player p) { QuickBuy(resp, p, "gold", (int)req["gold"], ref p.gold); }
+
+    void SCRetPurchaseForPower(JObject req, JObject resp, Player p) { QuickBuy(resp, p, "power", (int)req["power"], ref p.power); }
 }
