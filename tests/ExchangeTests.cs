@@ -62,4 +62,18 @@ public class ExchangeTests : GameTest
         Assert.Contains("m_Info_Label: 安琪Message 6300Message 7公主卷发", output);
         Assert.True(output.IndexOf("10:30") < output.IndexOf("m_Info_Label: 欢迎来到服装小店!"));
     }
+
+    [Fact]
+    public void ThePrizeCentreTabGivesEachPrizeOnce()
+    {
+        const string Take = "click m_PosObj/m_Element_Prefab/Btn-GetPrize";
+        string output = Play(Then(OnTheMap, "click Btn-HuoDong", "wait 1", "click m_ButtonList3", "wait 1", "show",
+            Take, "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", Take, "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "show"));
+        Assert.Contains("m_Info_Label: 开服礼包,", output);
+        Assert.Contains("公主卷发 1", output);
+        string taken = After(output, "/Base/m_Camera/Panel-WorldMapWindow");
+        Assert.Contains("m_MoneyLabel: 6000", taken);
+        Assert.Contains("m_GemLabel: 60", taken);
+        Assert.DoesNotContain("m_Element_Prefab/Btn-GetPrize", taken);
+    }
 }

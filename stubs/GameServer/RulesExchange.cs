@@ -1,15 +1,17 @@
 // The server stand-in's rules for the daily suit exchange, the codes, the prize centre and the achievements (issue 14's jobs).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
+    const int NoPrize = 20, PrizeTaken = 24, ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
 
     partial class Player
     {
         public string exchanged = string.Empty;     // the day of the last daily exchange (yyyy-MM-dd)
+        public List<int> prizes = new List<int>();  // the flags of the prize centre's prizes taken
     }
 
     static string Today { get { return DateTime.UtcNow.ToString("yyyy-MM-dd"); } }
@@ -30,6 +32,25 @@ public partial class GameServer
             foreach (JToken c in theme["theme"]) Add(p.clothes, (int)c, 1);
             Add(p.materials, Common.nMaterialStarID, (int)resp["stars"]);
             p.exchanged = Today;
+        }
+    }
+
+    // the prize centre (seed.json "prizecenter"): the prizes the player has not taken; taking one gives its items once
+    void SCRetPrize(JObject req, JObject resp, Player p)
+    {
+        resp["prizes"] = new JArray(Seed["prizecenter"].Where(z => !p.prizes.Contains((int)z["flag"])));
+    }
+
+    void SCRetGetPrize(JObject req, JObject resp, Player p)
+    {
+        JToken prize = Seed["prizecenter"].FirstOrDefault(z => (int)z["flag"] == (int)req["flag"]);
+        if (prize == null) resp["result"] = NoPrize;
+        else if (p.prizes.Contains((int)req["flag"])) resp["result"] = PrizeTaken;
+        else
+        {
+            p.prizes.Add((int)req["flag"]);
+            foreach (JToken item in prize["item"]) Give(p, (int)item["type"], (int)item["param"]);
+            resp["items"] = prize["item"].DeepClone();
         }
     }
 }

@@ -4,7 +4,7 @@
 // child objects named after the field, or the window's own component of that type ("list=2*ClassA,ClassB": one class
 // for each element); "field=1,2" sets numbers
 // (one to each element of a list of children) or enum values by name, "field=^1" points a field at the object
-// one level up (^0 the object itself, ^ the prefab's root), "field.active=false" makes a child start hidden,
+// one level up (^0 the object itself, ^ the prefab's root, ^/a/b the object at that path under the root), "field.active=false" makes a child start hidden,
 // "list.in=Row" puts item i of a list into a child Row{i} (rows that hold one item of several lists), and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
 // Art with no line is a blank placeholder.
@@ -92,6 +92,10 @@ namespace UnityEngine
                 for (int i = 0; i < path.Length - 1; i++) parent = parent.Find(path[i]) ?? parent;
                 Child(parent.gameObject, path[path.Length - 1], typeof(GameObject), cs.Value + "+BoxCollider", fieldSpecs, cs.Key + ".", 1, -1);
             }
+            // "field=^/a/b": a field of the root's scripts points at the object at that path under the root (once all are made)
+            foreach (var r in fieldSpecs.Where(p => !p.Key.Contains('.') && p.Value.StartsWith("^/")))
+                foreach (Component c in go.components)
+                    c.GetType().GetField(r.Key)?.SetValue(c, go.transform.Find(r.Value.Substring(2)).gameObject);
             if (fieldSpecs.TryGetValue("active", out string active)) go.active = bool.Parse(active);
         }
 
@@ -111,6 +115,7 @@ namespace UnityEngine
                     if (c is UIButtonMessage && spec == null) continue;
                     Type ft = f.FieldType;
                     Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                    if (spec != null && spec.StartsWith("^/")) continue;    // set by Fill, once the children are made
                     if (spec != null && spec.StartsWith("^"))
                     {
                         Transform t = go.transform;

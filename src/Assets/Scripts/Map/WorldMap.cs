@@ -1,5 +1,6 @@
 using UnityEngine;
 using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
 
 public class WorldMap : MonoBehaviour
 {
@@ -47,6 +48,19 @@ public class WorldMap : MonoBehaviour
             else
             {
                 GameData.ShowNotice(nResult);
+            }
+        });
+
+        //请求奖励中心 (未领取的奖励)
+        CSAskPrize sPrize = new CSAskPrize();
+        sPrize.flag = 0;
+        sPrize.uid = Singleton<PlayerHelper>.InStance().mUID;
+
+        UnityHttpHelper.InStance().Post(sPrize, 10000, (JObject resp) =>
+        {
+            if ((int)resp["result"] == 2)
+            {
+                GameData.m_PrizeCenter = resp["prizes"].ToObject<List<LaidesPrize>>();
             }
         });
     }
