@@ -1,13 +1,60 @@
+using Newtonsoft.Json.Linq;
 using Xunit;
 
-// The world map and the chapter's mission map, from where the player stands after the first mission.
+// The world map and the chapter's mission map, from where the player stands after login.
 public class WorldMapTests : GameTest
 {
+    const string Level = "Panel-MissionMapWindow/m_PosObj/level-";
+
+    /// <summary>A returning player whose record holds these mission scores.</summary>
+    string[] Played(string scores)
+    {
+        server.Seed["player"]["missions"] = JObject.Parse(scores);
+        Play(NewPlayer);
+        return Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5");
+    }
+
     [Fact]
     public void TheMapsButtonsOpenTheLuckyRollAndTheSalon()
     {
         string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 1", "show", "click Btn-Beauty", "wait 1", "show"));
         Assert.Contains("m_Label_Title: 幸运抽抽乐", After(output, "clicked Btn-LuckyRoll"));
         Assert.Contains("/Base/m_Camera/Panel-Beauty-UI", After(output, "clicked Btn-Beauty"));
+    }
+
+    [Fact]
+    public void TheChapterMapShowsTheGradesAndTheGirlWalksToAnOpenPoint()
+    {
+        string output = Play(Then(Played("{ '1': 25000, '2': 16000 }"), "show",
+            "click level-1/m_Point_Obj_List3/m_BG_Disable", "show", "click level-1/m_Point_Obj_List2/m_BG_Enable", "wait 1", "click m_Actor_Obj/m_Normal_Obj", "wait 1", "show"));
+        string map = After(output, "/Base/m_Camera/Panel-MissionMapWindow");
+        Assert.Contains("m_Point_Obj_List0/m_BG_S]", map);
+        Assert.Contains("m_Point_Obj_List1/m_BG_A]", map);
+        Assert.Contains("m_Point_Obj_List2/m_BG_Enable]", map);
+        Assert.Contains("m_Label_Info: 完成本地图所有关卡，并获得2个S才可以解锁哦～", After(output, "clicked level-1/m_Point_Obj_List3"));
+        Assert.Contains("m_Label_MissionName: 限时面试", After(output, "clicked m_Actor_Obj/m_Normal_Obj"));
+    }
+
+    [Fact]
+    public void TheSChestAndTheClearPresentGiveTheirPrizesOnce()
+    {
+        string output = Play(Then(Played("{ '1': 25000, '2': 25000, '3': 25000 }"),
+            "click level-1/m_BoxList0", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", "click Panel-ItemGetWindow/Btn-OK",
+            "click level-1/m_BoxList1", "wait 1", "click m_Button_GetPrize", "wait 1", "click level-1/m_BoxList0", "wait 1", "show"));
+        Assert.Contains("m_Label_GetPrize: 领取奖励", output);
+        Assert.Contains("m_InfoLabel: 获得金币\n1000 金币", output);
+        string after = After(output, "waited");
+        Assert.Contains("m_MoneyLabel: 6500", after);
+        Assert.Contains("m_GemLabel: 60", after);
+        Assert.Contains("m_Label_GetPrize: 已领取", after);
+    }
+
+    [Fact]
+    public void ALockedChestCannotBeOpened()
+    {
+        string output = Play(Then(OnTheMap, "click level-1/m_BoxList0", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show"));
+        Assert.Contains("m_Label_GetPrize: 未解锁", output);
+        Assert.Contains("no such object", After(output, "clicked level-1/m_BoxList0"));
+        Assert.Contains("m_MoneyLabel: 5000", After(output, "waited"));
     }
 }

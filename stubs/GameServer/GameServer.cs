@@ -273,6 +273,10 @@ public partial class GameServer
         resp["clothdepot"]["info"] = Assets(p.clothes);
         resp["material"]["info"] = new JObject(p.materials.Select(m => new JProperty(m.Key.ToString(), new JObject { ["id"] = m.Key, ["num"] = m.Value })));
         resp["mission"]["info"] = new JArray(p.missions.Select(m => new JObject { ["id"] = m.Key, ["score"] = m.Value }));
+        resp["mission"]["chestinfo"] = Seed["chests"];
+        resp["mission"]["chest"] = new JArray(p.chests);
+        resp["mission"]["opinfo"] = Seed["outposts"];
+        resp["mission"]["outpust"] = new JArray(p.outposts);
         resp["vipinfo"]["lv"] = p.vip;
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
         resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);

@@ -79,6 +79,12 @@ public class WorldMap : MonoBehaviour
         }
     }
 
+    //章节列表
+    private void MapSwitch_Open()
+    {
+        Base.GetInit().GetWindow("Panel-MapSwitchWindow").SetActive(true);
+    }
+
     //切换到当前关卡点通往的章节
     private void Map_Switch()
     {
