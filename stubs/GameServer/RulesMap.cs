@@ -20,7 +20,7 @@ public partial class GameServer
     /// <summary>Claims a box once when the condition holds: its prizes reach the record and the answer; else refused.</summary>
     void Claim(JObject resp, Player p, System.Collections.Generic.List<int> claimed, int id, JToken prizes, bool reached)
     {
-        if (prizes == null || claimed.Contains(id) || !reached) { resp["result"] = (int)Notice.ENotice_Failed; return; }
+        if (prizes == null || claimed.Contains(id) || !reached) { resp["result"] = Failed; return; }
         claimed.Add(id);
         foreach (JToken prize in prizes) Give(p, (int)prize["type"], (int)prize["param"]);
         resp["prizes"] = prizes.DeepClone();
