@@ -57,7 +57,7 @@ public class DataTests
         MissionPoint exit = maps.FindMapMissionPoint(maps.FindMissionMap(1).nLastPoint);
         Assert.Equal(0, exit.nMissionID);
         Assert.Equal(2, exit.nToWhere);
-        Assert.Null(maps.FindMapMissionPoint(9));
+        Assert.Null(maps.FindMapMissionPoint(99));
     }
 
     [Fact]
