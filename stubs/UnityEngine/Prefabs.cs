@@ -1,5 +1,5 @@
 // Unity engine stand-in: prefabs built from the game's plain-text table (Resources/prefabs.txt in the run folder)
-// instead of Unity's asset files. Each line: "name = ClassA+ClassB; field=ClassC; list=3*ClassD (or 2*ClassD,ClassE: one to each); a.b=ClassE; tag=UI".
+// instead of Unity's asset files. Each line: "name = ClassA+ClassB; field=ClassC; list=3*ClassD; a.b=ClassE; tag=UI".
 // Inspector fields that a prefab would have wired (public fields of GameObject or component types) get blank
 // child objects named after the field, or the window's own component of that type ("list=2*ClassA,ClassB": one class
 // for each element); "field=1,2" sets numbers
