@@ -106,4 +106,33 @@ public class ShopTests : GameTest
         Assert.Contains("m_InfoLabel: 宝石+", packs);
         Assert.Matches("m_GemLabel: 5\\r?\\n", packs);
     }
+
+    /// <summary>A mission order of the order window is given the picker's first garment (the 5-star hair piece).</summary>
+    string FillAMissionOrder(int order, params string[] then)
+    {
+        OwnsGarments();
+        return Play(Then(Then(InTheShop, "click Btn-Order", "wait 1", "click Panel-OrderWindow/m_ElementList" + order, "wait 1",
+            "click Panel-OrderDetail/Btn-ClothingList", "wait 1", "click Panel-ClothingList/m_PosObj/element-0", "click CueWindow/cueObj/okBtn",
+            "click Panel-OrderConfirm/Btn-OK", "wait 1", "show"), then));
+    }
+
+    [Fact]
+    public void AMissionOrderIsFilledWithAGarmentOfItsLevel()
+    {
+        string output = FillAMissionOrder(0, "click Panel-OrderResult/Btn-Close", "wait 1", "click Panel-OrderWindow/Btn-Close", "wait 1", "show",
+            "click Btn-Order", "wait 1", "show");
+        Assert.Contains("m_NameObj: 顾客非常满意", output);
+        Assert.Contains("m_MoneyLabel: 6500", After(output, "clicked Panel-OrderWindow/Btn-Close"));
+        string left = After(output, "clicked Btn-Order");
+        Assert.DoesNotContain("普通订单", left);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(left, "特殊订单"));
+    }
+
+    [Fact]
+    public void AMissionOrderFailsWithAGarmentOfAnotherLevel()
+    {
+        string output = FillAMissionOrder(1);
+        Assert.Contains("m_NameObj: 订单失败了", output);
+        Assert.DoesNotContain("/Panel-ItemGetWindow", output);
+    }
 }

@@ -53,6 +53,7 @@ public class AdvanceOrderWindow : MonoBehaviour {
 		Base.GetInit ().DeleteWindow ("Panel-AdvanceOrderWindow");
 		Base.GetInit ().GetWindow ("Panel-AinShop").SetActive (false);
 		Base.GetInit ().GetScene ("AinShop-Scene").SetActive (false);
+		ClothingList.m_nType = 2;
 		Base.GetInit ().GetWindow ("Panel-ClothingList").SetActive (true);
 		Base.GetInit ().GetWindow ("Panel-ClothingList").SendMessage ("Reset", AttireTle.EAvtPart.AVTMAX, SendMessageOptions.DontRequireReceiver);
 	}

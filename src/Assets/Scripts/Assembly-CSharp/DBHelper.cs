@@ -31,6 +31,8 @@ public class DBHelper : Singleton<DBHelper>
             Singleton<MissionHelper>.InStance().Start();
             Singleton<RecipeHelper>.InStance().Start();
             Singleton<ShopHelper>.InStance().Start();
+            Singleton<MissionOrderTleHelper>.InStance().Start();
+            Singleton<BusinessStreetHelper>.InStance().Start();
             Singleton<DialogTextHelper>.InStance().Start();
             Singleton<CatHelper>.InStance().Start();
             Singleton<CompetitionThemeTleHelper>.InStance().Start();

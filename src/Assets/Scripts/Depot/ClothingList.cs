@@ -7,7 +7,7 @@ public class ClothingList : MonoBehaviour {
 	
 	private int m_nCheckIndex = 0;
 	
-	public static int m_nType = 2; // 1：检测 2：大厅
+	public static int m_nType = 2; // 1：检测 2：大厅 3：订单
 	
 	public GameObject m_Element_Prefab;
 	public GameObject m_PosObj;
@@ -246,6 +246,15 @@ public class ClothingList : MonoBehaviour {
 	{
 		m_nCheckIndex = nIndex;
 	}
+
+	private MissionOrderTle m_OrderData = new MissionOrderTle();
+
+	// 订单: 订单详情选衣服 (OrderDeTail)
+	void SetOrderData(MissionOrderTle data)
+	{
+		m_OrderData = data;
+		m_nType = 3;
+	}
 	
 	void SelectOne(AttireTle data)
 	{
@@ -260,6 +269,11 @@ public class ClothingList : MonoBehaviour {
 			Base.GetInit().GetWindow("Panel-AinShop").SetActive(true);
 			Base.GetInit().GetScene("AinShop-Scene").SetActive(true);
 			Base.GetInit().GetWindow("Panel-AinShop").GetComponent<AinShopWindow>().CommitAdvOrder(data.nItemID);
+		}else if (m_nType == 3)
+		{
+			Base.GetInit().GetWindow("Panel-OrderConfirm").SetActive(true);
+			Base.GetInit().GetWindow("Panel-OrderConfirm").SendMessage("SetOrderData",m_OrderData,SendMessageOptions.DontRequireReceiver);
+			Base.GetInit().GetWindow("Panel-OrderConfirm").SendMessage("SetAttireID",data.nItemID,SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	

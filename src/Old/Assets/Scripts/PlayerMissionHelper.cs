@@ -375,6 +375,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
       if (rs == (int)ECSResultState.ECS_RESULT_OK)
       {
         int order = 0;
+        mOrders.Clear();
 
         JArray jarr = JArray.Parse(resp["orders"].ToString());
         for (int i = 0; i < jarr.Count; i++)
@@ -410,7 +411,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
       {
         int rorder = (int)resp["order"];
         int flag = (int)resp["flag"];
-        int gold = (int)resp["gold"];
+        List<ItemDesc> gold = resp["gold"].ToObject<List<ItemDesc>>();
         int costCloth = (int)resp["cloth"];
 
         if (costCloth != 0)
@@ -420,7 +421,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
 
         if (flag != 0)
         {
-          Singleton<PlayerHelper>.InStance().SetMoney(Singleton<PlayerHelper>.InStance().GetMoney() + gold);
+          gold.ForEach(Singleton<PlayerHelper>.InStance().AddItem);
 
           Singleton<GameEventDispatcher>.InStance()
             .OnActiveEvent(EGameActionDefine.EACTION_EVENT_ORDERMISSION_COMPLETE, rorder, 0);
@@ -434,11 +435,11 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
             break;
           }
         }
+      }
 
-        if (cb != null)
-        {
-          cb(resp);
-        }
+      if (cb != null)
+      {
+        cb(resp);
       }
     });
   }

@@ -51,14 +51,7 @@ public class OrderConfirm : MonoBehaviour
             {
                 int order = (int)resp["order"];
                 int flag = (int)resp["flag"];
-                int gold = (int)resp["gold"];
-                if (gold > 0)
-                {
-                    ItemDesc item = new ItemDesc();
-                    item.type = (int)EGameItemType.EITEM_TYPE_MONEY;
-                    item.FillParam(gold, 0);
-                    GameData.ShowItemGet(item);
-                }
+                resp["gold"].ToObject<System.Collections.Generic.List<ItemDesc>>().ForEach(GameData.ShowItemGet);
                 OrderResult orderresult = new OrderResult();
                 orderresult.nID = order;
                 orderresult.nResult = flag;
