@@ -1,3 +1,6 @@
+using System.Collections;
+using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -9,6 +12,13 @@ public class WardrobeTests : GameTest
     {
         server.Seed["player"]["missions"] = JObject.Parse("{ '1': 16000 }");
         server.Seed["player"]["materials"] = JObject.Parse(materials);
+    }
+
+    /// <summary>The server's record of the test's one player (what the game sent that no label shows).</summary>
+    JObject Record()
+    {
+        var players = (IDictionary)typeof(GameServer).GetField("players", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server);
+        return players.Values.Cast<object>().Select(JObject.FromObject).Single(p => (string)p["name"] != "");
     }
 
     static readonly string[] InTheDepot = Then(OnTheMap, "click Btn-Depot", "wait 2");
@@ -106,5 +116,34 @@ public class WardrobeTests : GameTest
         string after = After(output, "waited");     // a switched-off button takes no tap
         Assert.Contains(pearls, after);
         Assert.Contains(lacesLeft, after);
+    }
+
+    [Fact]
+    public void TheBeautySalonKeepsTheChosenMouthWhenItCloses()
+    {
+        server.Seed["player"]["mouth"] = 5;
+        string output = Play(Then(OnTheMap, "click Btn-Beauty", "wait 1", "click m_SelectOn1", "wait 1", "show",
+            "click Panel-Beauty-UI/m_PosObj/m_Element_Prefab", "click Panel-Beauty-UI/Btn-Close", "wait 2"));
+        Assert.Contains("m_Title_Label: 化妆间", output);
+        Assert.Contains("m_Page_Label: 1/2", output);
+        Assert.Equal(0, (int)Record()["mouth"]);
+    }
+
+    [Fact]
+    public void DressingRoomBackgroundsAreBoughtForTheirPriceAndPutUpAgain()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-FreeChange", "wait 3", "click Btn-GirlBG", "wait 1", "show",
+            "click m_ChangeBG_Obj/m_PosObj/element-0", "wait 1", "show", "click okBtn", "wait 2",
+            "click m_ChangeBG_Obj/m_PosObj/element-1", "click okBtn", "wait 2", "click m_ChangeBG_Obj/m_PosObj/element-0", "wait 2",
+            "click m_ChangeBG_Obj/m_PosObj/element-2", "click okBtn", "wait 2", "show"));
+        Assert.Contains("m_Label_Price: 2000(30天)", output);
+        Assert.Contains("cueStr: 确定花费1000金币购买这个背景吗?", output);
+        string last = After(output, "waited");
+        Assert.Contains("m_Label_HasGet: 剩余7天", last);
+        Assert.Contains("m_Label_HasGet: 剩余30天", last);
+        Assert.Contains("m_Label_Price: 200(180天)", last);      // 200 gems are more than the player's 50
+        Assert.Contains("/Panel-PayTipWindow", last);
+        Assert.Equal(1, (int)Record()["bguse"]);      // the first, put up again after the second was bought
+        Assert.Equal(2000, (int)Record()["gold"]);
     }
 }

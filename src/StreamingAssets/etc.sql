@@ -244,7 +244,8 @@ INSERT INTO language (ID, CH) VALUES
 (40031, '免费攻略: 不穿外套'), (40032, '金币攻略: 正式的衬衫'), (40033, '宝石攻略: 全身S级服饰'),
 (40041, '免费攻略: 选择礼服'), (40042, '金币攻略: 加上项链'), (40043, '宝石攻略: 全身S级服饰'),
 (40051, '免费攻略: 动作要快'), (40052, '金币攻略: 选择高跟鞋'), (40053, '宝石攻略: 全身S级服饰'),
-(41001, '春日套装'), (41002, '星空套装'), (41003, '约会套装');
+(41001, '春日套装'), (41002, '星空套装'), (41003, '约会套装'),
+(42001, '花园'), (42002, '海滩'), (42003, '城堡');
 
 -- 界面文本 (enumLanguageAin, eLanguage, LanguageHelper.eCommon)
 INSERT INTO language (ID, CH) VALUES
@@ -298,10 +299,10 @@ INSERT INTO language (ID, CH) VALUES
 (50043, 'Active 100'),
 (50044, 'Active Progress'),
 (50045, 'LockTip 1'),
-(50047, 'Change Clothes Event 1'),
-(50048, 'Change Clothes Event 2'),
-(50049, 'Change Clothes Event 3'),
-(50050, 'Change Clothes Event 4'),
+(50047, '确定花费'),
+(50048, '金币购买这个背景吗?'),
+(50049, '确定花费'),
+(50050, '宝石购买这个背景吗?'),
 (50051, 'NewYear Cracker Title'),
 (50052, 'NewYear Cracker Info 0'),
 (50053, 'NewYear Cracker Info 1'),

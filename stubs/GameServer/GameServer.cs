@@ -278,6 +278,7 @@ public partial class GameServer
         resp["mission"]["opinfo"] = Seed["outposts"];
         resp["mission"]["outpust"] = new JArray(p.outposts);
         resp["vipinfo"]["lv"] = p.vip;
+        Wardrobe(resp, p);
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
         resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);
         resp["share"] = p.shares;

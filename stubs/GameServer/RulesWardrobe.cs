@@ -1,10 +1,18 @@
 // The server stand-in's rules for the wardrobe: making garments, materials, the beauty salon, the dressing-room background.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
+    partial class Player
+    {
+        public int eye, mouth, adorn;       // the face chosen in the beauty salon
+        public int bguse;                   // the dressing-room background in use
+        public SortedDictionary<int, long> bgs = new SortedDictionary<int, long>();    // the backgrounds bought: until when (unix seconds)
+    }
+
     static readonly Random roll = new Random();
 
     /// <summary>The recipe's materials and gold (NeedMoney, more for each rate step the player paid) are taken; it succeeds at the recipe's rate,
@@ -41,5 +49,44 @@ public partial class GameServer
         resp["srcNum"] = p.materials.TryGetValue(src, out int left) ? left : 0;
         resp["dst"] = dst;
         resp["dstNum"] = p.materials[dst];
+    }
+
+    void SCRetBeautySalonChangeAvt(JObject req, JObject resp, Player p)
+    {
+        p.eye = (int)req["eye"];
+        p.mouth = (int)req["mouth"];
+        p.adorn = (int)req["adorn"];
+    }
+
+    /// <summary>A dressing-room background for its price and days (the seed's background list, priced as BuyAttireBG's list); it is put up.</summary>
+    void SCRetBuyClothRoomBG(JObject req, JObject resp, Player p)
+    {
+        int id = (int)req["id"];
+        JToken bg = Seed["answers"]["SCRetLadiesInfo"]["bgs"]["ctx"][id.ToString()];
+        if (bg == null) { resp["result"] = (int)Notice.ENotice_Failed; return; }
+        if (!Pay(p, (int)bg["type"], (int)bg["num"]))
+        {
+            resp["result"] = (int)((int)bg["type"] == (int)EGameItemType.EITEM_TYPE_GEM ? Notice.ENotice_NotEnoughGems : Notice.ENotice_NotEnoughtGold);
+            return;
+        }
+        p.bgs[id] = Math.Max(p.bgs.TryGetValue(id, out long until) ? until : 0, DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + (long)bg["day"] * 86400;
+        p.bguse = id;
+    }
+
+    void SCRetModifyClothRoomBG(JObject req, JObject resp, Player p)
+    {
+        if (p.bgs.ContainsKey((int)req["id"])) p.bguse = (int)req["id"];
+        else resp["result"] = (int)Notice.ENotice_Failed;
+    }
+
+    /// <summary>The login's face and backgrounds (SCRetLadiesInfo).</summary>
+    void Wardrobe(JObject resp, Player p)
+    {
+        resp["eye"] = p.eye;
+        resp["mouth"] = p.mouth;
+        resp["adorn"] = p.adorn;
+        resp["bgs"]["use"] = p.bguse;
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        resp["bgs"]["bglist"] = new JArray(p.bgs.Select(b => new JObject { ["id"] = b.Key, ["ts"] = b.Value - now }));
     }
 }

@@ -4,5 +4,6 @@ public class ChangeGirlBG : MonoBehaviour
 {
 	void OnClick()
 	{
+		Base.GetInit().GetWindow("Panel-ChangeClothing").SendMessage("ChageBG", SendMessageOptions.DontRequireReceiver);
 	}
 }
