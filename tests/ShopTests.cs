@@ -135,4 +135,26 @@ public class ShopTests : GameTest
         Assert.Contains("m_NameObj: 订单失败了", output);
         Assert.DoesNotContain("/Panel-ItemGetWindow", output);
     }
+
+    static readonly string[] OnTheStreet = Then(OnTheMap, "click Btn-Depot", "wait 3", "click Panel-DepotWindow/Btn-Street", "wait 2");
+
+    [Fact]
+    public void TheStreetShowsItsStreetsTheirMaterialsAndLeadsToTheDial()
+    {
+        string output = Play(Then(OnTheStreet, "show", "click Panel-Street/Btn-LookOver", "wait 1", "show",
+            "click Panel-StreetDetail/Btn-Close", "wait 1", "click Panel-Street/Btn-Enter", "wait 2", "show"));
+        Assert.Contains("m_NameObj: 都市商业街: 出售高级材料", output);
+        Assert.Contains("m_NumObj: 体力消耗：5", output);
+        Assert.Contains("m_NameLabel: 缎带", After(output, "clicked Panel-Street/Btn-LookOver"));
+        Assert.Contains("/Panel-Dial", After(output, "clicked Panel-Street/Btn-Enter"));
+    }
+
+    [Fact]
+    public void TooLittlePowerKeepsThePlayerOffTheStreet()
+    {
+        server.Seed["player"]["power"] = 3;
+        string output = After(Play(Then(OnTheStreet, "click Panel-Street/Btn-Enter", "wait 1", "show")), "clicked Panel-Street/Btn-Enter");
+        Assert.Contains("/Panel-PayTipWindow", output);
+        Assert.DoesNotContain("/Panel-Dial", output);
+    }
 }

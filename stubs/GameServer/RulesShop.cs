@@ -142,4 +142,7 @@ public partial class GameServer
     void SCRetPurchaseForGold(JObject req, JObject resp, Player p) { QuickBuy(resp, p, "gold", (int)req["gold"], ref p.gold); }
 
     void SCRetPurchaseForPower(JObject req, JObject resp, Player p) { QuickBuy(resp, p, "power", (int)req["power"], ref p.power); }
+
+    /// <summary>The material streets open to the player: all of the street table's.</summary>
+    void SCRetBStreetInfo(JObject req, JObject resp, Player p) { resp["street"] = new JArray(Rows("SELECT ID FROM street").Select(r => r["ID"])); }
 }
