@@ -207,12 +207,7 @@ public partial class GameServer
     {
         p.name = (string)req["name"];
         p.create = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-    }
-
-    void SCUpdateMissionScoreResult(JObject req, JObject resp, Player p)
-    {
-        int mission = (int)req["mission"], score = (int)req["score"];
-        p.missions[mission] = Math.Max(score, p.missions.TryGetValue(mission, out int old) ? old : 0);
+        foreach (JToken cloth in Seed["lady"]["clothes"]) Add(p.clothes, (int)cloth, 1);     // a new lady's first wardrobe
     }
 
     void SCRetBuyDepotCloth(JObject req, JObject resp, Player p)
@@ -277,6 +272,7 @@ public partial class GameServer
         resp["mission"]["chest"] = new JArray(p.chests);
         resp["mission"]["opinfo"] = Seed["outposts"];
         resp["mission"]["outpust"] = new JArray(p.outposts);
+        resp["mission"]["mat"] = MissionDrops();
         resp["vipinfo"]["lv"] = p.vip;
         Wardrobe(resp, p);
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
