@@ -26,4 +26,17 @@ public class MissionTests : GameTest
         Assert.Contains("m_MoneyLabel: 5100", map);
         Assert.Contains("m_PowerLabel: 27/30", map);
     }
+
+    [Fact]
+    public void ATimedMissionCountsDownFromItsTimeLimitAndIsScoredWhenTheTimeIsUp()
+    {
+        server.Seed["player"]["pos"] = 3;      // the third point: mission 3, 60 seconds
+        string output = Play(Then(InTheDressingRoom, "show", "wait 62", "show", "wait 12", "show"));
+        Assert.Contains("m_Label_Time: 剩余时间\n60.0", output);
+        Assert.Contains("/Base/m_Camera/Panel-1v1-ReadyToGo", output);
+        string done = After(output, "/Base/m_Camera/Panel-MissionScore");
+        Assert.Contains("m_MissionNameLabel: 限时面试", done);
+        Assert.DoesNotContain("Panel-1v1-Play", done);
+        Assert.Contains("BestScore-Mission-3小美\t", Prefs());
+    }
 }
