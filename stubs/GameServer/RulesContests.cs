@@ -157,3 +157,98 @@ public partial class GameServer
         resp["ranking"] = new JArray(ranking.OrderByDescending(r => (int)r["score"]));
     }
 }
+
+// the beauty contest (judging and the rater's prize), the display contest, the theme contest
+public partial class GameServer
+{
+    const int CanNotEvaSelf = 49, CanNotEvaSame = 50;
+
+    partial class Player
+    {
+        public int beautyfree = -1, beautyuse, flashscore, themescore;
+        public string beautyavt, flashavt;
+        public List<string> judged = new List<string>();
+    }
+
+    JObject Beauty => (JObject)Seed["beauty"];
+
+    int BeautyFree(Player p) { return p.beautyfree < 0 ? p.beautyfree = (int)Beauty["free"] : p.beautyfree; }
+
+    void SCRetBeautyLady(JObject req, JObject resp, Player p)
+    {
+        JToken lady = Beauty["contestants"].FirstOrDefault(c => (string)c["uid"] != p.uid && !p.judged.Contains((string)c["uid"]));
+        if (lady == null) { resp["result"] = CanNotEvaSame; return; }
+        foreach (string f in new[] { "uid", "name", "avt" }) resp[f] = lady[f];
+        resp["free"] = BeautyFree(p);
+        resp["use"] = p.beautyuse;
+        resp["time"] = Beauty["time"];
+    }
+
+    void SCRetBeautyLadyEva(JObject req, JObject resp, Player p)
+    {
+        string oid = (string)req["oid"];
+        if (oid == p.uid) { resp["result"] = CanNotEvaSelf; return; }
+        if (p.judged.Contains(oid)) { resp["result"] = CanNotEvaSame; return; }
+        if (BeautyFree(p) <= 0) { resp["result"] = Failed; return; }
+        p.judged.Add(oid);
+        p.beautyfree--;
+        p.beautyuse++;
+        resp["eva"] = req["eva"];
+        resp["free"] = p.beautyfree;
+        resp["time"] = Beauty["time"];
+    }
+
+    void SCRetRaterPrize(JObject req, JObject resp, Player p)
+    {
+        int need = (int)AinGetTargetUseNum.UseNum;
+        if (p.beautyuse < need) { resp["result"] = Failed; return; }
+        p.beautyuse -= need;
+        p.gold += (int)Beauty["raterprize"];
+        resp["money"] = Beauty["raterprize"];
+    }
+
+    void SCRetJoinBeautyContest(JObject req, JObject resp, Player p) { p.beautyavt = (string)req["avt"]; }
+
+    void SCRetJoinFlashing(JObject req, JObject resp, Player p)
+    {
+        p.flashavt = (string)req["avt"];
+        p.flashscore = (int)req["score"];
+    }
+
+    /// <summary>A ranking of the seed's ladies and, once she took part, the player (uid, name, avt, score), the best first.</summary>
+    static List<JObject> Ranked(JToken seed, Player p, bool joined, string avt, int score)
+    {
+        var ranking = seed.Select(r => (JObject)r).Where(r => (string)r["uid"] != p.uid).ToList();
+        if (joined) ranking.Add(new JObject { ["uid"] = p.uid, ["name"] = p.name, ["avt"] = avt ?? string.Empty, ["score"] = score });
+        return ranking.OrderByDescending(r => (int)r["score"]).ToList();
+    }
+
+    void SCRetBeautyTodayRanking(JObject req, JObject resp, Player p)
+    {
+        resp["ranking"] = new JArray(Ranked(resp["ranking"], p, p.beautyavt != null, p.beautyavt, 0));
+    }
+
+    void SCRetFlashingRanking(JObject req, JObject resp, Player p)
+    {
+        List<JObject> ranking = Ranked(resp["flashingranking"], p, p.flashavt != null, p.flashavt, p.flashscore);
+        resp["flashingranking"] = new JArray(ranking);
+        resp["ranking"] = ranking.FindIndex(r => (string)r["uid"] == p.uid) + 1;
+    }
+
+    void SCRetCompetitionTheme(JObject req, JObject resp, Player p)
+    {
+        int cost = (int)Seed["theme"]["cost"];
+        if ((p.materials.TryGetValue(Star, out int stars) ? stars : 0) < cost) { resp["result"] = NotEnoughStar; return; }
+        Add(p.materials, Star, -cost);
+        resp["themes"] = new JArray(Rows("SELECT ID FROM competition ORDER BY ID").Select(r => r["ID"]));
+    }
+
+    void SCRetCompetitionCommitScore(JObject req, JObject resp, Player p) { p.themescore = Math.Max(p.themescore, (int)req["score"]); }
+
+    void SCRetCompetitionRanking(JObject req, JObject resp, Player p)
+    {
+        List<JObject> ranking = Ranked(resp["ranking"], p, p.themescore > 0, null, p.themescore);
+        resp["ranking"] = new JArray(ranking);
+        resp["mineranking"] = ranking.FindIndex(r => (string)r["uid"] == p.uid) + 1;
+    }
+}

@@ -3,6 +3,8 @@ using UnityEngine;
 public class DayTaxis_Open : MonoBehaviour 
 {
 	public EUI_Type m_eType;
+	// 当日或上周排行 (Panel-WeekTaxisWindow)
+	public string m_strWindow = "Panel-DayTaxisWindow";
 	
 	void OnClick()
 	{
@@ -44,8 +46,8 @@ public class DayTaxis_Open : MonoBehaviour
 		objUI.GetComponent<Base>().m_Girl.SendMessage("Change_BG_1v1_Play", SendMessageOptions.DontRequireReceiver);
 		objUI.GetComponent<Base>().m_Girl.SendMessage("HideGirl", SendMessageOptions.DontRequireReceiver);
 		
-		Base.GetInit().GetWindow("Panel-DayTaxisWindow").SetActive(true);
-		Base.GetInit().GetWindow("Panel-DayTaxisWindow").SendMessage("Reset",m_eType,SendMessageOptions.DontRequireReceiver);
+		Base.GetInit().GetWindow(m_strWindow).SetActive(true);
+		Base.GetInit().GetWindow(m_strWindow).SendMessage("Reset",m_eType,SendMessageOptions.DontRequireReceiver);
 		
 	}
 }
