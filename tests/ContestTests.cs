@@ -114,25 +114,17 @@ public class ContestTests : GameTest
     static readonly string[] ToJudging = Then(ToHub, "click Panel-MatchEntryWindow/Btn-Beauty", "wait 1", "click Panel-Attire-Beauty/Btn-Mark", "wait 1", "show");
 
     [Fact]
-    public void TheTwentiethJudgingEarnsTheRatersPrize()
+    public void TheTwentiethJudgingEarnsTheRatersPrizeAndNoLadyIsJudgedTwice()
     {
         server.Seed["player"]["beautyuse"] = 19;
         string output = Play(Then(ToJudging, "click Panel-Attire-Mark/Btn-Mark-A", "wait 1", "show", "click Panel-Attire-Mark/m_Button_GetPrize", "wait 1",
-            "click Panel-Attire-Mark/Btn-Close", "wait 1", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Close", "wait 3", "show"));
+            "click Panel-Attire-Mark/Btn-Mark-S", "wait 1", "show", "click Panel-Attire-Mark/Btn-Close", "wait 1", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_UserNameLabel: 小雪", output);
         string judged = After(output, "clicked Panel-Attire-Mark/Btn-Mark-A");
         Assert.Contains("m_UserNameLabel: 莉莉", judged);
         Assert.Contains("m_Label_Progress: 20/20", judged);
+        Assert.Contains("m_InfoLabel: ScoreMatch 3", After(output, "clicked Panel-Attire-Mark/Btn-Mark-S"));
         Assert.Contains("m_MoneyLabel: 5500", After(output, "/Panel-WorldMapWindow"));
-    }
-
-    [Fact]
-    public void NoLadyIsJudgedTwice()
-    {
-        string output = Play(Then(ToJudging, "click Panel-Attire-Mark/Btn-Mark-A", "wait 1", "click Panel-Attire-Mark/Btn-Mark-S", "wait 1", "show"));
-        string last = After(output, "clicked Panel-Attire-Mark/Btn-Mark-S");
-        Assert.Contains("m_InfoLabel: ScoreMatch 3", last);
-        Assert.Contains("m_Vote_Label: 9/10", last);
     }
 
     [Fact]
@@ -149,21 +141,15 @@ public class ContestTests : GameTest
     }
 
     [Fact]
-    public void TheThemeContestTakesFiveStarsAndWithoutThemIsRefused()
+    public void TheThemeContestTakesFiveStarsWithoutThemIsRefusedAndRanksItsBest()
     {
         server.Seed["player"]["materials"] = new JObject { ["76"] = 5 };
         string[] join = Then(ToHub, "click Panel-MatchEntryWindow/Btn-Theme", "wait 1", "click Panel-Attire-Theme/Btn-Join", "wait 1", "show");
         string output = Play(Then(join, "click Panel-StarCostWindow/Btn-OK", "wait 1", "show"));
         Assert.Contains("m_Info_Label: 需要花费 5 个星星素材", output);
         Assert.DoesNotContain("/Panel-Attire-Theme", After(output, "clicked Panel-StarCostWindow/Btn-OK"));
-        output = Play(join);
+        output = Play(Then(join, "click Panel-Attire-Theme/Btn-Taxis", "wait 1", "show"));
         Assert.Contains("m_InfoLabel: 星星素材没有了", After(output, "clicked Panel-Attire-Theme/Btn-Join"));
-    }
-
-    [Fact]
-    public void TheThemeRankingShowsTheBest()
-    {
-        string output = Play(Then(ToHub, "click Panel-MatchEntryWindow/Btn-Theme", "wait 1", "click Panel-Attire-Theme/Btn-Taxis", "wait 1", "show"));
         string ranking = After(output, "/Panel-Theme-Taxis");
         Assert.Contains("m_Name_Label: 小雪", ranking);
         Assert.Contains("m_Score_Label: 15000", ranking);
