@@ -54,4 +54,24 @@ public class DrawTests : GameTest
         Assert.Contains("m_Label_Tip_2: 本次消耗30宝石", After(output, "clicked Btn-Play"));      // free, 10 and 20 paid: 20 gems left
         Assert.Contains("/Panel-PayTipWindow", After(output, "clicked Btn-Enter"));
     }
+
+    /// <summary>From the wardrobe's street button: the street, then its dial (street 1: 5 power a turn, goods 丝线 棉布 蕾丝 缎带).</summary>
+    static readonly string[] ToDial = Then(OnTheMap, "click Btn-Depot", "wait 3", "click Btn-Street", "wait 2", "click Panel-Street/Btn-Enter", "wait 1");
+
+    [Fact]
+    public void TheStreetDialTurnsOnceAndTenTimesForPowerAndGivesTheStreetsGoods()
+    {
+        server.Seed["player"]["power"] = server.Seed["player"]["powermax"] = 60;
+        string output = Play(Then(ToDial, "click Panel-Dial/m_Button_Roll_1", "wait 4", "show", "click Panel-Dial/m_Button_Roll_10", "wait 1",
+            "click Panel-Dial/m_Button_Exit", "wait 1", "click Panel-Street/Btn-Close", "wait 1", "click Panel-DepotWindow/Btn-Close", "wait 3", "show"));
+        Assert.Matches("m_InfoLabel: .*\n(丝线|棉布|蕾丝|缎带) 1 ", output);
+        Assert.Contains("m_PowerLabel: 5/60", After(output, "Btn-Close"));      // 60 - 5 - 10 * 5
+    }
+
+    [Fact]
+    public void TenTurnsThePowerCannotPayOpenThePowerTip()
+    {
+        string output = Play(Then(ToDial, "click Panel-Dial/m_Button_Roll_10", "wait 1", "show"));
+        Assert.Contains("/Panel-PayTipWindow", After(output, "m_Button_Roll_10"));      // 30 power, ten turns take 50
+    }
 }

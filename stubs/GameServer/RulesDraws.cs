@@ -94,4 +94,29 @@ public partial class GameServer
         resp["prizes"] = new JArray(new JObject { ["type"] = (int)EGameItemType.EITEM_TYPE_MONEY, ["param"] = gold << 11 });
         Give(p, (int)EGameItemType.EITEM_TYPE_MONEY, gold << 11);
     }
+
+    // the street dial: a street's power cost and its goods (materials) are its row in the table "street"
+    const int NotEnoughPower = 14;
+
+    /// <summary>Pays for that many dial turns on the street; each gives one of its goods, its slot on the dial as lucky (refused when short of power).</summary>
+    void Shopping(JObject req, JObject resp, Player p, int turns)
+    {
+        JObject street = Rows("SELECT * FROM street WHERE ID = " + (int)req["street"]).Single();
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_POWER, (int)street["Power"] * turns)) { resp["result"] = NotEnoughPower; return; }
+        var slots = Enumerable.Range(0, 9).Where(i => (int)street["Goods" + (i + 1)] != 0).ToList();
+        var prize = new JArray();
+        for (int i = 0; i < turns; i++)
+        {
+            int slot = slots[chance.Next(slots.Count)];
+            int one = (int)street["Goods" + (slot + 1)] << 11 | 1;
+            resp["lucky"] = slot;
+            prize.Add(new JObject { ["type"] = (int)EGameItemType.EITEM_TYPE_MATERIAL, ["param"] = one });
+            Give(p, (int)EGameItemType.EITEM_TYPE_MATERIAL, one);
+        }
+        resp["prize"] = prize;
+    }
+
+    void SCRetBStreetShopping(JObject req, JObject resp, Player p) { Shopping(req, resp, p, 1); }
+
+    void SCRetBStreetTenShopping(JObject req, JObject resp, Player p) { Shopping(req, resp, p, 10); }
 }
