@@ -57,4 +57,18 @@ public class WorldMapTests : GameTest
         Assert.Contains("no such object", After(output, "clicked level-1/m_BoxList0"));
         Assert.Contains("m_MoneyLabel: 5000", After(output, "waited"));
     }
+
+    [Fact]
+    public void AChapterChangesAtItsTransportPointAndFromTheListOnceItsPackIsThere()
+    {
+        string output = Play(Then(Played("{ '1': 25000, '2': 25000, '3': 25000, '4': 35000, '5': 25000 }"),
+            "click level-1/m_Point_Obj_List3/m_BG_Enable", "wait 1", "click m_Actor_Obj/m_Switch_Next_Obj", "wait 3", "show",
+            "click Btn-SwitchMap", "wait 1", "click element-2/m_Button_Switch", "wait 1", "show", "click CueWindow/cueObj/okBtn", "wait 3",
+            "click element-2/m_Button_Switch", "click CueWindow/cueObj/okBtn", "wait 5", "click element-2/m_Button_Switch", "wait 3", "show"));
+        string second = After(output, "clicked m_Actor_Obj/m_Switch_Next_Obj");
+        Assert.Contains("m_Label_MapName: 时尚之都", second);
+        Assert.Contains("level-2/m_Actor_Obj/m_Switch_Last_Obj]", second);
+        Assert.Contains("cueStr: 进入该章节需要下载资源包，请先下载21~30关资源包", output);
+        Assert.Contains("m_Label_MapName: 星光海岸", After(output, "waited"));
+    }
 }
