@@ -148,7 +148,7 @@ public static class Player
         return true;
     }
 
-    /// <summary>The active windows (and the scene's root objects) with the text of their labels and their buttons.</summary>
+    /// <summary>The active windows (and the scene's root objects) with the text of their labels, their named sprites (in parentheses) and their buttons.</summary>
     public static string Show()
     {
         var sb = new StringBuilder();
@@ -157,6 +157,8 @@ public static class Player
             sb.AppendLine(PathOf(g));
             foreach (UILabel l in g.GetComponentsInChildren<UILabel>())
                 if (l.text.Length > 0 && WindowOf(l.transform) == g.transform) sb.AppendLine("  " + l.name + ": " + l.text);
+            foreach (UISprite s in g.GetComponentsInChildren<UISprite>())
+                if (s.spriteName.Length > 0 && WindowOf(s.transform) == g.transform) sb.AppendLine("  " + s.name + " (" + s.spriteName + ")");
             foreach (Collider c in g.GetComponentsInChildren<Collider>())
                 if (c.enabled && WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
         }

@@ -76,4 +76,36 @@ public class ExchangeTests : GameTest
         Assert.Contains("m_GemLabel: 60", taken);
         Assert.DoesNotContain("m_Element_Prefab/Btn-GetPrize", taken);
     }
+
+    [Fact]
+    public void BuyingTwoHairstylesCompletesAnAchievementWhosePrizeIsTakenOnce()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-Achieve", "wait 2", "show", "click element-3/m_Button_GetPrize", "click Panel-Achievement/Btn-Close", "wait 3",
+            "click Btn-Depot", "wait 2", "click element-0", "click m_Button_Buy", "wait 2", "click Panel-ItemGetWindow/Btn-OK",
+            "click element-1", "click m_Button_Buy", "wait 2", "click Panel-ItemGetWindow/Btn-OK", "click Panel-DepotWindow/Btn-Close", "wait 3", "show",
+            "click Btn-Achieve", "wait 2", "show", "click element-3/m_Button_GetPrize", "wait 1", "show",
+            "click Panel-ItemGetWindow/Btn-OK", "click Panel-Achievement/Btn-Close", "wait 3", "show"));
+        Assert.Contains("m_Label_Progress: 0/2", output);
+        Assert.Contains("no such object", output);      // nothing to take before
+        string bought = output.Substring(output.IndexOf("clicked Panel-DepotWindow/Btn-Close"));
+        Assert.Contains("m_Sign_Obj (red-dot)", bought);
+        Assert.Contains("/Panel-AchieveCompassWindow", bought);
+        Assert.Contains("m_Label_Progress: 2/2", bought);
+        Assert.Contains("20 宝石", After(output, "clicked element-3/m_Button_GetPrize"));
+        string map = After(output, "/Base/m_Camera/Panel-WorldMapWindow");
+        Assert.Contains("m_GemLabel: 40", map);     // 50 - 30 for the gem hairstyle + 20
+        Assert.DoesNotContain("red-dot", map);
+    }
+
+    [Fact]
+    public void ACollectedSuitsHonourIsTakenFromTheSuitAchievements()
+    {
+        Owns(1001, 2001, 3001);
+        string output = Play(Then(OnTheMap, "click Btn-Achieve", "wait 2", "click Btn-SuitAchieve", "wait 1", "click Btn-Type0", "wait 2",
+            "click element-0/Btn-Detail", "wait 1", "click element-1/Btn-GetPrize", "click element-0/Btn-GetPrize", "wait 1", "show"));
+        Assert.Contains("m_Label_Progress: 3/3", output);
+        Assert.Contains("m_NameLabel: 牛仔短裤", output);     // the suit's detail
+        Assert.Contains("1000 金币", After(output, "clicked element-0/Btn-GetPrize"));
+        Assert.DoesNotContain("20 宝石", output);            // the uncollected suit gives nothing
+    }
 }

@@ -273,6 +273,8 @@ public partial class GameServer
         resp["mission"]["opinfo"] = Seed["outposts"];
         resp["mission"]["outpust"] = new JArray(p.outposts);
         resp["mission"]["mat"] = MissionDrops();
+        resp["achi"] = new JObject { ["infos"] = Taken(p.achieves), ["cens"] = new JArray(Census(p)) };
+        resp["suit"]["info"] = Taken(p.suits);
         resp["vipinfo"]["lv"] = p.vip;
         Wardrobe(resp, p);
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;

@@ -12,6 +12,7 @@ public partial class GameServer
     {
         public string exchanged = string.Empty;     // the day of the last daily exchange (yyyy-MM-dd)
         public List<int> prizes = new List<int>();  // the flags of the prize centre's prizes taken
+        public List<int> achieves = new List<int>(), suits = new List<int>();  // the achievements and suit honours whose prize was taken
     }
 
     static string Today { get { return DateTime.UtcNow.ToString("yyyy-MM-dd"); } }
@@ -51,6 +52,53 @@ public partial class GameServer
             p.prizes.Add((int)req["flag"]);
             foreach (JToken item in prize["item"]) Give(p, (int)item["type"], (int)item["param"]);
             resp["items"] = prize["item"].DeepClone();
+        }
+    }
+
+    // the achievements' census (ELadiesCensusIndx) where the record holds it: missions finished, hair garments owned
+    static int[] Census(Player p)
+    {
+        var cens = new int[44];
+        cens[(int)ELadiesCensusIndx.ECENSUSINDX_MAPMISSION_FINISHNUM] = p.missions.Count;
+        cens[(int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR] = p.clothes.Keys.Count(c => c / 1000 == (int)AttireTle.EAvtPart.HAIRFRONT);
+        return cens;
+    }
+
+    static JArray Taken(List<int> ids) { return new JArray(ids.Select(id => new JObject { ["id"] = id, ["prize"] = 1 })); }
+
+    /// <summary>A table prize (EGameItemType, count or id, count) as the ItemDesc the player gets.</summary>
+    JObject Prize(int type, int p1, int p2)
+    {
+        int param = (EGameItemType)type == EGameItemType.EITEM_TYPE_MATERIAL || (EGameItemType)type == EGameItemType.EITEM_TYPE_ATTIRE ? p1 << 11 | p2 : p1 << 11;
+        return new JObject { ["type"] = type, ["param"] = param };
+    }
+
+    // an achievement's prize (table achieve): once, when the record's census reaches it
+    void SCRetGetAchievePrize(JObject req, JObject resp, Player p)
+    {
+        JObject a = Rows("SELECT * FROM achieve WHERE ID = " + (int)req["aid"]).FirstOrDefault();
+        int[] cens = Census(p);     // a census the record doesn't hold stays 0 and is not checked
+        if (a == null || p.achieves.Contains((int)a["ID"]) || cens[(int)a["ExpType"]] > 0 && cens[(int)a["ExpType"]] < (int)a["ExpParam"])
+            resp["result"] = Failed;
+        else
+        {
+            p.achieves.Add((int)a["ID"]);
+            resp["item"] = Prize((int)a["PrizeType"], (int)a["PrizeParam1"], (int)a["PrizeParam2"]);
+            Give(p, (int)resp["item"]["type"], (int)resp["item"]["param"]);
+        }
+    }
+
+    // a suit honour's prize (table suit): once, when the player owns every garment of the suit
+    void SCRetGetSuitPrize(JObject req, JObject resp, Player p)
+    {
+        JObject s = Rows("SELECT * FROM suit WHERE ID = " + (int)req["sid"]).FirstOrDefault();
+        if (s == null || p.suits.Contains((int)s["ID"]) || ((string)s["Cloths"]).Split(',').Any(c => !p.clothes.ContainsKey(int.Parse(c))))
+            resp["result"] = Failed;
+        else
+        {
+            p.suits.Add((int)s["ID"]);
+            resp["item"] = Prize((int)s["Type"], (int)s["P1"], (int)s["P2"]);
+            Give(p, (int)resp["item"]["type"], (int)resp["item"]["param"]);
         }
     }
 }

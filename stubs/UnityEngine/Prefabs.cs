@@ -7,7 +7,7 @@
 // one level up (^0 the object itself, ^ the prefab's root, ^/a/b the object at that path under the root), "field.active=false" makes a child start hidden,
 // "list.in=Row" puts item i of a list into a child Row{i} (rows that hold one item of several lists), and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
-// Art with no line is a blank placeholder.
+// Art with no line is a blank placeholder; "sprite.spriteName=x" names a UISprite's art (a badge that the show lists).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -108,11 +108,11 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
-                if (!(c is MonoBehaviour) || !IsGameScript(c.GetType()) && !(c is UIButtonMessage)) continue;
+                if (!(c is MonoBehaviour) || !IsGameScript(c.GetType()) && !(c is UIButtonMessage) && !(c is UISprite)) continue;
                 foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 {
                     specs.TryGetValue(prefix + f.Name, out string spec);
-                    if (c is UIButtonMessage && spec == null) continue;
+                    if ((c is UIButtonMessage || c is UISprite) && spec == null) continue;
                     Type ft = f.FieldType;
                     Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
                     if (spec != null && spec.StartsWith("^/")) continue;    // set by Fill, once the children are made
