@@ -85,8 +85,10 @@ public class ExchangeTests : GameTest
             "click element-1", "click m_Button_Buy", "wait 2", "click Panel-ItemGetWindow/Btn-OK", "click Panel-DepotWindow/Btn-Close", "wait 3", "show",
             "click Btn-Achieve", "wait 2", "show", "click element-3/m_Button_GetPrize", "wait 1", "show",
             "click Panel-ItemGetWindow/Btn-OK", "click Panel-Achievement/Btn-Close", "wait 3", "show"));
-        Assert.Contains("m_Label_Progress: 0/2", output);
-        Assert.Contains("no such object", output);      // nothing to take before
+        string before = output.Substring(0, output.IndexOf("clicked Panel-Achievement/Btn-Close"));
+        Assert.Contains("m_Label_Info: 拥有2件发型", before);
+        Assert.DoesNotContain("m_Label_Progress: 2/2", before);
+        Assert.Contains("no such object", before);      // nothing to take yet
         string bought = output.Substring(output.IndexOf("clicked Panel-DepotWindow/Btn-Close"));
         Assert.Contains("m_Sign_Obj (red-dot)", bought);
         Assert.Contains("/Panel-AchieveCompassWindow", bought);
