@@ -72,4 +72,25 @@ public class WorldMapTests : GameTest
         Assert.Contains("cueStr: 进入该章节需要下载资源包，请先下载21~30关资源包", output);
         Assert.Contains("m_Label_MapName: 星光海岸", After(output, "waited"));
     }
+
+    [Fact]
+    public void AnAScoreUnlocksTheNextPoint()
+    {
+        server.Seed["lady"]["clothes"] = JArray.Parse("[ 7002, 8002, 9002, 10002 ]");
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+            "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
+            "click m_TypeButtonList7", "wait 1", "click element-0", "click m_TypeButtonList8", "wait 1", "click element-0",
+            "click m_TypeButtonList9", "wait 1", "click element-0", "click m_TypeButtonList10", "wait 1", "click element-0",
+            "click m_Mission_0/Btn-Score", "wait 12", "show", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK",
+            "wait 1", "click Panel-MissionScore/Btn-Next", "wait 5", "click Panel-Event/Btn-Next", "wait 2", "show",
+            "wait 6", "click m_Actor_Obj/m_Normal_Obj", "wait 1", "show"));
+        string unlocking = After(output, "clicked Panel-Event/Btn-Next");
+        unlocking = unlocking.Substring(0, unlocking.IndexOf("clicked m_Actor_Obj"));
+        Assert.DoesNotContain("Panel-WorldMapWindow", unlocking);
+        Assert.Contains("m_Point_Obj_List0/m_BG_A]", unlocking);
+        Assert.Contains("m_Point_Obj_List1/m_BG_Disable]", unlocking);
+        string unlocked = After(output, "clicked m_Actor_Obj/m_Normal_Obj");     // the girl walked to the new point
+        Assert.Contains("m_Point_Obj_List1/m_BG_Enable]", unlocked);
+        Assert.Contains("m_Label_MissionName: 公园约会", unlocked);
+    }
 }
