@@ -154,4 +154,28 @@ public class ContestTests : GameTest
         Assert.Contains("m_Name_Label: 小雪", ranking);
         Assert.Contains("m_Score_Label: 15000", ranking);
     }
+
+    /// <summary>In the dressing room: a dress is put on and the outfit sent with the mode's button.</summary>
+    static string[] Dressed(string send) { return new[] { "wait 3", "click m_TypeButtonList7", "wait 1", "click element-0", "wait 1", "click " + send, "wait 2", "show" }; }
+
+    [Fact]
+    public void TheBeautyContestTakesAnOutfitNotABareGirl()
+    {
+        string output = Play(Then(Then(ToHub, "click Panel-MatchEntryWindow/Btn-Beauty", "wait 1", "show", "click Panel-Attire-Beauty/Btn-Join", "wait 3",
+            "click m_Attire_0/Btn-Score", "wait 1", "show"), Dressed("m_Attire_0/Btn-Score")));
+        Assert.Contains("m_Label_Title: 夏日海滩", output);
+        Assert.Contains("m_InfoLabel: 还没有穿衣服哦!", output);
+        Assert.Contains("m_Label_Info: 参加评选大赛成功!", After(output, "clicked element-0"));
+    }
+
+    [Fact]
+    public void TheDisplayContestAndTheShopsChallengeTakeTheOutfit()
+    {
+        string output = Play(Then(Then(Then(ToHub, "click Panel-MatchEntryWindow/Btn-Display", "wait 1", "click Panel-Attire-Display/Btn-Join"),
+            Dressed("m_Display_0/Btn-Score")), "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "show"));
+        Assert.Contains("m_Label_Info: 参加炫耀大赛成功!", output);
+        Assert.Contains("/Panel-Attire-Display", After(output, "clicked Panel-ChangeExit/Btn-OK"));
+        output = Play(Then(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Panel-AinShop/Btn-PKAttire"), Dressed("m_PK_0/Btn-Score")));
+        Assert.Contains("m_Label_Info: 挑战装扮已设置", output);
+    }
 }

@@ -281,6 +281,8 @@ public partial class GameServer
         resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);
         resp["share"] = p.shares;
         resp["resprizes"] = new JArray(p.resprizes);
+        resp["chall"]["avt"] = p.challavt;
+        resp["chall"]["score"] = p.challscore;
         resp["enlive"]["val"] = p.enlive;
         resp["enlive"]["prize"] = p.enliveprize;
         resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today

@@ -252,3 +252,19 @@ public partial class GameServer
         resp["mineranking"] = ranking.FindIndex(r => (string)r["uid"] == p.uid) + 1;
     }
 }
+
+// the outfit the player's shop defends challenges with (the dressing room's PK mode)
+public partial class GameServer
+{
+    partial class Player
+    {
+        public string challavt = string.Empty;
+        public int challscore;
+    }
+
+    void SCRetChallengeCommitAvt(JObject req, JObject resp, Player p)
+    {
+        p.challavt = (string)req["avt"];
+        p.challscore = (int)req["score"];
+    }
+}
