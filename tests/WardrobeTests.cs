@@ -146,4 +146,28 @@ public class WardrobeTests : GameTest
         Assert.Equal(1, (int)Record()["bguse"]);      // the first, put up again after the second was bought
         Assert.Equal(2000, (int)Record()["gold"]);
     }
+
+    [Theory]
+    [InlineData(0, "m_InfoLabel: VIP4及以上才可以试穿")]
+    [InlineData(4, "/Base/m_Camera/Panel-TryOnWindow")]
+    public void TryingOnAsksForVip4(int vip, string shown)
+    {
+        server.Seed["player"]["vip"] = vip;
+        string output = After(Play(Then(InTheDepot, "click element-0", "click m_Button_TryOn", "wait 1", "show")), "clicked m_Button_TryOn");
+        Assert.Contains(shown, output);
+        Assert.Equal(vip >= 4, output.Contains("/Panel-TryOnWindow"));
+    }
+
+    [Fact]
+    public void TheGarmentPickerOpenedForConsigningHandsThePickToTheConsignment()
+    {
+        server.Seed["player"]["vip"] = 2;       // consigning is a VIP 2 privilege
+        server.Seed["player"]["clothes"] = JObject.Parse("{ '1001': 2 }");
+        string output = Play(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Btn-Check", "wait 2", "click Panel-CheckWindow/m_ElementList0", "wait 1",
+            "show", "click Panel-ClothingList/m_PosObj/element-0", "wait 1", "show"));
+        Assert.Contains("m_NumObj: 数量: 2", output);
+        string picked = After(output, "clicked Panel-ClothingList/m_PosObj/element-0");
+        Assert.Contains("/Panel-CheckConfirm", picked);
+        Assert.Contains("m_Label_Tip: 确定寄售这件服饰吗?", picked);
+    }
 }
