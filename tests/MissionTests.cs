@@ -39,4 +39,53 @@ public class MissionTests : GameTest
         Assert.DoesNotContain("Panel-1v1-Play", done);
         Assert.Contains("BestScore-Mission-3小美\t", Prefs());
     }
+
+    [Fact]
+    public void ThePreviewShowsTheMissionsDropsAndTooLittlePowerOpensThePayTipInstead()
+    {
+        server.Seed["player"]["power"] = 2;
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "show", "click Panel-PrizePreview/Btn-Normal", "wait 3", "show"));
+        Assert.Contains("m_Label_Name: 丝线", After(output, "/Base/m_Camera/Panel-PrizePreview"));      // material 1 comes from mission 1
+        Assert.Contains("/Base/m_Camera/Panel-PayTipWindow", After(output, "clicked Panel-PrizePreview/Btn-Normal"));
+        Assert.DoesNotContain("/Base/m_Camera/Panel-Mission\n", After(output, "clicked Panel-PrizePreview/Btn-Normal").Replace("\r", ""));
+    }
+
+    [Fact]
+    public void TheStoryIsToldLineByLineItsKeyLineInRedThenTheMissionIsDeclinedForTheMap()
+    {
+        string output = Play(Then(NewPlayer, "click Panel-Mission/Btn-Next", "wait 1", "show", "click Panel-Mission/Btn-Next", "wait 2", "show",
+            "click Panel-Mission/Btn-Next", "wait 1", "show", "click Panel-MissionConfirm/Btn-Return", "wait 3", "show"));
+        Assert.Contains("m_DialogBox_Normal: 好呀, 我该穿什么?\n  m_Actor_Name_Label: 贝露", output.Replace("\r", ""));
+        Assert.Contains("m_DialogBox_Red: 选你最喜欢的搭配就好。\n  m_Actor_Name_Label: 米娜", output.Replace("\r", ""));
+        Assert.Contains("m_Title_Label: 接受任务吗?", output);
+        Assert.Contains("m_MoneyLabel: 5000", After(output, "/Base/m_Camera/Panel-WorldMapWindow"));
+    }
+
+    [Fact]
+    public void AGarmentHeldShowsItsInfoOnceForTheTutorialAndTheLockedButtonOnlyTells()
+    {
+        server.Seed["player"]["pos"] = 5;      // mission 5: its tutorial cover shows how to hold a garment
+        string output = Play(Then(InTheDressingRoom, "click m_TypeButtonList7", "wait 1", "hold element-0 1", "show", "click Btn-Lock", "wait 1", "show"));
+        string held = After(output, "held element-0");
+        Assert.Contains("m_NameLabel: 星空礼服", held);
+        Assert.Contains("/Base/m_Camera/Panel-Cover-Press", held);        // at its third step, not run through while the info is shown
+        Assert.Contains("m_Label_Info: 该功能暂未开放, 敬请期待", After(output, "clicked Btn-Lock"));
+    }
+
+    [Fact]
+    public void TheStrategyIsFreeOnceThenBoughtWithGoldAndTooFewGemsOpenThePayTip()
+    {
+        server.Seed["player"]["gem"] = 5;
+        string output = Play(Then(InTheDressingRoom, "click m_Button_S_Tip", "wait 1", "click m_ElementList0", "click m_ElementList1", "wait 1",
+            "click Panel-FailTipCost/Btn-OK", "wait 2", "click m_ElementList2", "wait 1", "click Panel-FailTipCost/Btn-OK", "wait 2", "show",
+            "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "show"));
+        string tips = After(output, "/Base/m_Camera/Panel-FailTipWindow");
+        Assert.Contains("m_Label_Text: [3D2839]免费攻略: 穿上连衣裙[-]", tips);
+        Assert.Contains("m_Label_Text: [3D2839]金币攻略: 选择高级上衣[-]", tips);
+        Assert.Contains("m_Label_Text: [48B4D7]宝石攻略[-]", tips);
+        Assert.Contains("/Base/m_Camera/Panel-PayTipWindow", tips);
+        string map = After(output, "/Base/m_Camera/Panel-WorldMapWindow");
+        Assert.Contains("m_MoneyLabel: 4500", map);
+        Assert.Contains("m_GemLabel: 5", map);
+    }
 }

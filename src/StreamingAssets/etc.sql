@@ -23,7 +23,7 @@ CREATE TABLE material_recipe (ID INTEGER PRIMARY KEY, Stuff INTEGER, Num INTEGER
 CREATE TABLE map (ID INTEGER PRIMARY KEY, Name INTEGER, PassCondition INTEGER, PassVal INTEGER, NextMap INTEGER, FirstPoint INTEGER, LastPoint INTEGER);
 CREATE TABLE point (ID INTEGER PRIMARY KEY, Map INTEGER, NextPoint INTEGER, Mission INTEGER, ToWhere INTEGER);
 
--- MissionHelper: Disable 为禁用部位, Prefix 为初始装扮, StartTalk/AfterTalk 为 talk 的ID (均为逗号串)
+-- MissionHelper: Disable 为禁用部位, Prefix 为初始装扮, StartTalk/AfterTalk 为 talk 的ID (均为逗号串; StartTalk 末项重复关键句, Mission 以红字显示)
 CREATE TABLE mission (ID INTEGER PRIMARY KEY, Name INTEGER, Map INTEGER, BackImage INTEGER, Disable TEXT, Prefix TEXT,
   TimeLimit INTEGER, StartTalk TEXT, AfterTalk TEXT, AfterTalkImg INTEGER);
 -- MissionHelper.MissionEvaluateClothScore: SELECT eva FROM missioneva WHERE mission = m AND cloth = c
@@ -130,11 +130,11 @@ INSERT INTO point VALUES
 INSERT INTO mission VALUES
 -- 0: 开场故事 (新玩家登录时 Panel-Event 播放)
 (0, 33001, 1, 1, '0', '', 0, '', '1,2', 1),
-(1, 33001, 1, 1, '0', '1001,2001,3001,6001', 0, '1,2,3', '4', 1),
-(2, 33002, 1, 2, '0', '1001,7001,6001', 0, '5,6', '7', 2),
-(3, 33003, 1, 3, '4', '1002,2002,3002,6001', 60, '8,9', '10', 3),
-(4, 33004, 2, 4, '0', '1001,7002,6002', 0, '11,12', '13', 4),
-(5, 33005, 2, 5, '0', '', 90, '14,15', '16', 5);
+(1, 33001, 1, 1, '0', '1001,2001,3001,6001', 0, '1,2,3,3', '4', 1),
+(2, 33002, 1, 2, '0', '1001,7001,6001', 0, '5,6,6', '7', 2),
+(3, 33003, 1, 3, '4', '1002,2002,3002,6001', 60, '8,9,9', '10', 3),
+(4, 33004, 2, 4, '0', '1001,7002,6002', 0, '11,12,12', '13', 4),
+(5, 33005, 2, 5, '0', '', 90, '14,15,15', '16', 5);
 
 -- 评价: 每个任务对每件服饰的分数, 级别越高分数越高 (S 级 Lv=1)
 INSERT INTO missioneva SELECT m.ID, a.ID, (8 - a.Lv) * 600 + (a.ID % 1000) * 100 + m.ID * 10 FROM mission m, attire a;
@@ -335,22 +335,22 @@ INSERT INTO language (ID, CH) VALUES
 (50080, 'ExchangeCode Tip 1'),
 (50081, 'ExchangeCode GetPrize'),
 (50082, 'ExchangeCode 1'),
-(50083, 'FailTip 1'),
-(50084, 'FailTip 2'),
-(50085, 'FailTip 3'),
-(50086, 'FailTip 4'),
-(50087, 'FailTip 5'),
-(50088, 'FailTip 6'),
-(50089, 'FailTip 7'),
-(50090, 'FailTip 8'),
-(50091, 'FailTipCost 1'),
-(50092, 'FailTipCost 2'),
-(50093, 'FailTipCost 3'),
-(50094, 'FailTipCost 4'),
-(50095, 'FailTipCost 5'),
-(50096, 'FailTipCost 6'),
-(50099, 'FailTip Title'),
-(50100, 'FailTip Close'),
+(50083, '免费攻略'),
+(50084, '(点击查看, 每个任务一次)'),
+(50085, '金币攻略'),
+(50086, '(500金币)'),
+(50087, '点击购买'),
+(50088, '宝石攻略'),
+(50089, '(8宝石)'),
+(50090, '点击购买'),
+(50091, '花费'),
+(50092, '金币购买金币攻略?'),
+(50093, '购买后可随时查看'),
+(50094, '花费'),
+(50095, '宝石购买宝石攻略?'),
+(50096, '购买后可随时查看'),
+(50099, 'S攻略'),
+(50100, '关闭'),
 (50101, 'GameConfig Title'),
 (50102, 'GameConfig Sound'),
 (50103, 'GameConfig Sound On'),
@@ -528,7 +528,7 @@ INSERT INTO language (ID, CH) VALUES
 (50403, '自由换装'),
 (50404, '炫耀大赛'),
 (50405, '挑战装扮'),
-(50406, 'ChangeClothing Lock 1'),
+(50406, '该功能暂未开放, 敬请期待'),
 (50428, '件'),
 (50429, '完成任务'),
 (50430, '后开放'),

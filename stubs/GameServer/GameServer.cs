@@ -272,7 +272,7 @@ public partial class GameServer
         resp["mission"]["chest"] = new JArray(p.chests);
         resp["mission"]["opinfo"] = Seed["outposts"];
         resp["mission"]["outpust"] = new JArray(p.outposts);
-        resp["mission"]["mat"] = MissionDrops();
+        MissionRecord((JObject)resp["mission"], p);
         resp["achi"] = new JObject { ["infos"] = Taken(p.achieves), ["cens"] = new JArray(Census(p)) };
         resp["suit"]["info"] = Taken(p.suits);
         resp["vipinfo"]["lv"] = p.vip;

@@ -151,8 +151,9 @@ public class Clothing : MonoBehaviour
     {
         if (m_ftPressTime + 0.5f < Time.time)
         {
+            if (!m_AttireInfo_Obj.activeSelf)
+                Base.GetInit().GetWindow("Panel-Cover-Press").SendMessage("Cover_Next", SendMessageOptions.DontRequireReceiver);
             m_AttireInfo_Obj.SetActive(true);
-            Base.GetInit().GetWindow("Panel-Cover-Press").SendMessage("Cover_Next", SendMessageOptions.DontRequireReceiver);
         }
         else
         {
