@@ -80,9 +80,8 @@ public class MissionTests : GameTest
             "click Panel-FailTipCost/Btn-OK", "wait 2", "click m_ElementList2", "wait 1", "click Panel-FailTipCost/Btn-OK", "wait 2", "show",
             "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "show"));
         string tips = After(output, "/Base/m_Camera/Panel-FailTipWindow");
-        Assert.Contains("m_Label_Text: [3D2839]免费攻略: 穿上连衣裙[-]", tips);
-        Assert.Contains("m_Label_Text: [3D2839]金币攻略: 选择高级上衣[-]", tips);
-        Assert.Contains("m_Label_Text: [48B4D7]宝石攻略[-]", tips);
+        // the free and the gold strategy shown, the gem strategy still for sale
+        Assert.Contains("免费攻略: 穿上连衣裙[-]\n  m_Label_Text: [3D2839]金币攻略: 选择高级上衣[-]\n  m_Label_Text: [48B4D7]宝石攻略[-]", tips.Replace("\r", ""));
         Assert.Contains("/Base/m_Camera/Panel-PayTipWindow", tips);
         string map = After(output, "/Base/m_Camera/Panel-WorldMapWindow");
         Assert.Contains("m_MoneyLabel: 4500", map);
