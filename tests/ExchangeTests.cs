@@ -110,4 +110,25 @@ public class ExchangeTests : GameTest
         Assert.Contains("1000 金币", After(output, "clicked element-0/Btn-GetPrize"));
         Assert.DoesNotContain("20 宝石", output);            // the uncollected suit gives nothing
     }
+
+    [Fact]
+    public void TheContestsShowTheirPrizeTipsFromTheTables()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-MatchEntry/Btn-Match", "wait 2", "click Btn-Display", "wait 1", "show",
+            "click Panel-PrizeTip-Display/Btn-Close", "wait 2", "click Panel-Attire-Display/Btn-Close", "wait 3", "click Btn-Theme", "wait 1", "show",
+            "click Panel-PrizeTip-Theme/Btn-Close", "wait 2", "show"));
+        Assert.Contains("m_Label_Info_0: 第一名奖励 50 宝石", output);
+        Assert.Contains("m_Label_Info_1: 完成第三关奖励 1000 金币", output);     // the first theme's prizes (table competition)
+        Assert.DoesNotContain("/Panel-PrizeTip-Theme", After(output, "clicked Panel-PrizeTip-Theme/Btn-Close"));
+    }
+
+    [Fact]
+    public void TheDuelsPrizeTipOpensWithTheDuelFromTheActivenessPage()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-HuoDong", "wait 1", "click m_ButtonList1", "wait 1", "click element-6/m_Button_GoTo", "wait 2", "show",
+            "click Panel-PrizeTip-1v1/Btn-Close", "wait 2", "show"));
+        Assert.Contains("/Panel-PrizeTip-1v1", After(output, "clicked element-6/m_Button_GoTo"));
+        Assert.Contains("/Panel-1v1-Entry", After(output, "clicked Panel-PrizeTip-1v1/Btn-Close"));
+        Assert.DoesNotContain("/Panel-PrizeTip-1v1", After(output, "clicked Panel-PrizeTip-1v1/Btn-Close"));
+    }
 }
