@@ -286,6 +286,9 @@ public partial class GameServer
         resp["enlive"]["val"] = p.enlive;
         resp["enlive"]["prize"] = p.enliveprize;
         resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today
+        resp["oncelist"] = new JArray(p.weal);
+        resp["vipcard"] = new JObject { ["vipCardDay"] = p.cardday, ["vipCardReward"] = p.cardlast == Today ? 1 : 0 };
+        resp["monthcard"] = new JObject { ["monthCardDay"] = p.card50day, ["monthCardReward"] = p.card50last == Today ? 1 : 0 };
     }
 
     // shared by the rules

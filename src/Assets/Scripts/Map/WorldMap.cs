@@ -44,6 +44,10 @@ public class WorldMap : MonoBehaviour
                 }
 
                 Singleton<ActivitiesHelper>.InStance().Initialize(resp["activities"]);
+                if (null != Singleton<ActivitiesHelper>.InStance().FindActivity(EAcitivityType.EActivity_OnlineGift))
+                {
+                    Singleton<OnlineGiftHelper>.InStance().OnAskOnlineGiftInitialize(null);
+                }
             }
             else
             {

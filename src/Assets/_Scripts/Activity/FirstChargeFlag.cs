@@ -7,7 +7,7 @@ public class FirstChargeFlag : MonoBehaviour {
 	// Use this for initialization
     void OnEnable()
     {
-        if (PlayerHelper.InStance().mLadiesWealFlag.Contains(8000))
+        if (PlayerHelper.InStance().mLadiesWealFlag.Contains(5000) && PlayerHelper.InStance().mLadiesWealFlag.Contains(5001))
         {
             m_Sign_Obj.SetActive(false);
         }
