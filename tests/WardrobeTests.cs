@@ -170,4 +170,23 @@ public class WardrobeTests : GameTest
         Assert.Contains("/Panel-CheckConfirm", picked);
         Assert.Contains("m_Label_Tip: 确定寄售这件服饰吗?", picked);
     }
+
+    [Fact]
+    public void TheDressingRoomsDepotButtonOpensTheDepotWhoseCloseReturnsThere()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-FreeChange", "wait 3", "click Panel-ChangeClothing/Btn-Depot", "wait 1", "show",
+            "click Panel-DepotWindow/Btn-Close", "wait 3", "show"));
+        Assert.Contains("m_Label_All: 全部", After(output, "clicked Panel-ChangeClothing/Btn-Depot"));
+        string back = After(output, "clicked Panel-DepotWindow/Btn-Close");
+        Assert.Contains("/Panel-ChangeClothing", back);
+        Assert.DoesNotContain("/Panel-DepotWindow", back);
+    }
+
+    [Fact]
+    public void TheMapsAttireMagicButtonOpensTheMagicWindowAndItsExitClosesIt()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-AttireMagic", "wait 1", "show", "click m_Exit_Button", "wait 1", "show"));
+        Assert.Contains("m_Label_Tip: 点击选择服饰", After(output, "clicked Btn-AttireMagic"));
+        Assert.DoesNotContain("/Panel-AttireMagic", After(output, "clicked m_Exit_Button"));
+    }
 }

@@ -4,6 +4,8 @@ public class WorldMapToAttireMagic : MonoBehaviour {
 	
 	void OnClick()
 	{
+		Base.GetInit().GetWindow("Panel-AttireMagic").SetActive(true);
+		Base.GetInit().GetWindow("Panel-AttireMagic").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
 	}
 	
 }

@@ -4,5 +4,6 @@ public class CloseAttireMagicWindow : MonoBehaviour
 {
 	void OnClick()
 	{
+		Base.GetInit().GetWindow("Panel-AttireMagic").SetActive(false);
 	}
 }
