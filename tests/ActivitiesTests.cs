@@ -151,10 +151,12 @@ public class ActivitiesTests : GameTest
     }
 
     [Fact]
-    public void ThePromoPagesLeadToTheMall()
+    public void TheLimitedSuitIsShownAndThePromoPagesLeadToTheMall()
     {
-        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part5", "wait 1",
+        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part7", "wait 1", "show", "click " + Hub + "Btn-Part5", "wait 1",
             "click " + Hub + "m_WindowList0/Part-CashRecharge/Btn-ToMall", "wait 1", "show"));
+        Assert.Contains("m_Label_Title: 结婚季，我们结婚吧！", output);     // the suit activity on now, its garments listed
+        Assert.Contains("头饰：[-][FF7B41]珍珠发冠", output);
         string mall = After(output, "clicked " + Hub + "m_WindowList0/Part-CashRecharge");
         Assert.Contains("/Base/m_Camera/Panel-MallWindow", mall);
         Assert.DoesNotContain("/Base/m_Camera/Panel-HuoDong\n", mall);
@@ -167,11 +169,14 @@ public class ActivitiesTests : GameTest
         server.Seed["player"]["enlive"] = 30;
         ((Newtonsoft.Json.Linq.JArray)server.Seed["answers"]["SCRetTidings"]["activities"]).Add(
             new Newtonsoft.Json.Linq.JObject { ["id"] = 10, ["end"] = 3600, ["flag"] = "8" });     // garments at 80%
+        server.Seed["answers"]["SCRetLadiesInfo"]["vipinfo"]["prize"] = 1;    // a VIP prize waiting
         string dot = "click " + Map + "Btn-HuoDong/m_Sign_Obj";
         string output = Play(Then(OnTheMap, "wait 1", "show", dot, "click " + Map + "Btn-HuoDong", "click " + Hub + "m_ButtonList1", "wait 1",
-            "click " + Hub + "m_WindowList1/Btn-Prize1", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 6", dot));
+            "click " + Hub + "m_WindowList1/Btn-Prize1", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 6", dot,
+            "click " + Map + "Btn-BuyGem/m_Sign_Obj"));
         Assert.Contains("m_Label_Abate: 全场8折", output);
         Assert.Matches("m_Label_Time: 剩余[67]天", output);         // the mission gift's time left
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "clicked" + dot.Substring(5)));   // a chest waiting, then none
+        Assert.Contains("clicked " + Map + "Btn-BuyGem/m_Sign_Obj", output);
     }
 }

@@ -13,5 +13,16 @@ public class WelfareWindow : MonoBehaviour {
 		{
 			transform.GetChild(i).gameObject.SetActive(i == nPart);
 		}
+
+		// 限定套装展示: 正在进行的套装活动
+		SuitShowing suit = nPart < transform.childCount ? transform.GetChild(nPart).GetComponent<SuitShowing>() : null;
+		for (int t = (int)EAcitivityType.EActivity_Suit_PeopleSings; suit != null && t <= (int)EAcitivityType.EActivity_Suit_Lass; t++)
+		{
+			if (null != Singleton<ActivitiesHelper>.InStance().FindActivity((EAcitivityType)t))
+			{
+				suit.SetData((EAcitivityType)t);
+				break;
+			}
+		}
 	}
 }
