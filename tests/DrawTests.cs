@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -73,5 +74,35 @@ public class DrawTests : GameTest
     {
         string output = Play(Then(ToDial, "click Panel-Dial/m_Button_Roll_10", "wait 1", "show"));
         Assert.Contains("/Panel-PayTipWindow", After(output, "m_Button_Roll_10"));      // 30 power, ten turns take 50
+    }
+
+    /// <summary>The first mission dressed in the lady's best garment of each part (an SSS score), scored; its eggs come up.</summary>
+    static readonly string[] ToTheEggs = Then(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+            "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3"),
+        Enumerable.Range(0, 16).SelectMany(i => new[] { "click m_TypeButtonList" + i, "wait 0.5", "click element-0", "wait 0.5" })
+            .Concat(new[] { "click m_Mission_0/Btn-Score", "wait 12", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1",
+                "click Panel-MissionScore/Btn-Next", "wait 8" }).ToArray());
+
+    void BestWardrobe() { server.Seed["lady"]["clothes"] = new JArray(Enumerable.Range(1, 15).Select(part => part * 1000 + 2)); }
+
+    [Fact]
+    public void AnSSSMissionsEggsOpenOneByOneForTheirCostThenAllAtOnce()
+    {
+        BestWardrobe();
+        string output = Play(Then(ToTheEggs, "show", "click Panel-Egg/m_EggList0", "wait 1", "click Panel-Egg/m_EggList3", "wait 1", "show",
+            "click Panel-Egg/m_Button_BuyAll", "wait 1", "show"));
+        Assert.Contains("m_PriceLabel: 本次免费", output);
+        Assert.Contains("m_PriceLabel: 本次消耗5宝石", After(output, "clicked Panel-Egg/m_EggList3"));     // the third draw's cost
+        string all = After(output, "clicked Panel-Egg/m_Button_BuyAll");
+        foreach (string prize in new[] { "金币1000", "宝石10", "珍珠*3", "金线*2", "公主卷发*1" }) Assert.Contains("m_NumLabel: " + prize, all);
+    }
+
+    [Fact]
+    public void AnEggTheGemsCannotPayOpensThePayTip()
+    {
+        BestWardrobe();
+        server.Seed["player"]["gem"] = 5;      // free, then 1: 4 left for the third (5)
+        string output = Play(Then(ToTheEggs, "click Panel-Egg/m_EggList0", "wait 1", "click Panel-Egg/m_EggList1", "wait 1", "click Panel-Egg/m_EggList2", "wait 1", "show"));
+        Assert.Contains("/Panel-PayTipWindow", After(output, "clicked Panel-Egg/m_EggList2"));
     }
 }

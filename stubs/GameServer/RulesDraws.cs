@@ -9,6 +9,8 @@ public partial class GameServer
     {
         public int luckyfree;   // free lucky rolls used
         public int mi, me, ha;  // the magic room's gold, crazy gold and gem draws made
+        public JArray eggs = new JArray();      // the egg prizes of the last SSS mission not yet drawn
+        public int eggdraws;    // eggs opened since
     }
 
     readonly Random chance = new Random();
@@ -119,4 +121,36 @@ public partial class GameServer
     void SCRetBStreetShopping(JObject req, JObject resp, Player p) { Shopping(req, resp, p, 1); }
 
     void SCRetBStreetTenShopping(JObject req, JObject resp, Player p) { Shopping(req, resp, p, 10); }
+
+    // the egg after an SSS mission: its prizes, the gems each draw costs and the price of opening all are the seed's ("egg")
+
+    /// <summary>The eggs' prizes that a mission's score brings: the seed's, for an SSS score; none else.</summary>
+    JArray Eggs(Player p, int score)
+    {
+        p.eggs = Common.MissionEvaLvByScore(score) >= EMissionEvaLV.EMISSIONEVA_LV_SSS ? (JArray)Seed["egg"]["prizes"].DeepClone() : new JArray();
+        p.eggdraws = 0;
+        return (JArray)p.eggs.DeepClone();
+    }
+
+    void SCRetMissionSEvaLotto(JObject req, JObject resp, Player p)
+    {
+        JToken egg = p.eggs.FirstOrDefault(e => JToken.DeepEquals(e, req["prize"]));
+        JArray costs = (JArray)Seed["egg"]["cost"];
+        if (egg == null || p.eggdraws >= costs.Count) { resp["result"] = Failed; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)costs[p.eggdraws])) { resp["result"] = NotEnoughGems; return; }
+        p.eggs.Remove(egg);
+        p.eggdraws++;
+        Give(p, (int)egg["type"], (int)egg["param"]);
+        resp["gems"] = p.gem;
+    }
+
+    void SCRetMissionSEvaLottoBatch(JObject req, JObject resp, Player p)
+    {
+        if (p.eggs.Count == 0) { resp["result"] = Failed; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)Seed["egg"]["all"])) { resp["result"] = NotEnoughGems; return; }
+        foreach (JToken egg in p.eggs) Give(p, (int)egg["type"], (int)egg["param"]);
+        resp["prizes"] = p.eggs;
+        p.eggs = new JArray();
+        resp["gold"] = p.gem;       // the gems left, as MissionLottoHelper reads them
+    }
 }

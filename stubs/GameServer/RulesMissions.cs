@@ -20,6 +20,7 @@ public partial class GameServer
             gift.Add(new JObject { ["type"] = (int)EGameItemType.EITEM_TYPE_MATERIAL, ["param"] = m << 11 | 1 });
         foreach (JToken g in gift) Give(p, (int)g["type"], (int)g["param"]);
         resp["gift"] = gift;
+        resp["prize"] = Eggs(p, score);
     }
 
     partial class Player

@@ -267,6 +267,7 @@ public class EggWindow : MonoBehaviour {
                 m_EggList[i].SendMessage("SetEggPrice", costGem[m_nTotalCount] , SendMessageOptions.DontRequireReceiver);
             }
         }
+        m_PriceLabel.GetComponent<UILabel>().text = strCost;
     }
 
     void Close()
