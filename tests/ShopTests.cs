@@ -157,4 +157,33 @@ public class ShopTests : GameTest
         Assert.Contains("/Panel-PayTipWindow", output);
         Assert.DoesNotContain("/Panel-Dial", output);
     }
+
+    [Fact]
+    public void AVipBuysFromAnotherPlayersCounterAndChallengesHer()
+    {
+        server.Seed["player"]["vip"] = 1;
+        server.Seed["player"]["challavt"] = "1002,2002,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0";
+        server.Seed["player"]["challscore"] = 5000;
+        string output = Play(Then(InTheShop, "click Btn-Stranger", "wait 2", "click Panel-OtherPlayerShop/Btn-Counter", "wait 1",
+            "click Panel-OtherPlayerCounter/m_ElementList0/Btn-Buy", "wait 1", "click Panel-OtherPlayerCounter/m_ElementList1/Btn-Buy", "wait 1", "show",
+            "click Panel-OtherPlayerShop/Btn-PK", "wait 12", "show", "click Panel-PK-UI/Btn-Close", "click Panel-OtherPlayerShop/Btn-Close", "wait 1", "show"));
+        string counter = After(output, "clicked Panel-OtherPlayerCounter/m_ElementList1/Btn-Buy");
+        Assert.Contains("m_Price_Obj: 0宝石价格", counter);       // the 30-gem garment was bought
+        Assert.Contains("/Panel-PayTipWindow", counter);           // 450 gems: too few
+        Assert.Contains("m_Label_Name: 安琪", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));
+        Assert.Contains("星星 3 个", output);                      // she won: three stars
+        Assert.Contains("m_GemLabel: 20", After(output, "clicked Panel-OtherPlayerShop/Btn-Close"));
+    }
+
+    [Fact]
+    public void WithoutVipOrAChallengeAttireThePlayerOnlyLooksAndMovesOn()
+    {
+        string output = Play(Then(InTheShop, "click Btn-Stranger", "wait 2", "show", "click Panel-OtherPlayerShop/Btn-Counter", "wait 1", "show",
+            "click Panel-ConfirmWindow/Btn-OK", "click Panel-OtherPlayerShop/Btn-PK", "wait 2", "show", "click Panel-ConfirmWindow/Btn-OK",
+            "wait 4", "click Panel-OtherPlayerShop/Btn-Next", "wait 2", "show"));
+        Assert.Contains("m_Name_Label: 安琪的店铺", output);
+        Assert.Contains("VIP1及以上才能购买其他玩家的商品", After(output, "clicked Panel-OtherPlayerShop/Btn-Counter"));
+        Assert.Contains("挑战前必须先设置自己的装扮", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));
+        Assert.Contains("m_Name_Label: 莉莉的店铺", After(output, "clicked Panel-OtherPlayerShop/Btn-Next"));
+    }
 }

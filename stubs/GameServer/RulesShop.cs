@@ -15,6 +15,8 @@ public partial class GameServer
         public List<int[]> shoporders;     // the daily order board: { template id, unix time its cooldown ends }
         public int superorder, ordercount = -1, ordersdone;
         public List<int> missionorders;     // the mission orders not yet done
+        public int shopsvisited, challtimes = -1, challscore;
+        public string challavt = string.Empty;     // the attire she challenges with, and its score
     }
 
     JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
@@ -145,4 +147,46 @@ public partial class GameServer
 
     /// <summary>The material streets open to the player: all of the street table's.</summary>
     void SCRetBStreetInfo(JObject req, JObject resp, Player p) { resp["street"] = new JArray(Rows("SELECT ID FROM street").Select(r => r["ID"])); }
+
+    /// <summary>Another player's shop, in turn.</summary>
+    void SCLadyShopInfo(JObject req, JObject resp, Player p)
+    {
+        var shops = (JArray)Seed["shops"];
+        foreach (JProperty f in ((JObject)shops[p.shopsvisited++ % shops.Count]).Properties())
+            if (resp[f.Name] != null) resp[f.Name] = f.Value.DeepClone();
+    }
+
+    /// <summary>A garment bought from another player's counter for its price in gems; it leaves her counter.</summary>
+    void SCBuyOnlineSaleResult(JObject req, JObject resp, Player p)
+    {
+        JToken shop = Seed["shops"].FirstOrDefault(s => (string)s["uid"] == (string)req["owneruid"]);
+        int indx = (int)req["indx"];
+        if (shop == null || indx < 0 || indx > 5 || (int)shop["slots"][indx] == 0 || (int)shop["slots"][indx] != (int)req["iid"]
+            || (int)shop["price"][indx] != (int)req["price"]) { resp["result"] = 3; return; }     // the seller's counter changed
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)req["price"])) { resp["result"] = NotEnoughGems; return; }
+        Add(p.clothes, (int)req["iid"], 1);
+        shop["slots"][indx] = 0;
+        shop["price"][indx] = 0;
+        resp["oweruid"] = shop["uid"];
+    }
+
+    /// <summary>A challenge to a shop's owner: her attire's score against the other's; the winner gets more stars (material 76).</summary>
+    void SCRetChallengeResult(JObject req, JObject resp, Player p)
+    {
+        JToken lady = Seed["shops"].FirstOrDefault(s => (string)s["uid"] == (string)req["defier"]);
+        if (p.challtimes < 0) p.challtimes = (int)Seed["answers"]["SCRetLadiesInfo"]["chall"]["times"];
+        if (lady == null) { resp["result"] = Failed; return; }
+        if (p.challtimes == 0) { resp["result"] = (int)Notice.ENotice_Challenge_NoFreePt; return; }
+        if (p.challavt == string.Empty) { resp["result"] = (int)Notice.ENotice_ChalleageMustSetAvts; return; }
+        p.challtimes--;
+        bool win = p.challscore > (int)lady["score"];
+        int star = win ? 3 : 1;
+        Add(p.materials, 76, star);
+        resp["win"] = win ? 1 : 0;
+        resp["star"] = star;
+        resp["times"] = p.challtimes;
+        resp["savt"] = p.challavt;
+        resp["sscore"] = p.challscore;
+        foreach (string f in new[] { "uid", "name", "avt", "score" }) resp[f] = lady[f];
+    }
 }

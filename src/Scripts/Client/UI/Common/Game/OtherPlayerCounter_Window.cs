@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 
 
 public class OtherPlayerCounter_Window : MonoBehaviour
@@ -54,10 +55,19 @@ public class OtherPlayerCounter_Window : MonoBehaviour
             return;
         }
 
-        CSAskBuyOnlineGoods packet = new CSAskBuyOnlineGoods();
-        packet.owneruid = m_Data.uid;
-        packet.indx = nIndex;
-        packet.iid = m_Data.slots[nIndex];
-        packet.price = m_Data.price[nIndex];
+        Singleton<ShopHelper>.InStance().OnAskOnlineBuyItem(m_Data.uid, nIndex, m_Data.slots[nIndex], m_Data.price[nIndex], (JObject resp) =>
+        {
+            int result = (int)resp["result"];
+            if (result == 2)
+            {
+                m_Data.slots[nIndex] = 0;
+                m_Data.price[nIndex] = 0;
+                RefreshElement();
+            }
+            else
+            {
+                GameData.ShowNotice(result);
+            }
+        });
     }
 }
