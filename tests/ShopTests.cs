@@ -13,7 +13,7 @@ public class ShopTests : GameTest
     public void TheShopOpensWithItsOrderBoard()
     {
         string shop = After(Play(Then(InTheShop, "show")), "/Base/m_Camera/Panel-AinShop");
-        Assert.Contains("m_Label_Require: 0/2", shop);
+        Assert.Contains("m_Label_Require: 1/2", shop);     // a new lady owns one 2-star garment
         Assert.Contains("剩余订单次数：10", shop);
     }
 
@@ -34,7 +34,7 @@ public class ShopTests : GameTest
         string cleared = After(output, "clicked CueWindow/cueObj/okBtn");
         Assert.Contains("m_GemLabel: 35", cleared);
         Assert.DoesNotContain("m_Label_CountDown", cleared);
-        Assert.Contains("m_Label_Require: 1/2", cleared);   // one 2-star garment left in the depot
+        Assert.Contains("m_Label_Require: 2/2", cleared);   // two 2-star garments left in the depot
     }
 
     [Fact]

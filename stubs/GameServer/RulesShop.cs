@@ -15,8 +15,7 @@ public partial class GameServer
         public List<int[]> shoporders;     // the daily order board: { template id, unix time its cooldown ends }
         public int superorder, ordercount = -1, ordersdone;
         public List<int> missionorders;     // the mission orders not yet done
-        public int shopsvisited, challtimes = -1, challscore;
-        public string challavt = string.Empty;     // the attire she challenges with, and its score
+        public int shopsvisited, challtimes = -1;     // her challenge attire and its score: RulesContests.cs
     }
 
     JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
