@@ -131,4 +131,19 @@ public class ExchangeTests : GameTest
         Assert.Contains("/Panel-1v1-Entry", After(output, "clicked Panel-PrizeTip-1v1/Btn-Close"));
         Assert.DoesNotContain("/Panel-PrizeTip-1v1", After(output, "clicked Panel-PrizeTip-1v1/Btn-Close"));
     }
+
+    [Fact]
+    public void AnExchangeCodeGivesItsPrizesOnceAndAnEmptyOrUnknownCodeIsRefused()
+    {
+        const string Entry = "type Panel-ExchangeCodeWindow/m_Label_Entry ", Use = "click Panel-ExchangeCodeWindow/Btn-GetPrize";
+        string output = Play(Then(OnTheMap, "click Btn-ExchangeCode", "wait 1", Use, "wait 1", "show", "click Panel-ConfirmWindow/Btn-OK", "wait 1",
+            Entry + "ABC123", Use, "wait 1", "show", "click Panel-ConfirmWindow/Btn-OK", "wait 1",
+            Entry + "XINCHUN2026", Use, "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1",
+            Use, "wait 1", "show"));
+        Assert.Contains("m_InfoLabel: ExchangeCode 1", output);       // the window's own check of an empty code
+        Assert.Contains("m_InfoLabel: 此兑换码无效", output);
+        Assert.Contains("m_MoneyLabel: 7000", output);
+        Assert.Contains("m_GemLabel: 70", output);
+        Assert.Contains("m_InfoLabel: 这个兑换码只能用一次哦～", After(output, "typed"));
+    }
 }

@@ -6,12 +6,13 @@ using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int NoPrize = 20, PrizeTaken = 24, ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
+    const int NoPrize = 20, CodeInvalid = 21, CodeUsed = 22, PrizeTaken = 24, ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
 
     partial class Player
     {
         public string exchanged = string.Empty;     // the day of the last daily exchange (yyyy-MM-dd)
         public List<int> prizes = new List<int>();  // the flags of the prize centre's prizes taken
+        public List<string> dcodes = new List<string>();    // the exchange codes used
         public List<int> achieves = new List<int>(), suits = new List<int>();  // the achievements and suit honours whose prize was taken
     }
 
@@ -99,6 +100,20 @@ public partial class GameServer
             p.suits.Add((int)s["ID"]);
             resp["item"] = Prize((int)s["Type"], (int)s["P1"], (int)s["P2"]);
             Give(p, (int)resp["item"]["type"], (int)resp["item"]["param"]);
+        }
+    }
+
+    // an exchange code (seed.json "dcodes": its prizes): once per player
+    void SCRetUseDCode(JObject req, JObject resp, Player p)
+    {
+        string code = (string)req["code"];
+        if (!(Seed["dcodes"][code] is JArray prizes)) resp["result"] = CodeInvalid;
+        else if (p.dcodes.Contains(code)) resp["result"] = CodeUsed;
+        else
+        {
+            p.dcodes.Add(code);
+            foreach (JToken item in prizes) Give(p, (int)item["type"], (int)item["param"]);
+            resp["prizes"] = prizes.DeepClone();
         }
     }
 }
