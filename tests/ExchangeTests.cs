@@ -35,7 +35,7 @@ public class ExchangeTests : GameTest
         string output = Play(Then(ToExchange, "show", "click m_Button_GetPrize", "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
         Assert.Contains("m_NameList0: 俏皮刘海", output);
         Assert.DoesNotContain("[m_Button_GetPrize]", output);
-        Assert.Contains("m_InfoLabel: ExchangeDetail 1", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
+        Assert.Contains("m_InfoLabel: VIP4及以上才可以试穿", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
         Assert.DoesNotContain("/Panel-TryOnWindow", output);
     }
 
