@@ -186,4 +186,28 @@ public class ShopTests : GameTest
         Assert.Contains("挑战前必须先设置自己的装扮", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));
         Assert.Contains("m_Name_Label: 莉莉的店铺", After(output, "clicked Panel-OtherPlayerShop/Btn-Next"));
     }
+
+    [Fact]
+    public void TheDailySaleTargetsPrizeIsClaimedOnceTheCounterSoldItsGarments()
+    {
+        server.Seed["player"]["sold"] = new JArray(1, 1, 2);
+        string output = Play(Then(InTheShop, "click Btn-SaleTarget", "wait 1", "click Panel-SaleTarget/m_PrizeButton", "wait 1", "show"));
+        string claimed = After(output, "clicked Panel-SaleTarget/m_PrizeButton");
+        Assert.Contains("m_GemLabel: 70", claimed);
+        Assert.Contains("m_Text_Label: 今日奖励已领取", claimed);
+        Assert.Contains("m_NameList1: 蕾丝上衣", claimed);
+        Assert.Contains("m_NumList2: 1/1", claimed);
+    }
+
+    [Fact]
+    public void TheShopsFloorIsRefitForItsTablePriceAndADearerOneNeedsMoreGold()
+    {
+        string output = Play(Then(InTheShop, "click Btn-Refit", "wait 1", "click Panel-ShopRefit/m_PosObj/element-0", "wait 1", "show",
+            "click Panel-ShopRefitConfirm/Btn-OK", "wait 2", "show", "click Btn-Refit", "wait 1", "click Panel-ShopRefit/m_PosObj/element-1", "wait 1", "show"));
+        Assert.Contains("更换地板：大理石地板", output);
+        Assert.Contains("m_MoneyLabel: 0", After(output, "clicked Panel-ShopRefitConfirm/Btn-OK"));
+        string dearer = After(output, "clicked Panel-ShopRefit/m_PosObj/element-1");
+        Assert.Contains("m_InfoLabel: 地板：木地板", dearer);     // the new floor is no longer offered, the old one is
+        Assert.Contains("/Panel-PayTipWindow", dearer);
+    }
 }

@@ -16,6 +16,8 @@ public partial class GameServer
         public int superorder, ordercount = -1, ordersdone;
         public List<int> missionorders;     // the mission orders not yet done
         public int shopsvisited, challtimes = -1;     // her challenge attire and its score: RulesContests.cs
+        public int[] sold = new int[3];     // the day's sale target: how many of each garment the counter sold
+        public int targetprize;     // its prize claimed today
     }
 
     JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
@@ -46,6 +48,21 @@ public partial class GameServer
         resp["orders"] = Board(p);
         resp["superOrder"] = p.superorder;
         resp["orderCount"] = p.ordercount;
+        // the day's sale target (SaleTargetWindow reads the same answer)
+        JToken target = Seed["shop"]["saleTarget"];
+        foreach (string f in new[] { "id", "item", "num", "gem" }) resp[f] = target[f];
+        resp["status"] = new JArray(p.sold);
+        resp["prize"] = p.targetprize;
+    }
+
+    /// <summary>The sale target's prize: its gems, once, when the counter sold all it asks (the answer's gem is what was won).</summary>
+    void SaleTargetPrize(JObject resp, Player p)
+    {
+        JToken target = Seed["shop"]["saleTarget"];
+        if (p.targetprize != 0 || target["num"].Where((n, i) => p.sold[i] < (int)n).Any()) { resp["result"] = Failed; return; }
+        p.targetprize = 1;
+        p.gem += (int)target["gem"];
+        resp["gem"] = target["gem"];
     }
 
     void CSRetShopDailyRefresh(JObject req, JObject resp, Player p)
@@ -70,6 +87,7 @@ public partial class GameServer
 
     void SCRetShopDailyMissionPrize(JObject req, JObject resp, Player p)
     {
+        if ((int)req["order"] == 0) { SaleTargetPrize(resp, p); return; }     // GetDailyPrize asks with no order
         Board(p);
         int slot = (int)req["order"] - 1;
         if (slot < 0 || slot >= p.shoporders.Count || p.shoporders[slot][1] > Now || p.ordercount == 0) { resp["result"] = Failed; return; }
@@ -188,4 +206,17 @@ public partial class GameServer
         resp["sscore"] = p.challscore;
         foreach (string f in new[] { "uid", "name", "avt", "score" }) resp[f] = lady[f];
     }
+
+    /// <summary>A new floor or carpet for the shop, at its price in the floor or carpet table.</summary>
+    void Refit(JObject resp, Player p, string table, int id)
+    {
+        JObject row = Rows("SELECT Money FROM " + table + " WHERE ID = " + id).FirstOrDefault();
+        if (row == null) { resp["result"] = BadParas; return; }
+        if (!Pay(p, (int)EGameItemType.EITEM_TYPE_MONEY, (int)row["Money"])) { resp["result"] = NotEnoughGold; return; }
+        resp["money"] = p.gold;
+    }
+
+    void SCRetModifyShopFloor(JObject req, JObject resp, Player p) { Refit(resp, p, "floor", (int)req["floor"]); }
+
+    void SCRetModifyShopCarpet(JObject req, JObject resp, Player p) { Refit(resp, p, "carpet", (int)req["carpet"]); }
 }
