@@ -37,6 +37,38 @@ public class PayTests : GameTest
         Assert.Contains("m_InfoLabel: BBS Open 1", After(output, "clicked Btn-BBS"));
     }
 
+    static readonly string[] IntoTheFirstMission =
+    {
+        "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
+    };
+
+    [Fact]
+    public void TheOutfitMemoryPutsTheLastOutfitOnAgainAfterARestart()
+    {
+        ((JArray)server.Seed["lady"]["clothes"]).Add(8001);     // a headdress, which the first mission doesn't dress
+        string first = Play(Then(Then(OnTheMap, "click Btn-Start"), Then(IntoTheFirstMission, "click m_Memory_0", "wait 1", "show",
+            "click Panel-MemoryWindow/Btn-Close", "click m_TypeButtonList8", "wait 1", "click element-0", "wait 1", "click m_Mission_0/Btn-Score", "wait 12")));
+        Assert.DoesNotContain("[m_Button_LastAvt]", first);        // nothing to remember yet
+        string prefs = Path.Combine(runDir, "persistent", "PlayerPrefs.txt");
+        Assert.Contains("LastAvt-Mission-1小美\t1001,0,2001,3001,0,0,6001,8001,", File.ReadAllText(prefs));
+
+        string again = Play(Then(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5", "click m_Actor_Obj/m_Normal_Obj"),
+            Then(IntoTheFirstMission, "click m_Memory_0", "wait 1", "show", "click m_Button_LastAvt", "wait 1", "click m_Mission_0/Btn-Score", "wait 12")));
+        Assert.Contains("[m_Button_LastAvt]", again);
+        Assert.Contains("LastAvt-Mission-1小美\t1001,0,2001,3001,0,0,6001,8001,", File.ReadAllText(prefs));
+    }
+
+    [Fact]
+    public void TakingAPhotoHoldsTheWardrobeForFiveSeconds()
+    {
+        string output = Play(Then(Then(OnTheMap, "click Btn-Start"), Then(IntoTheFirstMission,
+            "click Btn-TakePic", "click m_TypeButtonList7", "wait 1", "show", "wait 5", "click m_TypeButtonList7", "wait 1", "show")));
+        string[] tab = output.Split("clicked m_TypeButtonList7");     // the dress tab, during the photo and after it
+        Assert.Contains("/Base/m_Camera/Panel-Take-Pic", tab[1]);
+        Assert.DoesNotContain("m_Label_Name: 星空礼服", tab[1]);
+        Assert.Contains("m_Label_Name: 星空礼服", tab[2]);
+    }
+
     /// <summary>The game's objects that the platform SDK's callbacks reach, in this process, against the server stand-in.</summary>
     void Scene()
     {
