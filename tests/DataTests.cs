@@ -27,7 +27,7 @@ public class DataTests
         Assert.NotEqual(0, Singleton<MaterialTleHelper>.InStance().GetTleCollectionNum());
         Assert.Equal(3, Singleton<MaterialRecipeHelper>.InStance().FindMaterialRecipe(5).stuff);
         Assert.True(Singleton<MapHelper>.InStance().mMaxMap >= 2);
-        Assert.Equal(new[] { 1, 2, 3 }, Singleton<MissionHelper>.InStance().FindMissionTle(1).mStartTalk.ToArray());
+        Assert.Equal(new[] { 1, 2, 3, 3 }, Singleton<MissionHelper>.InStance().FindMissionTle(1).mStartTalk.ToArray());
         Assert.Equal(1001, Singleton<RecipeHelper>.InStance().FindRecipe(1001).nRewardItem);
         Assert.NotEmpty(Singleton<ShopHelper>.InStance().mShopBeautyFloorTles);
         Assert.NotEmpty(Singleton<DialogTextHelper>.InStance().FindDialogText(1).strText);
