@@ -87,4 +87,54 @@ public class MissionTests : GameTest
         Assert.Contains("m_MoneyLabel: 4500", map);
         Assert.Contains("m_GemLabel: 5", map);
     }
+
+    /// <summary>The mission submitted as the dressing room has it, and its score counted up.</summary>
+    static readonly string[] Scored = Then(InTheDressingRoom, "click m_Mission_0/Btn-Score", "wait 12", "show");
+
+    [Fact]
+    public void ALowGradeShowsItsScoreAndPrizesOneByOneAndOffersTheDepot()
+    {
+        string output = Play(Then(Scored, "click Panel-ItemGetWindow/Btn-OK", "wait 1", "show", "click m_Fail_Obj/Btn-ToDepot", "wait 3", "show"));
+        string score = After(output, "clicked m_Mission_0/Btn-Score").Replace("\r", "");
+        Assert.Contains("m_NumList0 (num-0)\n  m_NumList1 (num-7)\n  m_NumList2 (num-6)\n  m_NumList3 (num-4)\n  m_NumList4 (num-0)", score);   // 1001, 2001, 3001, 6001
+        Assert.Contains("m_InfoLabel: 获得金币\n100 金币", score);
+        Assert.Contains("丝线 1 个", After(output, "clicked Panel-ItemGetWindow/Btn-OK"));
+        Assert.DoesNotContain("[helpBtn]", score);
+        Assert.Contains("/Base/m_Camera/Panel-DepotWindow", After(output, "clicked m_Fail_Obj/Btn-ToDepot"));
+    }
+
+    [Fact]
+    public void TheMissionsRankingHasThePlayersBestScoreAmongTheOthers()
+    {
+        string output = Play(Then(Scored, "click Btn-ToWorldMap", "wait 3", "click Btn-MissionTaxis", "wait 2", "show"));
+        string ranking = After(output, "/Base/m_Camera/Panel-MissionTaxis").Replace("\r", "");
+        Assert.Contains("m_AinInfo_Label: 我的排名: 第4名", ranking);
+        Assert.Contains("m_Name_Label: 莉莉\n  m_Score_Label: 9800\n  m_Index_Label: 4\n  m_Name_Label: 小美\n  m_Score_Label: 7640", ranking);
+    }
+
+    [Fact]
+    public void AnSSSOutfitOffersTheShareAndHelpAndOpensTheEgg()
+    {
+        int[] parts = { 1, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 };
+        server.Seed["lady"]["clothes"] = new Newtonsoft.Json.Linq.JArray(System.Array.ConvertAll(parts, p => p * 1000 + 2));
+        var dress = new System.Collections.Generic.List<string>();
+        foreach (int p in parts) dress.AddRange(new[] { "click m_TypeButtonList" + p, "click element-0" });
+        string output = Play(Then(Then(InTheDressingRoom, dress.ToArray()), "click m_Mission_0/Btn-Score", "wait 12", "show", "click Panel-MissionScore/Btn-Next", "wait 1", "show"));
+        string score = After(output, "clicked m_Mission_0/Btn-Score").Replace("\r", "");
+        Assert.Contains("m_NumList0 (num-5)\n  m_NumList1 (num-0)\n  m_NumList2 (num-1)\n  m_NumList3 (num-3)", score);     // 50130: SSS
+        Assert.Contains("m_Text: 喵~ 太完美了!", score);
+        Assert.Contains("[helpBtn]", score);
+        Assert.Contains("500 金币", score);
+        Assert.Contains("/Base/m_Camera/Panel-Egg", After(output, "clicked Panel-MissionScore/Btn-Next"));
+    }
+
+    [Fact]
+    public void NothingWornIsNotSubmitted()
+    {
+        // the dress takes the top and the pants off; taken off in turn, nothing is left to wear
+        string output = Play(Then(InTheDressingRoom, "click m_TypeButtonList7", "click element-0", "wait 1", "click element-0", "wait 1", "click m_Mission_0/Btn-Score", "wait 2", "show"));
+        string after = After(output, "clicked m_Mission_0/Btn-Score");
+        Assert.Contains("m_InfoLabel: 还没有穿衣服哦!", after);
+        Assert.DoesNotContain("Panel-MissionScore", after);
+    }
 }
