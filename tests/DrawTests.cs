@@ -102,6 +102,7 @@ public class DrawTests : GameTest
     {
         BestWardrobe();
         server.Seed["player"]["gem"] = 5;      // free, then 1: 4 left for the third (5)
+        server.Seed["egg"]["prizes"] = JArray.Parse("[" + string.Join(",", Enumerable.Repeat(Hairdo, 5)) + "]");      // no gems among them
         string output = Play(Then(ToTheEggs, "click Panel-Egg/m_EggList0", "wait 1", "click Panel-Egg/m_EggList1", "wait 1", "click Panel-Egg/m_EggList2", "wait 1", "show"));
         Assert.Contains("/Panel-PayTipWindow", After(output, "clicked Panel-Egg/m_EggList2"));
     }
