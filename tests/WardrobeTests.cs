@@ -43,6 +43,17 @@ public class WardrobeTests : GameTest
     }
 
     [Fact]
+    public void TheDepotsTenBagsTakeTwoPages()
+    {
+        string output = Play(Then(InTheDepot, "click Btn-Part-BAG", "wait 1", "show", "click Btn-PageAdd", "click Btn-PageAdd", "wait 1", "show",
+            "click Btn-PageReduce", "wait 1", "show"));
+        Assert.Contains("m_Page_Label: 1/2", After(output, "clicked Btn-Part-BAG"));
+        Assert.Contains("托特包", output);
+        Assert.Contains("m_Page_Label: 2/2", After(output, "clicked Btn-PageAdd"));
+        Assert.Contains("m_Page_Label: 1/2", After(output, "clicked Btn-PageReduce"));
+    }
+
+    [Fact]
     public void TooFewGemsOpenThePayTipAndBuyNothing()
     {
         string output = Play(Then(InTheDepot, "click Btn-Part-CLOTH", "wait 1",
