@@ -210,4 +210,29 @@ public class ShopTests : GameTest
         Assert.Contains("m_InfoLabel: 地板：木地板", dearer);     // the new floor is no longer offered, the old one is
         Assert.Contains("/Panel-PayTipWindow", dearer);
     }
+
+    [Fact]
+    public void AVipConsignsAGarmentAtHerPriceAndTakesItBack()
+    {
+        OwnsGarments();
+        server.Seed["player"]["vip"] = 2;
+        string output = Play(Then(InTheShop, "click Btn-Check", "wait 1", "click Panel-CheckWindow/m_ElementList0", "wait 1",
+            "click Panel-ClothingList/m_PosObj/element-1", "wait 1", "click Panel-CheckConfirm/Btn-Add", "click Panel-CheckConfirm/Btn-Add",
+            "click Panel-CheckConfirm/Btn-OK", "wait 1", "click Btn-Check", "wait 1", "show", "click Panel-CheckWindow/m_ElementList1", "wait 1", "show",
+            "click Panel-ClothingList/Btn-Close", "wait 1", "click Panel-CheckWindow/m_ElementList0/Btn-Delete", "wait 1", "show"));
+        Assert.Contains("m_Price_Obj: 102寄售价格", After(output, "clicked Btn-Check"));
+        Assert.Contains("m_NumObj: 数量: 2", After(output, "clicked Panel-CheckWindow/m_ElementList1"));      // one of her three 2-star hair pieces left the depot
+        string back = After(output, "clicked Panel-CheckWindow/m_ElementList0/Btn-Delete");
+        Assert.Contains("公主卷发 1 件", back);
+        Assert.DoesNotContain("m_Price_Obj: 102", back);
+    }
+
+    [Fact]
+    public void ConsigningNeedsVipTwo()
+    {
+        server.Seed["player"]["vip"] = 1;
+        string output = Play(Then(InTheShop, "click Btn-Check", "wait 1", "show"));
+        Assert.Contains("VIP等级不足", output);
+        Assert.DoesNotContain("/Panel-CheckWindow", output);
+    }
 }

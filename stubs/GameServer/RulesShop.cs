@@ -18,6 +18,7 @@ public partial class GameServer
         public int shopsvisited, challtimes = -1;     // her challenge attire and its score: RulesContests.cs
         public int[] sold = new int[3];     // the day's sale target: how many of each garment the counter sold
         public int targetprize;     // its prize claimed today
+        public int[] online = new int[6], onlineprice = new int[6];     // the garments she consigns to other players, and their prices
     }
 
     JToken ShopOrders => Seed["answers"]["SCRetLadiesInfo"]["shopOrderCtx"];
@@ -219,4 +220,32 @@ public partial class GameServer
     void SCRetModifyShopFloor(JObject req, JObject resp, Player p) { Refit(resp, p, "floor", (int)req["floor"]); }
 
     void SCRetModifyShopCarpet(JObject req, JObject resp, Player p) { Refit(resp, p, "carpet", (int)req["carpet"]); }
+
+    void SCRetOnlineWhoisInfo(JObject req, JObject resp, Player p)
+    {
+        resp["slots"] = new JArray(p.online);
+        resp["price"] = new JArray(p.onlineprice);
+    }
+
+    /// <summary>A garment consigned to other players (VIP privilege "sale"): it leaves the depot; the one it replaces comes back.</summary>
+    void SCAddOnlineSaleResult(JObject req, JObject resp, Player p)
+    {
+        int indx = (int)req["indx"], iid = (int)req["iid"];
+        if ((int)Seed["answers"]["SCRetLadiesInfo"]["vipinfo"]["privilege"][p.vip]["sale"] == 0 || indx < 0 || indx > 5
+            || !p.clothes.ContainsKey(iid)) { resp["result"] = Failed; return; }
+        resp["oiid"] = p.online[indx];
+        if (p.online[indx] != 0) Add(p.clothes, p.online[indx], 1);
+        Add(p.clothes, iid, -1);
+        p.online[indx] = iid;
+        p.onlineprice[indx] = (int)req["price"];
+    }
+
+    void SCOffOnlineSaleResult(JObject req, JObject resp, Player p)
+    {
+        int indx = (int)req["indx"];
+        if (indx < 0 || indx > 5 || p.online[indx] == 0) { resp["result"] = Failed; return; }
+        resp["iid"] = p.online[indx];
+        Add(p.clothes, p.online[indx], 1);
+        p.online[indx] = p.onlineprice[indx] = 0;
+    }
 }

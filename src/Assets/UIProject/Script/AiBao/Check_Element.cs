@@ -32,6 +32,7 @@ public class Check_Element : MonoBehaviour
         Base.GetInit().GetWindow("Panel-CheckWindow").SetActive(false);
         Base.GetInit().GetWindow("Panel-AinShop").SetActive(false);
         Base.GetInit().GetScene("AinShop-Scene").SetActive(false);
+        ClothingList.m_nType = 1;
         Base.GetInit().GetWindow("Panel-ClothingList").SetActive(true);
         Base.GetInit().GetWindow("Panel-ClothingList").SendMessage("Reset", AttireTle.EAvtPart.AVTMAX, SendMessageOptions.DontRequireReceiver);
         Base.GetInit().GetWindow("Panel-ClothingList").SendMessage("SetCheckIndex", m_nIndex, SendMessageOptions.DontRequireReceiver);
