@@ -146,4 +146,20 @@ public class ExchangeTests : GameTest
         Assert.Contains("m_GemLabel: 70", output);
         Assert.Contains("m_InfoLabel: 这个兑换码只能用一次哦～", After(output, "typed"));
     }
+
+    [Fact]
+    public void AnotherPlayersInviteCodeGivesGemsOnceAndOnesOwnOrAnUnknownCodeIsRefused()
+    {
+        const string Entry = "type Part-InviteCode/m_Label_Code_Entry ", Use = "click Part-InviteCode/Btn-GetPrize";
+        string output = Play(Then(OnTheMap, "click Btn-HuoDong", "wait 1", "click Btn-Part8", "wait 1", Use, "wait 1", "show", "click Panel-NewbieTipWindow/Btn-Close",
+            Entry + "YQ1000", Use, "wait 1", "show", "click Panel-ConfirmWindow/Btn-OK", Entry + "YQ9999", Use, "wait 1", "show", "click Panel-ConfirmWindow/Btn-OK",
+            Entry + "YQ0002", Use, "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", Use, "wait 1", "show", "click Part-InviteCode/Btn-Close", "wait 1", "show"));
+        Assert.Contains("m_Label_AinCode: InviteCode AinCodeYQ1000", output);     // her own code
+        Assert.Contains("m_Label_Info: InviteCode 4", output);                     // the window's own check of an empty code
+        Assert.Contains("不能使用自己的邀请码", output);
+        Assert.Contains("m_InfoLabel: InviteCode 5", output);                      // an unknown code
+        Assert.Contains("m_GemLabel: 70", output);
+        Assert.Contains("不能重复使用邀请码", output);
+        Assert.DoesNotContain("Part-InviteCode/Btn-GetPrize", After(output, "clicked Part-InviteCode/Btn-Close"));     // back to the first page
+    }
 }

@@ -6,13 +6,14 @@ using Newtonsoft.Json.Linq;
 
 public partial class GameServer
 {
-    const int NoPrize = 20, CodeInvalid = 21, CodeUsed = 22, PrizeTaken = 24, ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
+    const int NoPrize = 20, CodeInvalid = 21, CodeUsed = 22, PrizeTaken = 24, InviteInvalid = 28, InviteOwn = 29, InviteUsed = 32, ThemeInvalid = 0x21, ExchangedToday = 0x22;     // and Failed (RulesShop.cs)
 
     partial class Player
     {
         public string exchanged = string.Empty;     // the day of the last daily exchange (yyyy-MM-dd)
         public List<int> prizes = new List<int>();  // the flags of the prize centre's prizes taken
         public List<string> dcodes = new List<string>();    // the exchange codes used
+        public string invite = string.Empty, invited = string.Empty;     // her own invite code, the one she used
         public List<int> achieves = new List<int>(), suits = new List<int>();  // the achievements and suit honours whose prize was taken
     }
 
@@ -114,6 +115,27 @@ public partial class GameServer
             p.dcodes.Add(code);
             foreach (JToken item in prizes) Give(p, (int)item["type"], (int)item["param"]);
             resp["prizes"] = prizes.DeepClone();
+        }
+    }
+
+    // the invite codes: each player's own, made when first asked; another's (a player's or the seed's) gives seed.json "invitegems" once
+    void SCRetInviteCode(JObject req, JObject resp, Player p)
+    {
+        if (p.invite == string.Empty) p.invite = "YQ" + (1000 + players.Count(o => o.Value.invite != string.Empty));
+        resp["code"] = p.invite;
+    }
+
+    void SCRetUseInviteCode(JObject req, JObject resp, Player p)
+    {
+        string code = (string)req["code"];
+        if (code == p.invite) resp["result"] = InviteOwn;
+        else if (Seed["invitecodes"][code] == null && !players.Values.Any(o => o.invite == code)) resp["result"] = InviteInvalid;
+        else if (p.invited != string.Empty) resp["result"] = InviteUsed;
+        else
+        {
+            p.invited = code;
+            p.gem += (int)Seed["invitegems"];
+            resp["gems"] = Seed["invitegems"];
         }
     }
 }

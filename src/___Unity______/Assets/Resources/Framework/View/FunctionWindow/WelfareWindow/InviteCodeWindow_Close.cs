@@ -4,6 +4,6 @@ using Newtonsoft.Json.Linq;
 public class InviteCodeWindow_Close : MonoBehaviour {
 	void OnClick()
 	{
-		SendMessageUpwards("OpenWindow", 0, SendMessageOptions.DontRequireReceiver);
+		SendMessageUpwards("Open", 0, SendMessageOptions.DontRequireReceiver);
 	}
 }
