@@ -209,6 +209,10 @@ public class ShopTests : GameTest
         string dearer = After(output, "clicked Panel-ShopRefit/m_PosObj/element-1");
         Assert.Contains("m_InfoLabel: 地板：木地板", dearer);     // the new floor is no longer offered, the old one is
         Assert.Contains("/Panel-PayTipWindow", dearer);
+        // the next login keeps the new floor
+        output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5", "click Panel-Mission/Btn-Close", "wait 1",
+            "click Panel-MissionExit/Btn-OK", "wait 3", "click Btn-AinShop", "wait 3", "click Btn-Refit", "wait 1", "show"));
+        Assert.Contains("m_InfoLabel: 地板：木地板", After(output, "clicked Btn-Refit"));
     }
 
     [Fact]

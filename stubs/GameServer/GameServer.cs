@@ -283,6 +283,8 @@ public partial class GameServer
         resp["resprizes"] = new JArray(p.resprizes);
         resp["chall"]["avt"] = p.challavt;
         resp["chall"]["score"] = p.challscore;
+        if (p.floor != 0) resp["shop"]["floor"] = p.floor;     // the shop's refit (RulesShop.cs)
+        if (p.carpet != 0) resp["shop"]["carpet"] = p.carpet;
         resp["enlive"]["val"] = p.enlive;
         resp["enlive"]["prize"] = p.enliveprize;
         resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today

@@ -18,6 +18,7 @@ public partial class GameServer
         public int shopsvisited, challtimes = -1;     // her challenge attire and its score: RulesContests.cs
         public int[] sold = new int[3];     // the day's sale target: how many of each garment the counter sold
         public int targetprize;     // its prize claimed today
+        public int floor, carpet;     // refit: 0 is the seed's
         public int[] online = new int[6], onlineprice = new int[6];     // the garments she consigns to other players, and their prices
     }
 
@@ -209,17 +210,18 @@ public partial class GameServer
     }
 
     /// <summary>A new floor or carpet for the shop, at its price in the floor or carpet table.</summary>
-    void Refit(JObject resp, Player p, string table, int id)
+    void Refit(JObject resp, Player p, string table, int id, ref int refit)
     {
         JObject row = Rows("SELECT Money FROM " + table + " WHERE ID = " + id).FirstOrDefault();
         if (row == null) { resp["result"] = BadParas; return; }
         if (!Pay(p, (int)EGameItemType.EITEM_TYPE_MONEY, (int)row["Money"])) { resp["result"] = NotEnoughGold; return; }
+        refit = id;
         resp["money"] = p.gold;
     }
 
-    void SCRetModifyShopFloor(JObject req, JObject resp, Player p) { Refit(resp, p, "floor", (int)req["floor"]); }
+    void SCRetModifyShopFloor(JObject req, JObject resp, Player p) { Refit(resp, p, "floor", (int)req["floor"], ref p.floor); }
 
-    void SCRetModifyShopCarpet(JObject req, JObject resp, Player p) { Refit(resp, p, "carpet", (int)req["carpet"]); }
+    void SCRetModifyShopCarpet(JObject req, JObject resp, Player p) { Refit(resp, p, "carpet", (int)req["carpet"], ref p.carpet); }
 
     void SCRetOnlineWhoisInfo(JObject req, JObject resp, Player p)
     {
