@@ -11,7 +11,7 @@ public class DrawTests : GameTest
     public void TheLuckyRollDrawsFreeThenTenForGemsAndTheDrawnClothIsOwned()
     {
         server.Seed["answers"]["SCRetLuckyRoulInit"]["prize"] = JArray.Parse("[" + Hairdo + "]");
-        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 2", "show", "click Btn-Roll1", "wait 1", "click Btn-Roll10", "wait 1",
+        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 2", "show", "click m_Button_Roll_1", "wait 1", "click m_Button_Roll_10", "wait 1",
             "click Btn-Detail", "wait 1", "hold Panel-LuckyRoll_Preview/m_PosObj/m_Element_Prefab 1", "show",
             "click Panel-LuckyRollWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_Label_FreeNum: 免费次数：1", output);
@@ -27,7 +27,7 @@ public class DrawTests : GameTest
     public void ARollTheGemsCannotPayOpensThePayTip()
     {
         server.Seed["answers"]["SCRetLuckyRoulInit"]["prize"] = JArray.Parse("[" + Hairdo + "]");
-        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 2", "click Btn-Roll10", "wait 1", "click Btn-Roll10", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 2", "click m_Button_Roll_10", "wait 1", "click m_Button_Roll_10", "wait 1", "show"));
         Assert.Contains("/Panel-PayTipWindow", After(output, "waited"));
     }
 
