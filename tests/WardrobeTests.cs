@@ -114,6 +114,18 @@ public class WardrobeTests : GameTest
         Assert.Contains("m_Label_MapName: 梦想小镇", After(output, "clicked BtnToMission0"));
     }
 
+    [Fact]
+    public void AMaterialsInfoLeadsToTheStreetWhoseCloseReturnsToTheMaterialDepot()
+    {
+        Owns("{ '1': 4 }");
+        string output = Play(Then(InTheDepot, "click Btn-MaterialDepot", "wait 1", "click Panel-Material-Depot/m_PosObj/element-0", "wait 1",
+            "click m_Button_ToStreet", "wait 2", "show", "click Panel-Street/Btn-Close", "wait 2", "show"));
+        Assert.Contains("/Panel-Street", After(output, "clicked m_Button_ToStreet"));
+        string back = After(output, "clicked Panel-Street/Btn-Close");
+        Assert.Contains("m_Title_Label: 材料仓库", back);
+        Assert.DoesNotContain("/Panel-Street", back);
+    }
+
     [Theory]
     [InlineData(7, "m_Num_Label: [3D2839]1/1[-]", "m_Num_Label: [3D2839]4/2[-]")]
     [InlineData(2, "m_Num_Label: [EE3D56]0[-][3D2839]/1[-]", "m_Num_Label: [3D2839]2/2[-]")]

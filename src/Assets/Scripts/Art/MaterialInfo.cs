@@ -341,8 +341,16 @@ public class MaterialInfo : MonoBehaviour {
         this.BroadcastMessage("RefreshNewbie", SendMessageOptions.DontRequireReceiver);
     }
 
+    // 去商业街买材料, 关闭时回到来源 (1: 材料仓库, 2: 服饰制作)
     void ToStreet()
     {
+        gameObject.SetActive(false);
+        Base.GetInit().GetWindow(m_nSrc == 1 ? "Panel-Material-Depot" : "Panel-ClothingCompose").SetActive(false);
+        Base.GetInit().GetWindow("Panel-Street").SetActive(true);
+        Base.GetInit().GetWindow("Panel-Street").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+        Base.GetInit().GetWindow("Panel-Street").SendMessage("SetSource", m_nSrc, SendMessageOptions.DontRequireReceiver);
+        Base.GetInit().GetScene("Street-Scene").SetActive(true);
+        Base.GetInit().GetScene("Street-Scene").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
     }
 
     void ScaleEnd()
