@@ -245,7 +245,6 @@ public class ClothingList : MonoBehaviour {
 	void SetCheckIndex(int nIndex)
 	{
 		m_nCheckIndex = nIndex;
-		m_nType = 1;
 	}
 
 	private MissionOrderTle m_OrderData = new MissionOrderTle();
