@@ -137,4 +137,23 @@ public class MissionTests : GameTest
         Assert.Contains("m_InfoLabel: 还没有穿衣服哦!", after);
         Assert.DoesNotContain("Panel-MissionScore", after);
     }
+
+    [Fact]
+    public void ANewPlayersFirstMissionIsGuidedStepByStepToTheMap()
+    {
+        string output = Play(Then(NewPlayer, "wait 4", "click Panel-Event/Btn-Next", "wait 2", "click Panel-Event/Btn-Next", "wait 1", "show",
+            "click Panel-Mission/Btn-Next", "wait 2", "click Panel-Mission/Btn-Next", "wait 2", "click Panel-Mission/Btn-Next", "wait 2", "show",
+            "click Panel-MissionConfirm/Btn-Accept", "wait 3", "click m_TypeButtonList7", "wait 1", "click element-0", "wait 1", "click Panel-ChangeClothing/m_BG", "wait 1", "show",
+            "click m_Mission_0/Btn-Score", "wait 12", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "click Panel-MissionScore/Btn-Next",
+            "wait 5", "click Panel-Event/Btn-Next", "wait 1", "click Panel-Event/Btn-Next", "wait 3", "click Panel-Cover-ChangeAttire/Btn-Next", "click Panel-Cover-ChangeAttire/Btn-Next", "wait 1", "show"));
+        // the intro story told, the cover's first step; the mission's key line and its confirmation; the dressing room's tab, garment and return
+        string intro = output.Substring(output.IndexOf("clicked Panel-Event"), output.IndexOf("clicked Panel-Mission/") - output.IndexOf("clicked Panel-Event"));
+        Assert.Contains("[m_Cover_Obj_List0]", intro);
+        Assert.DoesNotContain("/Panel-Event", intro);
+        Assert.Contains("[m_Cover_Obj_List2]", After(output, "clicked Panel-Mission/Btn-Next"));
+        Assert.Contains("[m_Cover_Obj_List6]", After(output, "clicked Panel-ChangeClothing/m_BG"));
+        string map = After(output, "clicked Panel-Cover-ChangeAttire/Btn-Next");
+        Assert.Contains("m_MoneyLabel: 5100", map);
+        Assert.DoesNotContain("/Panel-Cover-ChangeAttire", map);
+    }
 }
