@@ -27,12 +27,15 @@ public class WardrobeTests : GameTest
     public void TheDepotSellsAGarmentForGemsAndOneForGoldAndTheMapShowsWhatIsLeft()
     {
         string output = Play(Then(InTheDepot, "show", "click Btn-Part-CLOTH", "wait 1",
-            "click element-1", "click m_Button_Buy", "wait 2", "click Panel-ItemGetWindow/Btn-OK",
+            "click element-1", "click m_Button_Buy", "wait 2", "show", "click Panel-ItemGetWindow/Btn-OK",
             "click element-0", "click m_Button_Buy", "wait 2", "click Panel-ItemGetWindow/Btn-OK",
             "click m_ItemType_List1", "wait 1", "show", "click m_ItemType_List2", "wait 1", "show",
             "click Panel-DepotWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_Label_All: 全部", output);
         Assert.Contains("俏皮刘海[-] [FF6D3B]0[-] [3D2839]件", output);
+        string bought = After(output, "clicked Btn-Part-CLOTH");
+        Assert.Contains("m_Name_Label: 蕾丝上衣", bought);       // the garment's detail
+        Assert.Contains("m_PartNewNumList4: 1", bought);         // a new garment in the tops
         string owned = After(output, "clicked m_ItemType_List1");
         Assert.Contains("白色衬衫[-] [FF6D3B]1", owned);
         Assert.Contains("蕾丝上衣[-] [FF6D3B]1", owned);
