@@ -18,6 +18,30 @@ public class PayTests : GameTest
         Assert.Contains("m_GemLabel: 50", After(output, "clicked CueWindow"));
     }
 
+    /// <summary>The player of an earlier launch, who left the first mission, back on the world map.</summary>
+    static readonly string[] Returning = Then(ToStartWindow,
+        "click Panel-StartWindow/AccountBtn", "wait 5", "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3");
+
+    static readonly string[] ToTheMall =
+    {
+        "click Btn-BuyGem", "wait 1", "click Base/m_Camera/Panel-WorldMapWindow/Btn-HuoDong", "click Base/m_Camera/Panel-HuoDong/Btn-Part5", "wait 1",
+        "click Base/m_Camera/Panel-HuoDong/m_WindowList0/Part-CashRecharge/Btn-ToMall", "wait 1",
+    };
+
+    [Fact]
+    public void AVipBuysHerLevelsPackOnceAndTheNextWaitsForTheNextLevel()
+    {
+        server.Seed["player"]["vip"] = 1;       // the test's own call: a player who paid before
+        string output = Play(Then(Then(OnTheMap, ToTheMall), "show",
+            "click m_VipPresent/Btn-BuyVip", "wait 1", "show", "click m_VipPresent/Btn-BuyVip", "wait 1", "show"));
+        string[] buys = output.Split("clicked m_VipPresent/Btn-BuyVip");
+        Assert.Contains("m_Label_PresentPrice: 3000", buys[0]);
+        Assert.Contains("m_Label_PresentPrice: 80", buys[1]);          // bought: the VIP 2 pack is next
+        Assert.Contains("/Base/m_Camera/Panel-ItemGetWindow", buys[1]);
+        Assert.Contains("m_InfoLabel: VIP级别不够，不能购买", buys[2]);
+        Assert.Contains("m_MoneyLabel: 2000", Play(Then(Returning, "show")));
+    }
+
     [Fact]
     public void SoundAndLightSettingsAreKeptAcrossARestart()
     {
