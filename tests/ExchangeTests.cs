@@ -17,13 +17,13 @@ public class ExchangeTests : GameTest
     public void TheDailySuitIsExchangedForTheSixGarmentsOnceADay()
     {
         Owns(1001, 2001, 3001, 4001, 5001, 6001);
-        string output = Play(Then(ToExchange, "show", "click m_Button_GetPrize", "wait 1", "show",
-            "click Panel-ItemGetWindow/Btn-OK", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show"));
+        string output = Play(Then(ToExchange, "show", "click Panel-Exchange-UI/m_Button_GetPrize", "wait 1", "show",
+            "click Panel-ItemGetWindow/Btn-OK", "wait 1", "show", "click Panel-Exchange-UI/m_Button_GetPrize", "wait 1", "show"));
         Assert.Contains("m_NameLabel: 星空礼服", output);     // the suit, in the detail
-        string claimed = output.Substring(output.IndexOf("clicked m_Button_GetPrize"));
+        string claimed = output.Substring(output.IndexOf("clicked Panel-Exchange-UI/m_Button_GetPrize"));
         Assert.Contains("星星 5", claimed.Substring(0, claimed.IndexOf("clicked Panel-ItemGetWindow")));
         Assert.Contains("星空礼服", After(output, "clicked Panel-ItemGetWindow/Btn-OK"));
-        Assert.Contains("m_Label_Info: Exchange 1", After(output, "clicked m_Button_GetPrize"));   // the already-done tip
+        Assert.Contains("m_Label_Info: Exchange 1", After(output, "clicked Panel-Exchange-UI/m_Button_GetPrize"));   // the already-done tip
         // the garments left the depot: at the next login the exchange can't be claimed
         Assert.DoesNotContain("[m_Button_GetPrize]", After(Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 5",
             "click Panel-Mission/Btn-Close", "wait 1", "click Panel-MissionExit/Btn-OK", "wait 3", "click Btn-Exchange", "wait 3", "show")), "/Panel-Exchange-UI"));
@@ -32,7 +32,7 @@ public class ExchangeTests : GameTest
     [Fact]
     public void WithoutTheGarmentsTheClaimIsOffAndTryingOnNeedsVipFour()
     {
-        string output = Play(Then(ToExchange, "show", "click m_Button_GetPrize", "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
+        string output = Play(Then(ToExchange, "show", "click Panel-Exchange-UI/m_Button_GetPrize", "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
         Assert.Contains("m_NameList0: 俏皮刘海", output);
         Assert.DoesNotContain("[m_Button_GetPrize]", output);
         Assert.Contains("m_InfoLabel: VIP4及以上才可以试穿", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));

@@ -40,8 +40,8 @@ public class WorldMapTests : GameTest
     public void TheSChestAndTheClearPresentGiveTheirPrizesOnce()
     {
         string output = Play(Then(Played("{ '1': 25000, '2': 25000, '3': 25000 }"),
-            "click level-1/m_BoxList0", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", "click Panel-ItemGetWindow/Btn-OK",
-            "click level-1/m_BoxList1", "wait 1", "click m_Button_GetPrize", "wait 1", "click level-1/m_BoxList0", "wait 1", "show"));
+            "click level-1/m_BoxList0", "wait 1", "show", "click Panel-BoxPreviewWindow/m_Button_GetPrize", "wait 1", "show", "click Panel-ItemGetWindow/Btn-OK", "click Panel-ItemGetWindow/Btn-OK",
+            "click level-1/m_BoxList1", "wait 1", "click Panel-BoxPreviewWindow/m_Button_GetPrize", "wait 1", "click level-1/m_BoxList0", "wait 1", "show"));
         Assert.Contains("m_Label_GetPrize: 领取奖励", output);
         Assert.Contains("m_InfoLabel: 获得金币\n1000 金币", output);
         string after = After(output, "waited");
@@ -53,7 +53,7 @@ public class WorldMapTests : GameTest
     [Fact]
     public void ALockedChestCannotBeOpened()
     {
-        string output = Play(Then(OnTheMap, "click level-1/m_BoxList0", "wait 1", "show", "click m_Button_GetPrize", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click level-1/m_BoxList0", "wait 1", "show", "click Panel-BoxPreviewWindow/m_Button_GetPrize", "wait 1", "show"));
         Assert.Contains("m_Label_GetPrize: 未解锁", output);
         Assert.Contains("no such object", After(output, "clicked level-1/m_BoxList0"));
         Assert.Contains("m_MoneyLabel: 5000", After(output, "waited"));
