@@ -156,4 +156,20 @@ public class MissionTests : GameTest
         Assert.Contains("m_MoneyLabel: 5100", map);
         Assert.DoesNotContain("/Panel-Cover-ChangeAttire", map);
     }
+
+    [Fact]
+    public void ADoneMissionIsReplayedQuicklyWithoutItsStories()
+    {
+        server.Seed["player"]["missions"] = new Newtonsoft.Json.Linq.JObject { ["1"] = 7640 };     // mission 1 done with a C
+        string output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 1", "type Panel-UserName/m_Label_Name 小美", "click Panel-UserName/Btn-OK", "wait 5",
+            "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Quick", "wait 3", "show", "click m_TypeButtonList7", "wait 1", "click element-0", "wait 1",
+            "click m_Mission_0/Btn-Score", "wait 12", "click Panel-MissionScore/Btn-Next", "wait 3", "show"));
+        string quick = After(output, "clicked Panel-PrizePreview/Btn-Quick");
+        Assert.Contains("m_MissionName_Label: 第一次打扮", quick);
+        Assert.DoesNotContain("/Panel-Mission\n", quick.Replace("\r", ""));
+        string map = After(output, "clicked Panel-MissionScore/Btn-Next");
+        Assert.DoesNotContain("/Panel-Event", map);
+        Assert.Contains("m_PowerLabel: 27/30", map);
+        Assert.Contains("BestScore-Mission-1小美\t8230", Prefs());
+    }
 }
