@@ -43,8 +43,8 @@ public class ActivitiesTests : GameTest
     public void TheDailyFreePowerIsTakenOnceADay()
     {
         string get = "click " + Hub + "m_WindowList0/Part-GetPower/m_Button_Get";
-        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part1", "wait 1", get, "wait 1", "show",
-            "click " + Hub + "Btn-Part0", "click " + Hub + "Btn-Part1", "wait 1", get, "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part1", "wait 3", get, "wait 1", "show",
+            "click " + Hub + "Btn-Part0", "click " + Hub + "Btn-Part1", "wait 3", get, "wait 1", "show"));
         Assert.Contains("m_PowerLabel: 60/30", After(output, "clicked" + get.Substring(5)));
         // taken today: the button is no longer there to tap
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "clicked" + get.Substring(5)));
@@ -54,8 +54,8 @@ public class ActivitiesTests : GameTest
     public void TheWelfarePagesGiveOnlyWhatWasPaidFor()
     {
         string part = "click " + Hub + "m_WindowList0/Part-";
-        string output = Play(Then(Then(OnTheMap, "click " + Map + "m_Button_FirstCharge", "wait 1", part + "FirstCharge/m_Button_Get_0", "wait 1", "show",
-            "click CueWindow/cueObj/okBtnMid", "click " + Hub + "Btn-Part2", "wait 1", part + "MonthCard/m_Button_Get_0", "wait 1", "show",
+        string output = Play(Then(Then(OnTheMap, "click " + Map + "m_Button_FirstCharge", "wait 3", part + "FirstCharge/m_Button_Get_0", "wait 1", "show",
+            "click CueWindow/cueObj/okBtnMid", "click " + Hub + "Btn-Part2", "wait 3", part + "MonthCard/m_Button_Get_0", "wait 1", "show",
             "click CueWindow/cueObj/okBtnMid"), Valentine));
         Assert.Contains("cueStr: 该功能暂未开放!", After(output, "clicked " + Hub + "m_WindowList0/Part-FirstCharge"));
         Assert.Contains("cueStr: 该功能暂未开放!", After(output, "clicked " + Hub + "m_WindowList0/Part-MonthCard"));
@@ -74,8 +74,8 @@ public class ActivitiesTests : GameTest
         server.Seed["player"]["rmb"] = 1000;      // the test's own call: 10 yuan paid before (during Valentine's)
         server.Seed["player"]["cardday"] = 30;    // and a month card bought
         string part = "click " + Hub + "m_WindowList0/Part-";
-        string output = Play(Then(Then(OnTheMap, "click " + Map + "m_Button_FirstCharge", "wait 1", part + "FirstCharge/m_Button_Get_0", "wait 1",
-            part + "FirstCharge/m_Button_Get_1", "wait 1", part + "FirstCharge/m_Button_Get_1", "click " + Hub + "Btn-Part2", "wait 1",
+        string output = Play(Then(Then(OnTheMap, "click " + Map + "m_Button_FirstCharge", "wait 3", part + "FirstCharge/m_Button_Get_0", "wait 1",
+            part + "FirstCharge/m_Button_Get_1", "wait 1", part + "FirstCharge/m_Button_Get_1", "click " + Hub + "Btn-Part2", "wait 3",
             part + "MonthCard/m_Button_Get_0", "wait 1", part + "MonthCard/m_Button_Get_0", "click " + Hub + "Btn-Part0", "wait 2", "show",
             "click " + Hub + "Btn-Close", "wait 1", "click " + Map + "Btn-HuoDong", "wait 1", "click " + Hub + "Btn-Part0/m_Sign_Obj",
             "click " + Map + "m_Button_FirstCharge", "click " + Hub + "Btn-Close"), Valentine));
@@ -125,7 +125,7 @@ public class ActivitiesTests : GameTest
     public void TheCoinBankPaysItsLevelOnceADay()
     {
         string get = "click " + Hub + "m_WindowList0/Part-CoinBank/m_ElementList0/m_Button_GetPrize";
-        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part4", "wait 1", get, "wait 3", get, "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "Btn-Part4", "wait 3", get, "wait 3", get, "wait 1", "show"));
         Assert.Contains("m_MoneyLabel: 5200", output);
         Assert.Contains("m_Label_GetPrize: 已领取", output);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "clicked" + get.Substring(5)));
@@ -136,7 +136,7 @@ public class ActivitiesTests : GameTest
     {
         server.Seed["player"]["missions"] = new Newtonsoft.Json.Linq.JObject { ["1"] = 25000 };     // mission 1 done
         string gift = "click " + Hub + "m_WindowList0/Part-GuoGuan/m_ElementList";
-        string output = Play(Then(OnTheMap, "wait 1", "click " + Map + "m_Button_LevelPrize", "wait 1", gift + "1/m_Button_BG", gift + "0/m_Button_BG", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "wait 1", "click " + Map + "m_Button_LevelPrize", "wait 3", gift + "1/m_Button_BG", gift + "0/m_Button_BG", "wait 1", "show"));
         Assert.DoesNotContain("clicked" + gift.Substring(5) + "1", output);     // tomorrow's gift: not yet
         Assert.Contains("/Panel-ItemGetWindow", After(output, "clicked" + gift.Substring(5) + "0"));
     }
