@@ -58,6 +58,8 @@ public partial class GameServer
     }
 
     // the achievements' census (ELadiesCensusIndx) where the record holds it: missions finished, hair garments owned
+    static readonly int[] Counted = { (int)ELadiesCensusIndx.ECENSUSINDX_MAPMISSION_FINISHNUM, (int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR };
+
     static int[] Census(Player p)
     {
         var cens = new int[44];
@@ -79,8 +81,8 @@ public partial class GameServer
     void SCRetGetAchievePrize(JObject req, JObject resp, Player p)
     {
         JObject a = Rows("SELECT * FROM achieve WHERE ID = " + (int)req["aid"]).FirstOrDefault();
-        int[] cens = Census(p);     // a census the record doesn't hold stays 0 and is not checked
-        if (a == null || p.achieves.Contains((int)a["ID"]) || cens[(int)a["ExpType"]] > 0 && cens[(int)a["ExpType"]] < (int)a["ExpParam"])
+        // a census the record doesn't hold (Counted) is not checked
+        if (a == null || p.achieves.Contains((int)a["ID"]) || Counted.Contains((int)a["ExpType"]) && Census(p)[(int)a["ExpType"]] < (int)a["ExpParam"])
             resp["result"] = Failed;
         else
         {
