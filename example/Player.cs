@@ -29,7 +29,7 @@ public static class Player
     /// <summary>The game server's address for ServerInfo, "127.0.0.1:port".</summary>
     public static string Server;
 
-    /// <summary>Lays out the run folder (the game's resources and its table database) and loads scene 1.</summary>
+    /// <summary>Lays out the run folder (the game's resources and its table database) and loads scene 0 (the intro movie, which loads scene 1).</summary>
     public static void Start(string runDir, string server)
     {
         Server = server;
@@ -42,7 +42,7 @@ public static class Player
         Copy(Path.Combine(AppContext.BaseDirectory, "StreamingAssets"), Application.streamingAssetsPath);
         GameFiles.MakeDatabase();
         Application.sceneLoader = LoadScene;
-        Application.LoadLevel(1);
+        Application.LoadLevel(0);
     }
 
     static void Copy(string from, string to)

@@ -24,7 +24,7 @@ public static class Program
         }
         if (Environment.GetEnvironmentVariable("UNITY_LOG") == null) Debug.output = null;
         Player.Start(Environment.GetEnvironmentVariable("UNITY_RUN_DIR") ?? "run", address);
-        Player.Run(1f);
+        Player.Run(2f);     // the intro movie (a blank placeholder), then a second of the download scene
         Console.WriteLine("ready: click PATH | type PATH TEXT | key NAME | wait SECONDS | show | quit");
         string line;
         while (!Application.quitRequested && (line = Console.ReadLine()) != null)

@@ -172,4 +172,12 @@ public class MissionTests : GameTest
         Assert.Contains("m_PowerLabel: 27/30", map);
         Assert.Contains("BestScore-Mission-1小美\t8230", Prefs());
     }
+
+    [Fact]
+    public void TheGameOpensWithTheIntroMovieThenTheDownloadScene()
+    {
+        string output = Play("show");
+        Assert.DoesNotContain("/MoviePlay", output);
+        Assert.Contains("/Panel-DownLoad", output);
+    }
 }
