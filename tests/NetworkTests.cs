@@ -20,7 +20,7 @@ public class NetworkTests
     }
 
     /// <summary>The scene objects the network layer uses: the waiting mask and the prompt.</summary>
-    static void Scene(int port)
+    internal static void Scene(int port)
     {
         Environment.SetEnvironmentVariable("UNITY_SERVER", "127.0.0.1:" + port);
         Engine.Reset();
@@ -30,7 +30,7 @@ public class NetworkTests
         UnityHttpHelper.InStance().Initialize("http://127.0.0.1:" + port + "/", "KEY_HERE");
     }
 
-    static bool RunUntil(Func<bool> done)
+    internal static bool RunUntil(Func<bool> done)
     {
         for (int i = 0; i < 500 && !done(); i++)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -96,25 +95,11 @@ public class PayTests : GameTest
     /// <summary>The game's objects that the platform SDK's callbacks reach, in this process, against the server stand-in.</summary>
     void Scene()
     {
-        Environment.SetEnvironmentVariable("UNITY_SERVER", "127.0.0.1:" + server.Port);
-        Engine.Reset();
         Prefabs.Reset();
         Application.root = AppContext.BaseDirectory;
+        NetworkTests.Scene(server.Port);
         Prefabs.Make("Base", "Base; m_Camera=Camera; tag=UI");
-        Prefabs.Make("SmallLoading", "SmallLoading");
-        Prefabs.Make("CueWindow", "CueWindow; cueObj=CueInfo; cueObj.active=false");
-        UnityHttpHelper.InStance().Initialize("http://127.0.0.1:" + server.Port + "/", "KEY_HERE");
         Singleton<PlayerHelper>.InStance().SetGem(50);
-    }
-
-    static bool RunUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Engine.Frame(0.1f);
-            Thread.Sleep(10);
-        }
-        return done();
     }
 
     [Fact]
@@ -123,14 +108,14 @@ public class PayTests : GameTest
         Scene();
         JObject got = null;
         ShareManager.GetInit().OnAskBuyGem("order-1", 3000, 3, 1, resp => got = resp);
-        Assert.True(RunUntil(() => got != null));
+        Assert.True(NetworkTests.RunUntil(() => got != null));
         Assert.Equal(1, (int)got["result"]);
         Assert.Equal(50, Singleton<PlayerHelper>.InStance().GetGem());
 
         server.Paid = true;     // the test's own call: the billing reported the payment
         got = null;
         ShareManager.GetInit().OnAskBuyGem("order-2", 3000, 3, 1, resp => got = resp);
-        Assert.True(RunUntil(() => got != null));
+        Assert.True(NetworkTests.RunUntil(() => got != null));
         Assert.Equal(50 + 330, Singleton<PlayerHelper>.InStance().GetGem());
         Assert.Equal(1, Singleton<PlayerHelper>.InStance().mVipLev);
     }
@@ -140,9 +125,9 @@ public class PayTests : GameTest
     {
         Scene();
         ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
-        Assert.True(RunUntil(() => Singleton<PlayerHelper>.InStance().GetGem() == 55));
+        Assert.True(NetworkTests.RunUntil(() => Singleton<PlayerHelper>.InStance().GetGem() == 55));
         ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
-        Assert.True(RunUntil(() => Singleton<PlayerHelper>.InStance().mShareCount == 2));
+        Assert.True(NetworkTests.RunUntil(() => Singleton<PlayerHelper>.InStance().mShareCount == 2));
         Assert.Equal(55, Singleton<PlayerHelper>.InStance().GetGem());
     }
 }

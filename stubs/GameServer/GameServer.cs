@@ -11,8 +11,8 @@
 //   Each answer has the SC class's fields (defaults), the request's fields where the names match, world data from
 //   seed.json beside it, "result": 2 (success), then the answer's own rule: a method named after the SC class (in this
 //   file or a Rules*.cs beside it) that may change the player's record and the answer; last, the record's name, gold,
-//   gem, power, powermax, vip and pos (kept in memory per uid for the run) where the answer still has its blank. Prices and rewards come from the game's
-//   table data (src/StreamingAssets/etc.sql, read through Rows) where a table holds them.
+//   gem, power, powermax, vip and pos (kept in memory per uid for the run) where the answer still has its blank.
+//   Prices and rewards come from the game's table data (src/StreamingAssets/etc.sql, read through Rows) where a table holds them.
 //   Login answers 7 (new player: give a name) until the player was created, 5 to a game older than seed.json "client".
 //   Payments answer 1 (unpaid).
 //   Op 9901 (CSAskRequestAgain) re-sends a request; an already answered one gets the same answer again.

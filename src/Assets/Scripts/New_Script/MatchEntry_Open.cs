@@ -26,11 +26,11 @@ public class MatchEntry_Open : MonoBehaviour
 	}
 	
 	// 下拉菜单: 1v1 与 大赛
-	string m_strWindow;
-	
 	void OneVsOne_Open()
 	{
 		ToWindow("Panel-1v1-Entry");
+		Base.GetInit().GetWindow("Panel-PrizeTip-1v1").SetActive(true);
+		Base.GetInit().GetWindow("Panel-PrizeTip-1v1").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void Match_Open()
@@ -42,22 +42,9 @@ public class MatchEntry_Open : MonoBehaviour
 	{
 		m_bDown = false;
 		GetComponent<Animator>().Play("up");
-		m_strWindow = strName;
-		SmallLoading.GetInit().Open(1.5f,true);
-		Invoke("EventFun",1.45f);
-		
 		Base.GetInit().GetWindow("Panel-WorldMapWindow").SetActive(false);
 		Base.GetInit().SendMessage("DeleteLevel", SendMessageOptions.DontRequireReceiver);
-	}
-	
-	void EventFun()
-	{
-		Base.GetInit().GetWindow(m_strWindow).SetActive(true);
-		Base.GetInit().GetWindow(m_strWindow).SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-		if (m_strWindow == "Panel-1v1-Entry")
-		{
-			Base.GetInit().GetWindow("Panel-PrizeTip-1v1").SetActive(true);
-			Base.GetInit().GetWindow("Panel-PrizeTip-1v1").SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-		}
+		Base.GetInit().GetWindow(strName).SetActive(true);
+		Base.GetInit().GetWindow(strName).SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
 	}
 }
