@@ -140,14 +140,18 @@ public class ContestTests : GameTest
         Assert.DoesNotContain("no such object", output);
     }
 
+    /// <summary>The ticket opens the dressing screen of the first theme; the dress (7002) scores 4000 in it and 5000 in the second, summed.</summary>
     [Fact]
     public void TheThemeContestTakesFiveStarsWithoutThemIsRefusedAndRanksItsBest()
     {
         server.Seed["player"]["materials"] = new JObject { ["76"] = 5 };
         string[] join = Then(ToHub, "click Panel-MatchEntryWindow/Btn-Theme", "wait 1", "click Panel-Attire-Theme/Btn-Join", "wait 1", "show");
-        string output = Play(Then(join, "click Panel-StarCostWindow/Btn-OK", "wait 1", "show"));
+        string output = Play(Then(Then(join, "click Panel-StarCostWindow/Btn-OK", "wait 1", "show"), Then(Dressed("Panel-Theme-UI/Btn-Score"),
+            "click Panel-Theme-UI/Btn-Score", "wait 3", "show")));
         Assert.Contains("m_Info_Label: 需要花费 5 个星星素材", output);
-        Assert.DoesNotContain("/Panel-Attire-Theme", After(output, "clicked Panel-StarCostWindow/Btn-OK"));
+        Assert.Contains("m_MissionName_Label: 春日花园", After(output, "clicked Panel-StarCostWindow/Btn-OK"));
+        Assert.Contains("m_MissionName_Label: 星空晚宴", After(output, "clicked element-0"));
+        Assert.Contains("m_Name_Label: 小美\n  m_Score_Label: 9000", After(output, "/Panel-Theme-Taxis").Replace("\r", ""));
         output = Play(Then(join, "click Panel-Attire-Theme/Btn-Taxis", "wait 1", "show"));
         Assert.Contains("m_InfoLabel: 星星素材没有了", After(output, "clicked Panel-Attire-Theme/Btn-Join"));
         string ranking = After(output, "/Panel-Theme-Taxis");

@@ -31,6 +31,10 @@ public class StarCostWindow : MonoBehaviour {
 			Base.GetInit().GetWindow("Panel-StarCostWindow").SetActive(false);
 			Base.GetInit().GetWindow("Panel-Attire-Theme").SetActive(false);
 			ui.SendMessage("ResetThemeProgress",SendMessageOptions.DontRequireReceiver);
+			Base.GetInit().GetWindow("Panel-Theme-BG").SetActive(true);
+			Base.GetInit().GetWindow("Panel-Theme-BG").SendMessage("Reset",new AvtData(),SendMessageOptions.DontRequireReceiver);
+			Base.GetInit().GetWindow("Panel-Theme-UI").SetActive(true);
+			Base.GetInit().GetWindow("Panel-Theme-UI").SendMessage("Reset",EUI_Type.Theme,SendMessageOptions.DontRequireReceiver);
 		}
 		else
 		{

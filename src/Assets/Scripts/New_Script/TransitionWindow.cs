@@ -66,8 +66,17 @@ public class TransitionWindow : MonoBehaviour
 
 	void ToThemeScore(int nScore)
 	{
+		Base.GetInit().SendMessage("TotalScore_Add", nScore, SendMessageOptions.DontRequireReceiver);
+		Base.GetInit().SendMessage("ThemeProgressAdd", SendMessageOptions.DontRequireReceiver);
+		if (Base.GetInit().GetOneTheme() != 0)
+		{
+			//下一个主题
+			Base.GetInit().GetWindow("Panel-Theme-UI").SendMessage("Reset", EUI_Type.Theme, SendMessageOptions.DontRequireReceiver);
+			return;
+		}
+
 		CSAskCompetitionCommitScore sPacket = new CSAskCompetitionCommitScore();
-		sPacket.score = nScore;
+		sPacket.score = Base.GetInit().m_nTheme_Total;
 		sPacket.uid = Singleton<PlayerHelper>.InStance().mUID;
 		sPacket.name = Singleton<PlayerHelper>.InStance().mName;
 

@@ -338,6 +338,14 @@ public class ChangeClothing : MonoBehaviour
             m_PK_0.SetActive(true);
             m_PK_1.SetActive(true);
         }
+        else if (EUI_Type.Theme == m_eType)
+        {
+            CompetitionThemeDetail compe = Singleton<CompetitionThemeTleHelper>.InStance().FindCompetTheme((uint)Base.GetInit().GetOneTheme());
+            if (null != compe)
+            {
+                m_MissionName_Label.GetComponent<UILabel>().text = compe.mThemeName;
+            }
+        }
 
         this.BroadcastMessage("RefreshNewbie", SendMessageOptions.DontRequireReceiver);
     }
@@ -392,6 +400,7 @@ public class ChangeClothing : MonoBehaviour
             case EUI_Type.Beauty:
             case EUI_Type.Display:
             case EUI_Type.PK:
+            case EUI_Type.Theme:
                 #region
                 AttireInst[] rs = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot(part);
                 if (null != rs)

@@ -7,7 +7,7 @@ public class ChangeClothingStateChange : MonoBehaviour
 
     void OnClick()
     {
-        Base.GetInit().GetWindow("Panel-ChangeClothing").SendMessage("SetState", m_nState, SendMessageOptions.DontRequireReceiver);
-        Base.GetInit().GetWindow("Panel-ChangeClothing").SendMessage("SetPart", m_Part, SendMessageOptions.DontRequireReceiver);
+        SendMessageUpwards("SetState", m_nState, SendMessageOptions.DontRequireReceiver);
+        SendMessageUpwards("SetPart", m_Part, SendMessageOptions.DontRequireReceiver);
     }
 }
