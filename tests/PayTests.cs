@@ -35,10 +35,25 @@ public class PayTests : GameTest
             "click m_VipPresent/Btn-BuyVip", "wait 1", "show", "click m_VipPresent/Btn-BuyVip", "wait 1", "show"));
         string[] buys = output.Split("clicked m_VipPresent/Btn-BuyVip");
         Assert.Contains("m_Label_PresentPrice: 3000", buys[0]);
+        Assert.Contains("m_Label_Name: 俏皮刘海*1", buys[0]);       // the pack's items
         Assert.Contains("m_Label_PresentPrice: 80", buys[1]);          // bought: the VIP 2 pack is next
         Assert.Contains("/Base/m_Camera/Panel-ItemGetWindow", buys[1]);
         Assert.Contains("m_InfoLabel: VIP级别不够，不能购买", buys[2]);
         Assert.Contains("m_MoneyLabel: 2000", Play(Then(Returning, "show")));
+    }
+
+    [Fact]
+    public void TheMallOpensOnThePresentPageAndItsCloseGoesBackToTheMap()
+    {
+        string output = Play(Then(OnTheMap, "click Btn-HuoDong", "click Base/m_Camera/Panel-HuoDong/Btn-Part6", "wait 1",
+            "click Part-Present/Btn-ToMall", "wait 1", "show", "click Panel-MallWindow/Btn-Close", "wait 3", "show"));
+        string mall = After(output, "clicked Part-Present/Btn-ToMall");
+        Assert.Contains("m_GoodsList1: VIP2礼包 80", mall);
+        Assert.DoesNotContain("金币礼包", mall);       // the recommended page's
+        string map = After(output, "clicked Panel-MallWindow/Btn-Close");
+        Assert.DoesNotContain("/Panel-MallWindow", map);
+        Assert.Contains("m_Label_MapName: 梦想小镇", map);
+        Assert.Contains("[m_PosObj/level-1/m_Actor_Obj/m_Normal_Obj]", map);
     }
 
     [Fact]
