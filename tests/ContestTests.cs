@@ -175,7 +175,9 @@ public class ContestTests : GameTest
             Dressed("m_Display_0/Btn-Score")), "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "show"));
         Assert.Contains("m_Label_Info: 参加炫耀大赛成功!", output);
         Assert.Contains("/Panel-Attire-Display", After(output, "clicked Panel-ChangeExit/Btn-OK"));
-        output = Play(Then(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Panel-AinShop/Btn-PKAttire"), Dressed("m_PK_0/Btn-Score")));
+        output = Play(Then(Then(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Panel-AinShop/Btn-PKAttire"), Dressed("m_PK_0/Btn-Score")),
+            "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "click Btn-Stranger", "wait 2", "click Panel-OtherPlayerShop/Btn-PK", "wait 12", "show"));
         Assert.Contains("m_Label_Info: 挑战装扮已设置", output);
+        Assert.Contains("星星 1 个", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));     // a dress alone (2000) loses to 安琪's 4000
     }
 }

@@ -162,16 +162,16 @@ public class ShopTests : GameTest
     public void AVipBuysFromAnotherPlayersCounterAndChallengesHer()
     {
         server.Seed["player"]["vip"] = 1;
-        server.Seed["player"]["challavt"] = "1002,2002,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0,0";
-        server.Seed["player"]["challscore"] = 5000;
-        string output = Play(Then(InTheShop, "click Btn-Stranger", "wait 2", "click Panel-OtherPlayerShop/Btn-Counter", "wait 1",
+        string output = Play(Then(InTheShop, "click Panel-AinShop/Btn-PKAttire", "wait 3", "click m_TypeButtonList7", "wait 1", "click element-0",
+            "click m_TypeButtonList1", "wait 1", "click element-0", "click m_PK_0/Btn-Score", "wait 2", "click Panel-ChangeClothing/Btn-Close", "wait 1",
+            "click Panel-ChangeExit/Btn-OK", "wait 3", "click Btn-Stranger", "wait 2", "click Panel-OtherPlayerShop/Btn-Counter", "wait 1",
             "click Panel-OtherPlayerCounter/m_ElementList0/Btn-Buy", "wait 1", "click Panel-OtherPlayerCounter/m_ElementList1/Btn-Buy", "wait 1", "show",
             "click Panel-OtherPlayerShop/Btn-PK", "wait 12", "show", "click Panel-PK-UI/Btn-Close", "click Panel-OtherPlayerShop/Btn-Close", "wait 1", "show"));
         string counter = After(output, "clicked Panel-OtherPlayerCounter/m_ElementList1/Btn-Buy");
         Assert.Contains("m_Price_Obj: 0宝石价格", counter);       // the 30-gem garment was bought
         Assert.Contains("/Panel-PayTipWindow", counter);           // 450 gems: too few
         Assert.Contains("m_Label_Name: 安琪", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));
-        Assert.Contains("星星 3 个", output);                      // she won: three stars
+        Assert.Contains("星星 3 个", output);                      // her dress and hair (1 and 2 stars: 6000) won against 4000: three stars
         Assert.Contains("m_GemLabel: 20", After(output, "clicked Panel-OtherPlayerShop/Btn-Close"));
     }
 
