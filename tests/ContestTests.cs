@@ -135,7 +135,9 @@ public class ContestTests : GameTest
             "click Panel-WeekTaxisWindow/Btn-Close", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Display", "wait 1",
             "click Panel-Attire-Display/Btn-DayTaxis", "wait 1", "show"));
         Assert.Contains("m_UserName_Label: 小雪", After(output, "clicked Panel-Attire-Beauty/Btn-DayTaxis"));
+        Assert.Contains("m_Index_Label: 2\n  m_Name_Label: 莉莉\n  m_Score_Label: 85", After(output, "clicked Panel-Attire-Beauty/Btn-DayTaxis"));
         Assert.Contains("m_UserName_Label: 安琪", After(output, "clicked Panel-Attire-Beauty/Btn-WeekTaxis"));
+        Assert.Contains("m_Index_Label: 2\n  m_Name_Label: 小雪\n  m_Score_Label: 480", After(output, "clicked Panel-Attire-Beauty/Btn-WeekTaxis"));
         Assert.Contains("m_UserName_Label: 安琪", After(output, "clicked Panel-Attire-Display/Btn-DayTaxis"));
         Assert.DoesNotContain("no such object", output);
     }

@@ -67,7 +67,7 @@ public class MatchUserList_Day : MonoBehaviour
             else
             {
                 m_ElementList[i].SetActive(true);
-                m_ElementList[i].SendMessage("SetData", m_Data[i], SendMessageOptions.DontRequireReceiver);
+                m_ElementList[i].SendMessage("SetTaxisData", m_Data[i], SendMessageOptions.DontRequireReceiver);
             }
         }
 
