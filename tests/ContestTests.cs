@@ -116,12 +116,14 @@ public class ContestTests : GameTest
     [Fact]
     public void TheTwentiethJudgingEarnsTheRatersPrizeAndNoLadyIsJudgedTwice()
     {
-        server.Seed["player"]["beautyuse"] = 19;
-        string output = Play(Then(ToJudging, "click Panel-Attire-Mark/Btn-Mark-A", "wait 1", "show", "click Panel-Attire-Mark/m_Button_GetPrize", "wait 1",
+        server.Seed["player"]["beautyfree"] = 21;     // her votes (one comes back each half hour)
+        var judging = new List<string>();
+        for (int i = 0; i < 20; i++) judging.AddRange(new[] { "click Panel-Attire-Mark/Btn-Mark-A", "wait 1" });
+        string output = Play(Then(Then(ToJudging, judging.ToArray()), "show", "click Panel-Attire-Mark/m_Button_GetPrize", "wait 1",
             "click Panel-Attire-Mark/Btn-Mark-S", "wait 1", "show", "click Panel-Attire-Mark/Btn-Close", "wait 1", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_UserNameLabel: 小雪", output);
         string judged = After(output, "clicked Panel-Attire-Mark/Btn-Mark-A");
-        Assert.Contains("m_UserNameLabel: 莉莉", judged);
+        Assert.Contains("m_UserNameLabel: 朵朵", judged);
         Assert.Contains("m_Label_Progress: 20/20", judged);
         Assert.Contains("m_InfoLabel: ScoreMatch 3", After(output, "clicked Panel-Attire-Mark/Btn-Mark-S"));
         Assert.Contains("m_MoneyLabel: 5500", After(output, "/Panel-WorldMapWindow"));

@@ -166,13 +166,22 @@ public partial class GameServer
     partial class Player
     {
         public int beautyfree = -1, beautyuse, flashscore, themescore;
+        public long beautysince;
         public string beautyavt, flashavt;
         public List<string> judged = new List<string>();
     }
 
     JObject Beauty => (JObject)Seed["beauty"];
 
-    int BeautyFree(Player p) { return p.beautyfree < 0 ? p.beautyfree = (int)Beauty["free"] : p.beautyfree; }
+    /// <summary>Her free votes: one comes back every "time" seconds, up to the seed's free votes (as ScoreMatchWindow counts them).</summary>
+    int BeautyFree(Player p)
+    {
+        int max = (int)Beauty["free"], every = (int)Beauty["time"];
+        long back = (Now - p.beautysince) / every;
+        p.beautyfree = (int)Math.Max(p.beautyfree, Math.Min(max, Math.Max(p.beautyfree, 0) + back));
+        p.beautysince = p.beautyfree >= max ? Now : p.beautysince + back * every;
+        return p.beautyfree;
+    }
 
     void SCRetBeautyLady(JObject req, JObject resp, Player p)
     {
