@@ -116,12 +116,14 @@ public class ContestTests : GameTest
     [Fact]
     public void TheTwentiethJudgingEarnsTheRatersPrizeAndNoLadyIsJudgedTwice()
     {
-        server.Seed["player"]["beautyuse"] = 19;
-        string output = Play(Then(ToJudging, "click Panel-Attire-Mark/Btn-Mark-A", "wait 1", "show", "click Panel-Attire-Mark/m_Button_GetPrize", "wait 1",
+        server.Seed["player"]["beautyfree"] = 21;     // her votes (one comes back each half hour)
+        var judging = new List<string>();
+        for (int i = 0; i < 20; i++) judging.AddRange(new[] { "click Panel-Attire-Mark/Btn-Mark-A", "wait 1" });
+        string output = Play(Then(Then(ToJudging, judging.ToArray()), "show", "click Panel-Attire-Mark/m_Button_GetPrize", "wait 1",
             "click Panel-Attire-Mark/Btn-Mark-S", "wait 1", "show", "click Panel-Attire-Mark/Btn-Close", "wait 1", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_UserNameLabel: 小雪", output);
         string judged = After(output, "clicked Panel-Attire-Mark/Btn-Mark-A");
-        Assert.Contains("m_UserNameLabel: 莉莉", judged);
+        Assert.Contains("m_UserNameLabel: 朵朵", judged);
         Assert.Contains("m_Label_Progress: 20/20", judged);
         Assert.Contains("m_InfoLabel: ScoreMatch 3", After(output, "clicked Panel-Attire-Mark/Btn-Mark-S"));
         Assert.Contains("m_MoneyLabel: 5500", After(output, "/Panel-WorldMapWindow"));
@@ -135,7 +137,9 @@ public class ContestTests : GameTest
             "click Panel-WeekTaxisWindow/Btn-Close", "click Panel-Attire-Beauty/Btn-Close", "wait 1", "click Panel-MatchEntryWindow/Btn-Display", "wait 1",
             "click Panel-Attire-Display/Btn-DayTaxis", "wait 1", "show"));
         Assert.Contains("m_UserName_Label: 小雪", After(output, "clicked Panel-Attire-Beauty/Btn-DayTaxis"));
+        Assert.Contains("m_Index_Label: 2\n  m_Name_Label: 莉莉\n  m_Score_Label: 85", After(output, "clicked Panel-Attire-Beauty/Btn-DayTaxis"));
         Assert.Contains("m_UserName_Label: 安琪", After(output, "clicked Panel-Attire-Beauty/Btn-WeekTaxis"));
+        Assert.Contains("m_Index_Label: 2\n  m_Name_Label: 小雪\n  m_Score_Label: 480", After(output, "clicked Panel-Attire-Beauty/Btn-WeekTaxis"));
         Assert.Contains("m_UserName_Label: 安琪", After(output, "clicked Panel-Attire-Display/Btn-DayTaxis"));
         Assert.DoesNotContain("no such object", output);
     }
@@ -179,7 +183,9 @@ public class ContestTests : GameTest
             Dressed("m_Display_0/Btn-Score")), "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "show"));
         Assert.Contains("m_Label_Info: 参加炫耀大赛成功!", output);
         Assert.Contains("/Panel-Attire-Display", After(output, "clicked Panel-ChangeExit/Btn-OK"));
-        output = Play(Then(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Panel-AinShop/Btn-PKAttire"), Dressed("m_PK_0/Btn-Score")));
+        output = Play(Then(Then(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Panel-AinShop/Btn-PKAttire"), Dressed("m_PK_0/Btn-Score")),
+            "click Panel-ChangeClothing/Btn-Close", "wait 1", "click Panel-ChangeExit/Btn-OK", "wait 3", "click Btn-Stranger", "wait 2", "click Panel-OtherPlayerShop/Btn-PK", "wait 12", "show"));
         Assert.Contains("m_Label_Info: 挑战装扮已设置", output);
+        Assert.Contains("星星 1 个", After(output, "clicked Panel-OtherPlayerShop/Btn-PK"));     // a dress alone (2000) loses to 安琪's 4000
     }
 }
