@@ -77,7 +77,7 @@ public class DrawTests : GameTest
     }
 
     /// <summary>The first mission dressed in the lady's best garment of each part (an SSS score), scored; its eggs come up.</summary>
-    static readonly string[] ToTheEggs = Then(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+    static readonly string[] ToTheEggs = Then(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3",
             "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3"),
         Enumerable.Range(0, 16).SelectMany(i => new[] { "click m_TypeButtonList" + i, "wait 0.5", "click element-0", "wait 0.5" })
             .Concat(new[] { "click m_Mission_0/Btn-Score", "wait 12", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1",

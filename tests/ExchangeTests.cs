@@ -166,7 +166,7 @@ public class ExchangeTests : GameTest
     [Fact]
     public void AMissionScoreMovesTheMissionsAchievementOn()
     {
-        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1",
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1",
             "click Panel-MissionConfirm/Btn-Accept", "wait 3", "click m_Mission_0/Btn-Score", "wait 12", "click Btn-ToWorldMap", "wait 3", "click Btn-Achieve", "wait 2", "show"));
         Assert.Contains("m_Label_Name: 初出茅庐\n  m_Label_Info: 完成3个任务\n  m_Label_Progress: 1/3", After(output, "/Panel-Achievement").Replace("\r", ""));
     }

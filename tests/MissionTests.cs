@@ -6,7 +6,7 @@ public class MissionTests : GameTest
 {
     /// <summary>From the world map: the first mission's preview, its story skipped and accepted, the dressing room.</summary>
     static readonly string[] InTheDressingRoom = Then(OnTheMap,
-        "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+        "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3",
         "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3");
 
     string Prefs() { return File.ReadAllText(Path.Combine(runDir, "persistent", "PlayerPrefs.txt")); }
@@ -44,10 +44,11 @@ public class MissionTests : GameTest
     public void ThePreviewShowsTheMissionsDropsAndTooLittlePowerOpensThePayTipInstead()
     {
         server.Seed["player"]["power"] = 2;
-        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "show", "click Panel-PrizePreview/Btn-Normal", "wait 3", "show"));
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "show", "click Btn-Normal", "wait 3", "show"));
         Assert.Contains("m_Label_Name: 丝线", After(output, "/Base/m_Camera/Panel-PrizePreview"));      // material 1 comes from mission 1
-        Assert.Contains("/Base/m_Camera/Panel-PayTipWindow", After(output, "clicked Panel-PrizePreview/Btn-Normal"));
-        Assert.DoesNotContain("/Base/m_Camera/Panel-Mission\n", After(output, "clicked Panel-PrizePreview/Btn-Normal").Replace("\r", ""));
+        Assert.DoesNotContain("Btn-Quick", After(output, "/Base/m_Camera/Panel-PrizePreview"));      // a never-played mission has no quick start
+        Assert.Contains("/Base/m_Camera/Panel-PayTipWindow", After(output, "clicked Btn-Normal"));
+        Assert.DoesNotContain("/Base/m_Camera/Panel-Mission\n", After(output, "clicked Btn-Normal").Replace("\r", ""));
     }
 
     [Fact]
@@ -162,9 +163,9 @@ public class MissionTests : GameTest
     {
         server.Seed["player"]["missions"] = new Newtonsoft.Json.Linq.JObject { ["1"] = 7640 };     // mission 1 done with a C
         string output = Play(Then(ToStartWindow, "click Panel-StartWindow/AccountBtn", "wait 1", "type Panel-UserName/m_Label_Name 小美", "click Panel-UserName/Btn-OK", "wait 5",
-            "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Quick", "wait 3", "show", "click m_TypeButtonList7", "wait 1", "click element-0", "wait 1",
+            "click Btn-Start", "wait 1", "click Btn-Quick", "wait 3", "show", "click m_TypeButtonList7", "wait 1", "click element-0", "wait 1",
             "click m_Mission_0/Btn-Score", "wait 12", "click Panel-MissionScore/Btn-Next", "wait 3", "show"));
-        string quick = After(output, "clicked Panel-PrizePreview/Btn-Quick");
+        string quick = After(output, "clicked Btn-Quick");
         Assert.Contains("m_MissionName_Label: 第一次打扮", quick);
         Assert.DoesNotContain("/Panel-Mission\n", quick.Replace("\r", ""));
         string map = After(output, "clicked Panel-MissionScore/Btn-Next");

@@ -62,7 +62,7 @@ public class PayTests : GameTest
 
     static readonly string[] IntoTheFirstMission =
     {
-        "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
+        "wait 1", "click Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
     };
 
     [Fact]

@@ -77,7 +77,7 @@ public class WorldMapTests : GameTest
     public void AnAScoreUnlocksTheNextPoint()
     {
         server.Seed["lady"]["clothes"] = JArray.Parse("[ 7002, 8002, 9002, 10002 ]");
-        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3",
             "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
             "click m_TypeButtonList7", "wait 1", "click element-0", "click m_TypeButtonList8", "wait 1", "click element-0",
             "click m_TypeButtonList9", "wait 1", "click element-0", "click m_TypeButtonList10", "wait 1", "click element-0",
