@@ -90,11 +90,13 @@ public class DrawTests : GameTest
     {
         BestWardrobe();
         string output = Play(Then(ToTheEggs, "show", "click Panel-Egg/m_EggList0", "wait 1", "click Panel-Egg/m_EggList3", "wait 1", "show",
-            "click Panel-Egg/m_Button_BuyAll", "wait 1", "show"));
+            "click Panel-Egg/m_Button_BuyAll", "wait 1", "show", "click Panel-Egg/m_Button_Close", "click Panel-MissionScore/Btn-ToWorldMap", "wait 3",
+            "click Panel-Event/Btn-Next", "wait 1", "click Panel-Event/Btn-Next", "wait 3", "show"));
         Assert.Contains("m_PriceLabel: 本次免费", output);
         Assert.Contains("m_PriceLabel: 本次消耗5宝石", After(output, "clicked Panel-Egg/m_EggList3"));     // the third draw's cost
         string all = After(output, "clicked Panel-Egg/m_Button_BuyAll");
         foreach (string prize in new[] { "金币1000", "宝石10", "珍珠*3", "金线*2", "公主卷发*1" }) Assert.Contains("m_NumLabel: " + prize, all);
+        Assert.Contains("m_GemLabel: 29", After(output, "/Panel-WorldMapWindow"));      // 50 - 1 - 30 for the draws, + 10 won, counted once
     }
 
     [Fact]

@@ -138,19 +138,19 @@ public partial class GameServer
         JArray costs = (JArray)Seed["egg"]["cost"];
         if (egg == null || p.eggdraws >= costs.Count) { resp["result"] = Failed; return; }
         if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)costs[p.eggdraws])) { resp["result"] = NotEnoughGems; return; }
+        resp["gems"] = p.gem;       // the gems after the price: MissionLottoHelper adds the prize itself
         p.eggs.Remove(egg);
         p.eggdraws++;
         Give(p, (int)egg["type"], (int)egg["param"]);
-        resp["gems"] = p.gem;
     }
 
     void SCRetMissionSEvaLottoBatch(JObject req, JObject resp, Player p)
     {
         if (p.eggs.Count == 0) { resp["result"] = Failed; return; }
         if (!Pay(p, (int)EGameItemType.EITEM_TYPE_GEM, (int)Seed["egg"]["all"])) { resp["result"] = NotEnoughGems; return; }
+        resp["gold"] = p.gem;       // the gems after the price, as MissionLottoHelper reads them (it adds the prizes itself)
         foreach (JToken egg in p.eggs) Give(p, (int)egg["type"], (int)egg["param"]);
         resp["prizes"] = p.eggs;
         p.eggs = new JArray();
-        resp["gold"] = p.gem;       // the gems left, as MissionLottoHelper reads them
     }
 }
