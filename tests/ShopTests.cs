@@ -136,6 +136,16 @@ public class ShopTests : GameTest
         Assert.DoesNotContain("/Panel-ItemGetWindow", output);
     }
 
+    [Fact]
+    public void AMissionOrdersGarmentPickerClosesBackToTheOrder()
+    {
+        string output = Play(Then(InTheShop, "click Btn-Order", "wait 1", "click Panel-OrderWindow/m_ElementList0", "wait 1",
+            "click Panel-OrderDetail/Btn-ClothingList", "wait 1", "click Panel-ClothingList/Btn-Close", "wait 1", "show"));
+        string back = After(output, "clicked Panel-ClothingList/Btn-Close");
+        Assert.Contains("m_NameObj: 顾客想要一套休闲装", back);
+        Assert.DoesNotContain("/Panel-ClothingList", back);
+    }
+
     static readonly string[] OnTheStreet = Then(OnTheMap, "click Btn-Depot", "wait 3", "click Panel-DepotWindow/Btn-Street", "wait 2");
 
     [Fact]

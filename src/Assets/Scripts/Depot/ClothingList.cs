@@ -292,6 +292,10 @@ public class ClothingList : MonoBehaviour {
 			Base.GetInit().GetWindow("Panel-ClothingList").SetActive(false);
 			Base.GetInit().GetWindow("Panel-AinShop").SetActive(true);
 			Base.GetInit().GetScene("AinShop-Scene").SetActive(true);
+		}else if (m_nType == 3)
+		{
+			Base.GetInit().GetWindow("Panel-ClothingList").SetActive(false);
+			Base.GetInit().GetWindow("Panel-OrderDetail").SetActive(true);
 		}
 	}
 }
