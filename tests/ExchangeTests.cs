@@ -43,8 +43,9 @@ public class ExchangeTests : GameTest
     public void AVipFourPlayerTriesTheSuitOn()
     {
         server.Seed["player"]["vip"] = 4;
-        string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
+        string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show", "wait 4", "show"));
         Assert.Contains("/Panel-TryOnWindow", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
+        Assert.DoesNotContain("/Panel-TryOnWindow", After(output, "waited"));      // it closes itself 4 s later
     }
 
     [Fact]

@@ -86,6 +86,7 @@ public class WardrobeTests : GameTest
         Assert.Contains("/Panel-ItemGetWindow", made);
         Assert.Contains("俏皮刘海[-] [FF6D3B]1", After(output, "clicked Panel-ClothingCompose/Btn-Close"));
         Assert.Contains("m_MoneyLabel: 2560", After(output, "/Panel-WorldMapWindow"));
+        Assert.DoesNotContain("/Panel-WhiteCover", After(output, "/Panel-WorldMapWindow"));     // the make's white flash is over (4 s)
     }
 
     [Theory]
