@@ -149,7 +149,7 @@ public class WardrobeTests : GameTest
     public void TheBeautySalonKeepsTheChosenMouthWhenItCloses()
     {
         server.Seed["player"]["mouth"] = 5;
-        string output = Play(Then(OnTheMap, "click Btn-Beauty", "wait 1", "click m_SelectOn1", "wait 1", "show",
+        string output = Play(Then(OnTheMap, "click Btn-FreeChange", "wait 3", "click Panel-ChangeClothing/Btn-Beauty", "wait 1", "click m_SelectOn1", "wait 1", "show",
             "click Panel-Beauty-UI/m_PosObj/m_Element_Prefab", "click Panel-Beauty-UI/Btn-Close", "wait 2"));
         Assert.Contains("m_Title_Label: 化妆间", output);
         Assert.Contains("m_Page_Label: 1/2", output);
