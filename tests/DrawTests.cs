@@ -16,6 +16,7 @@ public class DrawTests : GameTest
             "click Panel-LuckyRollWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_Label_FreeNum: 免费次数：1", output);
         Assert.Contains("m_Label_Price_Now_10: 40", output);
+        foreach (string cloth in new[] { "公主卷发", "星空礼服" }) Assert.Contains("m_Label_Name: " + cloth, output.Split("clicked m_Button_Roll_1")[0]);     // the showcase's two columns
         string held = After(output, "held");
         Assert.Contains("m_Label_FreeNum: 免费次数：0", held);
         Assert.Contains("m_NameLabel: 公主卷发", held);

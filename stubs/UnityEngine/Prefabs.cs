@@ -5,6 +5,7 @@
 // for each element); "field=1,2" sets numbers
 // (one to each element of a list of children) or enum values by name, "field=^1" points a field at the object
 // one level up (^0 the object itself, ^ the prefab's root, ^/a/b the object at that path under the root), "field.active=false" makes a child start hidden,
+// "field.position=x y z" places it under its parent (a list: one "x y z" for each element, separated by commas),
 // "list.in=Row" puts item i of a list into a child Row{i} (rows that hold one item of several lists), and
 // "+Name=Classes" adds a child that no field holds (a button with its own script, or NGUI's UIButtonMessage).
 // Art with no line is a blank placeholder; "sprite.spriteName=x" names a UISprite's art (a badge that the show lists).
@@ -199,6 +200,11 @@ namespace UnityEngine
             if (typed is UIButton || child.GetComponent<UIButton>() != null) child.AddComponent<BoxCollider>();
             Wire(child, specs, prefix, depth + 1, index);
             if (specs.TryGetValue(prefix + "active", out string active)) child.active = bool.Parse(active);
+            if (specs.TryGetValue(prefix + "position", out string pos))
+            {
+                float[] v = pos.Split(',')[Math.Max(index, 0)].Trim().Split(' ').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                child.transform.localPosition = new Vector3(v[0], v[1], v[2]);
+            }
             if (type == typeof(GameObject)) return child;
             if (type == typeof(Transform)) return child.transform;
             return typed;
