@@ -15,11 +15,10 @@ public class WorldMapTests : GameTest
     }
 
     [Fact]
-    public void TheMapsButtonsOpenTheLuckyRollTheSalonAndThePrizeCentre()
+    public void TheMapsButtonsOpenTheLuckyRollAndThePrizeCentre()     // the salon opens from the dressing room (WardrobeTests)
     {
-        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 1", "show", "click Btn-Beauty", "wait 1", "show", "click m_Button_PrizeCenter", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 1", "show", "click m_Button_PrizeCenter", "wait 1", "show"));
         Assert.Contains("m_Label_Title: 幸运抽抽乐", After(output, "clicked Btn-LuckyRoll"));
-        Assert.Contains("/Base/m_Camera/Panel-Beauty-UI", After(output, "clicked Btn-Beauty"));
         Assert.Contains("[m_WindowList3/PrizeCenter]", After(output, "clicked m_Button_PrizeCenter"));     // the hub's prize tab
     }
 
