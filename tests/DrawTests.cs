@@ -16,6 +16,7 @@ public class DrawTests : GameTest
             "click Panel-LuckyRollWindow/Btn-Close", "wait 3", "show"));
         Assert.Contains("m_Label_FreeNum: 免费次数：1", output);
         Assert.Contains("m_Label_Price_Now_10: 40", output);
+        foreach (string cloth in new[] { "公主卷发", "星空礼服" }) Assert.Contains("m_Label_Name: " + cloth, output.Split("clicked m_Button_Roll_1")[0]);     // the showcase's two columns
         string held = After(output, "held");
         Assert.Contains("m_Label_FreeNum: 免费次数：0", held);
         Assert.Contains("m_NameLabel: 公主卷发", held);
@@ -77,7 +78,7 @@ public class DrawTests : GameTest
     }
 
     /// <summary>The first mission dressed in the lady's best garment of each part (an SSS score), scored; its eggs come up.</summary>
-    static readonly string[] ToTheEggs = Then(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+    static readonly string[] ToTheEggs = Then(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3",
             "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3"),
         Enumerable.Range(0, 16).SelectMany(i => new[] { "click m_TypeButtonList" + i, "wait 0.5", "click element-0", "wait 0.5" })
             .Concat(new[] { "click m_Mission_0/Btn-Score", "wait 12", "click Panel-ItemGetWindow/Btn-OK", "wait 1", "click Panel-ItemGetWindow/Btn-OK", "wait 1",
@@ -90,11 +91,13 @@ public class DrawTests : GameTest
     {
         BestWardrobe();
         string output = Play(Then(ToTheEggs, "show", "click Panel-Egg/m_EggList0", "wait 1", "click Panel-Egg/m_EggList3", "wait 1", "show",
-            "click Panel-Egg/m_Button_BuyAll", "wait 1", "show"));
+            "click Panel-Egg/m_Button_BuyAll", "wait 1", "show", "click Panel-Egg/m_Button_Close", "click Panel-MissionScore/Btn-ToWorldMap", "wait 3",
+            "click Panel-Event/Btn-Next", "wait 1", "click Panel-Event/Btn-Next", "wait 3", "show"));
         Assert.Contains("m_PriceLabel: 本次免费", output);
         Assert.Contains("m_PriceLabel: 本次消耗5宝石", After(output, "clicked Panel-Egg/m_EggList3"));     // the third draw's cost
         string all = After(output, "clicked Panel-Egg/m_Button_BuyAll");
         foreach (string prize in new[] { "金币1000", "宝石10", "珍珠*3", "金线*2", "公主卷发*1" }) Assert.Contains("m_NumLabel: " + prize, all);
+        Assert.Contains("m_GemLabel: 29", After(output, "/Panel-WorldMapWindow"));      // 50 - 1 - 30 for the draws, + 10 won, counted once
     }
 
     [Fact]

@@ -43,8 +43,9 @@ public class ExchangeTests : GameTest
     public void AVipFourPlayerTriesTheSuitOn()
     {
         server.Seed["player"]["vip"] = 4;
-        string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show"));
+        string output = Play(Then(ToExchange, "click Panel-ExchangeDetail/m_Prize_List0", "wait 1", "show", "wait 4", "show"));
         Assert.Contains("/Panel-TryOnWindow", After(output, "clicked Panel-ExchangeDetail/m_Prize_List0"));
+        Assert.DoesNotContain("/Panel-TryOnWindow", After(output, "waited"));      // it closes itself 4 s later
     }
 
     [Fact]
@@ -166,7 +167,7 @@ public class ExchangeTests : GameTest
     [Fact]
     public void AMissionScoreMovesTheMissionsAchievementOn()
     {
-        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1",
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3", "click Panel-Mission/Btn-Skip", "wait 1",
             "click Panel-MissionConfirm/Btn-Accept", "wait 3", "click m_Mission_0/Btn-Score", "wait 12", "click Btn-ToWorldMap", "wait 3", "click Btn-Achieve", "wait 2", "show"));
         Assert.Contains("m_Label_Name: 初出茅庐\n  m_Label_Info: 完成3个任务\n  m_Label_Progress: 1/3", After(output, "/Panel-Achievement").Replace("\r", ""));
     }

@@ -86,6 +86,7 @@ public class WardrobeTests : GameTest
         Assert.Contains("/Panel-ItemGetWindow", made);
         Assert.Contains("俏皮刘海[-] [FF6D3B]1", After(output, "clicked Panel-ClothingCompose/Btn-Close"));
         Assert.Contains("m_MoneyLabel: 2560", After(output, "/Panel-WorldMapWindow"));
+        Assert.DoesNotContain("/Panel-WhiteCover", After(output, "/Panel-WorldMapWindow"));     // the make's white flash is over (4 s)
     }
 
     [Theory]
@@ -148,7 +149,7 @@ public class WardrobeTests : GameTest
     public void TheBeautySalonKeepsTheChosenMouthWhenItCloses()
     {
         server.Seed["player"]["mouth"] = 5;
-        string output = Play(Then(OnTheMap, "click Btn-Beauty", "wait 1", "click m_SelectOn1", "wait 1", "show",
+        string output = Play(Then(OnTheMap, "click Btn-FreeChange", "wait 3", "click Panel-ChangeClothing/Btn-Beauty", "wait 1", "click m_SelectOn1", "wait 1", "show",
             "click Panel-Beauty-UI/m_PosObj/m_Element_Prefab", "click Panel-Beauty-UI/Btn-Close", "wait 2"));
         Assert.Contains("m_Title_Label: 化妆间", output);
         Assert.Contains("m_Page_Label: 1/2", output);

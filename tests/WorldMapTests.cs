@@ -15,11 +15,10 @@ public class WorldMapTests : GameTest
     }
 
     [Fact]
-    public void TheMapsButtonsOpenTheLuckyRollTheSalonAndThePrizeCentre()
+    public void TheMapsButtonsOpenTheLuckyRollAndThePrizeCentre()     // the salon opens from the dressing room (WardrobeTests)
     {
-        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 1", "show", "click Btn-Beauty", "wait 1", "show", "click m_Button_PrizeCenter", "wait 1", "show"));
+        string output = Play(Then(OnTheMap, "click Btn-LuckyRoll", "wait 1", "show", "click m_Button_PrizeCenter", "wait 1", "show"));
         Assert.Contains("m_Label_Title: 幸运抽抽乐", After(output, "clicked Btn-LuckyRoll"));
-        Assert.Contains("/Base/m_Camera/Panel-Beauty-UI", After(output, "clicked Btn-Beauty"));
         Assert.Contains("[m_WindowList3/PrizeCenter]", After(output, "clicked m_Button_PrizeCenter"));     // the hub's prize tab
     }
 
@@ -77,7 +76,7 @@ public class WorldMapTests : GameTest
     public void AnAScoreUnlocksTheNextPoint()
     {
         server.Seed["lady"]["clothes"] = JArray.Parse("[ 7002, 8002, 9002, 10002 ]");
-        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Panel-PrizePreview/Btn-Normal", "wait 3",
+        string output = Play(Then(OnTheMap, "click Btn-Start", "wait 1", "click Btn-Normal", "wait 3",
             "click Panel-Mission/Btn-Skip", "wait 1", "click Panel-MissionConfirm/Btn-Accept", "wait 3",
             "click m_TypeButtonList7", "wait 1", "click element-0", "click m_TypeButtonList8", "wait 1", "click element-0",
             "click m_TypeButtonList9", "wait 1", "click element-0", "click m_TypeButtonList10", "wait 1", "click element-0",
