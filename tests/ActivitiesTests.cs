@@ -92,11 +92,11 @@ public class ActivitiesTests : GameTest
         const string cracker = "Base/m_Camera/Panel-NewYear-Cracker/";
         string output = Play(Then(OnTheMap, "wait 1", "click " + Map + "m_Button_NewYear", "wait 1", "click " + cracker + "m_ElementList0", "wait 2",
             "click " + cracker + "Btn-FireAll", "wait 2", "click " + cracker + "Btn-FireAll", "wait 1", "show", "click " + cracker + "Btn-Exchange", "wait 1",
-            "click Base/m_Camera/Panel-NewYear-Suit/m_PosObj/m_Element_Prefab/m_Button_Exchange", "wait 1", "show"));
+            "click Base/m_Camera/Panel-NewYear-Suit/m_PosObj/element-1/m_Button_Exchange", "wait 1", "show"));
         Assert.Contains("m_GemLabel: 20", output);        // 5 for one, 25 for all
         Assert.Contains("/Panel-PayTipWindow", output);   // a second volley for 25 with 20 left: go buy gems
         Assert.Contains("m_Label_Info_6: NewYear Cracker Info 67", output);       // red paper: 1 + 6
-        Assert.Contains("m_Label_MaterialNum: NewYear Suit MaterialNum4", After(output, "clicked Base/m_Camera/Panel-NewYear-Suit"));
+        Assert.Contains("m_Label_MaterialNum: NewYear Suit MaterialNum2", After(output, "clicked Base/m_Camera/Panel-NewYear-Suit"));
     }
 
     [Fact]

@@ -43,6 +43,7 @@ public class NewYear_Suit : MonoBehaviour
         for (int i = 0; i < m_nElementNum; i++) {
             GameObject newObj = (GameObject)GameObject.Instantiate(m_Element_Prefab, new Vector3(fLine_First_X + (nIndex % 3) * fHSpace, fLine_First_Y - (nIndex / 3) * fVSpace, 0),Quaternion.identity);
             newObj.transform.parent = m_PosObj.transform;
+            newObj.name = string.Format("element-{0}", i);
             m_ElementList.Add(newObj);
             nIndex++;
             if (m_nElementNumPerPage == nIndex) {
