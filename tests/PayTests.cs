@@ -123,6 +123,8 @@ public class PayTests : GameTest
     [Fact]
     public void AShareThePlatformReportsGivesGemsOnceADay()
     {
+        server.Seed["player"]["shares"] = 1;      // a share rewarded on an earlier day
+        server.Seed["player"]["sharelast"] = "2000-01-01";
         Scene();
         ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
         Assert.True(NetworkTests.RunUntil(() => Singleton<PlayerHelper>.InStance().GetGem() == 55));

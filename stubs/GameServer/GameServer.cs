@@ -279,7 +279,7 @@ public partial class GameServer
         Wardrobe(resp, p);
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
         resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);
-        resp["share"] = p.shares;
+        resp["share"] = p.sharelast == Today ? p.shares : 0;
         resp["resprizes"] = new JArray(p.resprizes);
         resp["chall"]["avt"] = p.challavt;
         resp["chall"]["score"] = p.challscore;

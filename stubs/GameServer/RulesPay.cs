@@ -13,7 +13,8 @@ public partial class GameServer
     {
         public int rmb;                                 // paid in all (fen)
         public List<int> packs = new List<int>();       // the VIP packs bought
-        public int shares;                              // shares rewarded
+        public int shares;                              // shares rewarded today
+        public string sharelast = "";                   // the day of the last share rewarded
     }
 
     void SCRetStoreBuy(JObject req, JObject resp, Player p)
@@ -57,9 +58,11 @@ public partial class GameServer
 
     void SCAskPlatfromShare(JObject req, JObject resp, Player p)
     {
+        if (p.sharelast != Today) p.shares = 0;      // a new day: shares rewarded again
         if (p.shares < (int)Seed["share"]["daily"])
         {
             p.shares++;
+            p.sharelast = Today;
             p.gem += (int)Seed["share"]["gem"];
         }
         resp["times"] = p.shares;
