@@ -8,11 +8,14 @@ public class ActivitiesTests : GameTest
     [Fact]
     public void TheActivenessChestGivesItsPrizeOnceReachedAndNotBefore()
     {
-        server.Seed["player"]["enlive"] = 60;     // today's activeness
-        string output = Play(Then(OnTheMap, "click " + Map + "Btn-HuoDong", "click " + Hub + "m_ButtonList1", "wait 1", "show",
+        server.Seed["player"]["enlive"] = 20;     // today's activeness so far; the daily exchange gives 10 more
+        server.Seed["player"]["enlivelast"] = System.DateTime.UtcNow.ToString("yyyy-MM-dd");
+        server.Seed["player"]["clothes"] = Newtonsoft.Json.Linq.JObject.Parse("{ '1001': 1, '2001': 1, '3001': 1, '4001': 1, '5001': 1, '6001': 1 }");
+        string output = Play(Then(OnTheMap, "click Btn-Exchange", "wait 3", "click Panel-Exchange-UI/m_Button_GetPrize", "wait 1",
+            "click Panel-ItemGetWindow/Btn-OK", "click Panel-Exchange-UI/Btn-Close", "wait 3", "click " + Map + "Btn-HuoDong", "click " + Hub + "m_ButtonList1", "wait 1", "show",
             "click " + Hub + "m_WindowList1/Btn-Prize1", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 1", "show",
             "click " + Hub + "m_WindowList1/Btn-Prize3", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 1", "show"));
-        Assert.Contains("m_Label_Progress: Active Progress60/120", output);
+        Assert.Contains("m_Label_Progress: Active Progress30/120", output);
         Assert.Contains("m_MoneyLabel: 5500", After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize1"));
         string refused = After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize3");
         Assert.Contains("m_MoneyLabel: 5500", refused);     // not reached: its button is off, nothing more given
@@ -167,6 +170,7 @@ public class ActivitiesTests : GameTest
     public void TheMapsBadgesFollowTheActivitiesAndTheRecord()
     {
         server.Seed["player"]["enlive"] = 30;
+        server.Seed["player"]["enlivelast"] = System.DateTime.UtcNow.ToString("yyyy-MM-dd");
         ((Newtonsoft.Json.Linq.JArray)server.Seed["answers"]["SCRetTidings"]["activities"]).Add(
             new Newtonsoft.Json.Linq.JObject { ["id"] = 10, ["end"] = 3600, ["flag"] = "8" });     // garments at 80%
         server.Seed["answers"]["SCRetLadiesInfo"]["vipinfo"]["prize"] = 1;    // a VIP prize waiting

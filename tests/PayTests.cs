@@ -132,4 +132,20 @@ public class PayTests : GameTest
         Assert.True(NetworkTests.RunUntil(() => Singleton<PlayerHelper>.InStance().mShareCount == 2));
         Assert.Equal(55, Singleton<PlayerHelper>.InStance().GetGem());
     }
+
+    [Fact]
+    public void TheSharersAchievementIsGivenOnlyAfterAShare()
+    {
+        Scene();
+        JObject got = null;
+        AchieveHelper.InStance().OnAskAchievePrize(3, resp => got = resp);     // 分享达人: one share
+        Assert.True(NetworkTests.RunUntil(() => got != null));
+        Assert.Equal(1, (int)got["result"]);
+        ShareManager.GetInit().SendMessage("onShareSuccess", "shared");
+        Assert.True(NetworkTests.RunUntil(() => Singleton<PlayerHelper>.InStance().GetGem() == 55));
+        got = null;
+        AchieveHelper.InStance().OnAskAchievePrize(3, resp => got = resp);
+        Assert.True(NetworkTests.RunUntil(() => got != null));
+        Assert.Equal(2, (int)got["result"]);
+    }
 }

@@ -285,7 +285,9 @@ public partial class GameServer
         resp["chall"]["score"] = p.challscore;
         if (p.floor != 0) resp["shop"]["floor"] = p.floor;     // the shop's refit (RulesShop.cs)
         if (p.carpet != 0) resp["shop"]["carpet"] = p.carpet;
+        EnlivenToday(p);
         resp["enlive"]["val"] = p.enlive;
+        resp["enlive"]["status"] = new JArray(p.enlivestatus);
         resp["enlive"]["prize"] = p.enliveprize;
         resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today
         resp["oncelist"] = new JArray(p.weal);

@@ -12,6 +12,7 @@ public partial class GameServer
     partial class Player
     {
         public int enlive, enliveprize;             // today's activeness and the chests taken (a bit per chest id)
+        public int[] enlivestatus = new int[12]; public string enlivelast = "";   // today's count of each task (EEnlivenCensusIndx), the day they count
         public int monthdays; public string monthlast = "";   // the monthly sign-in: days signed this month, the last day signed
         public int weekdays, weekflag; public string weeklast = "";   // the 7-day login: days signed, a bit per day, the last day
         public string powerlast = "";               // the last day the daily free power was taken
@@ -40,9 +41,28 @@ public partial class GameServer
 
     void GiveAll(Player p, JToken items) { foreach (JToken i in items) Give(p, (int)i["type"], (int)i["param"]); }
 
+    /// <summary>Today's activeness: a new day starts its tasks and chests over.</summary>
+    static void EnlivenToday(Player p)
+    {
+        if (p.enlivelast == Today) return;
+        p.enlive = p.enliveprize = 0;
+        p.enlivestatus = new int[12];
+        p.enlivelast = Today;
+    }
+
+    /// <summary>A task of the activeness table done (enliven_options: Indx, Num, Enli): its Num times give its Enli points, once a day.</summary>
+    void Enliven(Player p, EEnlivenCensusIndx task)
+    {
+        EnlivenToday(p);
+        JObject row = Rows("SELECT * FROM enliven_options WHERE Indx = " + (int)task).FirstOrDefault();
+        if (row == null || p.enlivestatus[(int)task] >= (int)row["Num"]) return;
+        if (++p.enlivestatus[(int)task] == (int)row["Num"]) p.enlive += (int)row["Enli"];
+    }
+
     // the activeness chest: reached and not taken yet (enliven_prizes: ID, Point, Prizes)
     void SCRetEnlivenPrize(JObject req, JObject resp, Player p)
     {
+        EnlivenToday(p);
         int id = (int)req["prize"];
         JObject row = Rows("SELECT * FROM enliven_prizes WHERE ID = " + id).FirstOrDefault();
         if (row == null || p.enlive < (int)row["Point"] || (p.enliveprize & (1 << id)) != 0) { resp["result"] = Failed; return; }

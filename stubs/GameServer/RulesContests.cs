@@ -36,6 +36,7 @@ public partial class GameServer
         }
         else if (cost > 0 && !Pay(p, type, cost)) { resp["result"] = type == (int)EGameItemType.EITEM_TYPE_GEM ? NotEnoughGems : NotEnoughGold; return; }
         p.heartjoins++;
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_HEARTARENA_FINISH);
         p.hearttoken = p.uid + "-" + p.heartjoins;
         p.heartwins = 0;
         p.heartdead = false;

@@ -83,6 +83,7 @@ public partial class GameServer
     {
         if (!MagicDraw(resp, p, "ha", p.ha, (int)EGameItemType.EITEM_TYPE_GEM, "huancost")) return;
         p.ha++;
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_MAGICROOM_HAEXE);
         resp["prize"] = Draw(Seed["magicroom"]["ha"]);
         Give(p, (int)resp["prize"]["type"], (int)resp["prize"]["param"]);
     }

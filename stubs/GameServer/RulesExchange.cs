@@ -15,6 +15,7 @@ public partial class GameServer
         public List<string> dcodes = new List<string>();    // the exchange codes used
         public string invite = string.Empty, invited = string.Empty;     // her own invite code, the one she used
         public List<int> achieves = new List<int>(), suits = new List<int>();  // the achievements and suit honours whose prize was taken
+        public int[] cens = new int[44];            // the achievements' counts that the rules raise (ELadiesCensusIndx)
     }
 
     static string Today { get { return DateTime.UtcNow.ToString("yyyy-MM-dd"); } }
@@ -35,6 +36,8 @@ public partial class GameServer
             foreach (JToken c in theme["theme"]) Add(p.clothes, (int)c, 1);
             Add(p.materials, Common.nMaterialStarID, (int)resp["stars"]);
             p.exchanged = Today;
+            Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_DAILYEXCHANGE_FINISH);
+            p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_DAILYEXCHANGE_TIMES]++;
         }
     }
 
@@ -57,14 +60,24 @@ public partial class GameServer
         }
     }
 
-    // the achievements' census (ELadiesCensusIndx) where the record holds it: missions finished, hair garments owned
-    static readonly int[] Counted = { (int)ELadiesCensusIndx.ECENSUSINDX_MAPMISSION_FINISHNUM, (int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR };
+    // the achievements' census (ELadiesCensusIndx) that the record keeps: missions finished, the magic room's draws, garments owned
+    // by part (OWNHAIR to OWNSHOOES), and the counts the rules raise (cens: garments made, exchanges, orders, challenges, shares)
+    static readonly AttireTle.EAvtPart[] Parts = { AttireTle.EAvtPart.HAIRFRONT, AttireTle.EAvtPart.DRESS, AttireTle.EAvtPart.OVERCOAT,
+        AttireTle.EAvtPart.CLOTH, AttireTle.EAvtPart.PANTS, AttireTle.EAvtPart.SOCKS, AttireTle.EAvtPart.SHOOES };
+    static readonly int[] Counted = new[] { ELadiesCensusIndx.ECENSUSINDX_MAPMISSION_FINISHNUM, ELadiesCensusIndx.ECENSUSINDX_CLOTHMAKE_MAKETIMES,
+        ELadiesCensusIndx.ECENSUSINDX_DAILYEXCHANGE_TIMES, ELadiesCensusIndx.ECENSUSINDX_MISSIONDAILYSALE_FINISHNUM, ELadiesCensusIndx.ECENSUSINDX_CHALLEAGE_WIN,
+        ELadiesCensusIndx.ECENSUSINDX_CHALLEAGE_LOSE, ELadiesCensusIndx.ECENSUSINDX_MISSIONORDER_FINISHNUM, ELadiesCensusIndx.ECENSUSINDX_SHARE_TIMES,
+        ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_MIHITS, ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_MEHITS, ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_HAHITS }
+        .Select(c => (int)c).Concat(Enumerable.Range((int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR, Parts.Length)).ToArray();
 
     static int[] Census(Player p)
     {
-        var cens = new int[44];
+        var cens = (int[])p.cens.Clone();
         cens[(int)ELadiesCensusIndx.ECENSUSINDX_MAPMISSION_FINISHNUM] = p.missions.Count;
-        cens[(int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR] = p.clothes.Keys.Count(c => c / 1000 == (int)AttireTle.EAvtPart.HAIRFRONT);
+        cens[(int)ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_MIHITS] = p.mi;
+        cens[(int)ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_MEHITS] = p.me;
+        cens[(int)ELadiesCensusIndx.ECENSUSINDX_MAGICROOM_HAHITS] = p.ha;
+        for (int i = 0; i < Parts.Length; i++) cens[(int)ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNHAIR + i] = p.clothes.Keys.Count(c => c / 1000 == (int)Parts[i]);
         return cens;
     }
 
@@ -81,8 +94,8 @@ public partial class GameServer
     void SCRetGetAchievePrize(JObject req, JObject resp, Player p)
     {
         JObject a = Rows("SELECT * FROM achieve WHERE ID = " + (int)req["aid"]).FirstOrDefault();
-        // a census the record doesn't hold (Counted) is not checked
-        if (a == null || p.achieves.Contains((int)a["ID"]) || Counted.Contains((int)a["ExpType"]) && Census(p)[(int)a["ExpType"]] < (int)a["ExpParam"])
+        // a census the record doesn't keep (Counted) can't be reached
+        if (a == null || p.achieves.Contains((int)a["ID"]) || !Counted.Contains((int)a["ExpType"]) || Census(p)[(int)a["ExpType"]] < (int)a["ExpParam"])
             resp["result"] = Failed;
         else
         {

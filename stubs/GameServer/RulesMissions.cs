@@ -21,6 +21,8 @@ public partial class GameServer
         foreach (JToken g in gift) Give(p, (int)g["type"], (int)g["param"]);
         resp["gift"] = gift;
         resp["prize"] = Eggs(p, score);
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_MAPMISSION_FINISH);
+        if (Common.MissionEvaLvByScore(score) >= EMissionEvaLV.EMISSIONEVA_LV_S) Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_MAPMISSION_SEVA);
     }
 
     partial class Player

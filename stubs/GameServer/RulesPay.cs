@@ -66,5 +66,7 @@ public partial class GameServer
             p.gem += (int)Seed["share"]["gem"];
         }
         resp["times"] = p.shares;
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_SHARE);
+        p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_SHARE_TIMES]++;
     }
 }

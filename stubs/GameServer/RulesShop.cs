@@ -112,6 +112,8 @@ public partial class GameServer
         foreach (JToken prize in order["prize"]) Give(p, (int)prize["type"], (int)prize["param"]);
         p.shoporders[slot] = new[] { NextOrder(p), (int)(Now + (int)Seed["answers"]["SCRetShopDailyMission"]["cdsum"]) };
         p.ordercount--;
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_DSALEMISSION_FINISH);
+        p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_MISSIONDAILYSALE_FINISHNUM]++;
         // a finished order brings the advance order's customer, when none waits
         if (p.superorder == 0) p.superorder = (int)ShopOrders["senior"][0]["id"];
         resp["orders"] = Board(p);
@@ -134,6 +136,11 @@ public partial class GameServer
         var prize = ok ? (JArray)(senior ?? mission)["prize"].DeepClone() : new JArray();
         foreach (JToken item in prize) Give(p, (int)item["type"], (int)item["param"]);
         if (senior != null) p.superorder = 0;
+        if (senior != null && ok)
+        {
+            Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_ORDERMISSION_FINISH);
+            p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_MISSIONORDER_FINISHNUM]++;
+        }
         else p.missionorders.Remove(order);
         resp["flag"] = ok ? 1 : 0;
         resp["gold"] = prize;
@@ -201,6 +208,8 @@ public partial class GameServer
         bool win = p.challscore > (int)lady["score"];
         int star = win ? 3 : 1;
         Add(p.materials, 76, star);
+        Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_CHALLEAGELADIES);
+        p.cens[(int)(win ? ELadiesCensusIndx.ECENSUSINDX_CHALLEAGE_WIN : ELadiesCensusIndx.ECENSUSINDX_CHALLEAGE_LOSE)]++;
         resp["win"] = win ? 1 : 0;
         resp["star"] = star;
         resp["times"] = p.challtimes;

@@ -33,6 +33,8 @@ public partial class GameServer
             resp["flag"] = roll.Next(100) < (int)recipe["Lucky"] + 5 * steps + make;
             resp["cloth"] = (int)recipe["RewardItem"];
             if ((bool)resp["flag"]) Add(p.clothes, (int)recipe["RewardItem"], 1);
+            Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_CLOTHMAKE);
+            p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_CLOTHMAKE_MAKETIMES]++;
         }
         resp["gold"] = p.gold;
     }
