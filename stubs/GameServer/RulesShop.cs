@@ -136,12 +136,12 @@ public partial class GameServer
         var prize = ok ? (JArray)(senior ?? mission)["prize"].DeepClone() : new JArray();
         foreach (JToken item in prize) Give(p, (int)item["type"], (int)item["param"]);
         if (senior != null) p.superorder = 0;
+        else p.missionorders.Remove(order);
         if (senior != null && ok)
         {
             Enliven(p, EEnlivenCensusIndx.EENLIVENCENSUS_ORDERMISSION_FINISH);
             p.cens[(int)ELadiesCensusIndx.ECENSUSINDX_MISSIONORDER_FINISHNUM]++;
         }
-        else p.missionorders.Remove(order);
         resp["flag"] = ok ? 1 : 0;
         resp["gold"] = prize;
         resp["orderCount"] = p.ordercount;
