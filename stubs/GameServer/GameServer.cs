@@ -279,13 +279,15 @@ public partial class GameServer
         Wardrobe(resp, p);
         resp["vipinfo"]["cur"] = resp["vipinfo"]["newcur"] = p.rmb;
         resp["vipinfo"]["goodsRecord"] = new JArray(p.packs);
-        resp["share"] = p.shares;
+        resp["share"] = p.sharelast == Today ? p.shares : 0;
         resp["resprizes"] = new JArray(p.resprizes);
         resp["chall"]["avt"] = p.challavt;
         resp["chall"]["score"] = p.challscore;
         if (p.floor != 0) resp["shop"]["floor"] = p.floor;     // the shop's refit (RulesShop.cs)
         if (p.carpet != 0) resp["shop"]["carpet"] = p.carpet;
+        EnlivenToday(p);
         resp["enlive"]["val"] = p.enlive;
+        resp["enlive"]["status"] = new JArray(p.enlivestatus);
         resp["enlive"]["prize"] = p.enliveprize;
         resp["week"] = p.weeklast == Today ? 0 : 1;     // the 7-day login prize is still to be signed today
         resp["oncelist"] = new JArray(p.weal);
