@@ -8,17 +8,22 @@ public class ActivitiesTests : GameTest
     [Fact]
     public void TheActivenessChestGivesItsPrizeOnceReachedAndNotBefore()
     {
-        server.Seed["player"]["enlive"] = 20;     // today's activeness so far; the daily exchange gives 10 more
-        server.Seed["player"]["enlivelast"] = System.DateTime.UtcNow.ToString("yyyy-MM-dd");
-        server.Seed["player"]["clothes"] = Newtonsoft.Json.Linq.JObject.Parse("{ '1001': 1, '2001': 1, '3001': 1, '4001': 1, '5001': 1, '6001': 1 }");
-        string output = Play(Then(OnTheMap, "click Btn-Exchange", "wait 3", "click Panel-Exchange-UI/m_Button_GetPrize", "wait 1",
+        // earned today: a normal order (10), the advance order it brings (10), the daily exchange (10)
+        server.Seed["player"]["clothes"] = Newtonsoft.Json.Linq.JObject.Parse("{ '1002': 2, '2002': 1, '1001': 1, '2001': 1, '3001': 1, '4001': 1, '5001': 1, '6001': 1 }");
+        string output = Play(Then(OnTheMap, "click Btn-AinShop", "wait 3", "click Btn-Refresh", "wait 1", "click m_NormalOrderList0", "wait 1",
+            "click Panel-NormalOrderWindow/Btn-Accept", "wait 1", "click Panel-ItemSelectWindow/m_Element_Prefab/Btn-NumAdd",
+            "click Panel-ItemSelectWindow/m_PosObj/m_Element_Prefab/Btn-NumAdd", "click CueWindow/cueObj/okBtn", "click Panel-ItemSelectWindow/m_Button_Sale", "wait 2",
+            "click AinShop-Scene/m_AdvOrderNpc", "wait 1", "click Panel-AdvanceOrderWindow/Btn-Accept", "wait 1", "click Panel-ClothingList/m_PosObj/element-1",
+            "wait 2", "click Panel-AinShop/Btn-Close", "wait 3",
+            "click Btn-Exchange", "wait 3", "click Panel-Exchange-UI/m_Button_GetPrize", "wait 1",
             "click Panel-ItemGetWindow/Btn-OK", "click Panel-Exchange-UI/Btn-Close", "wait 3", "click " + Map + "Btn-HuoDong", "click " + Hub + "m_ButtonList1", "wait 1", "show",
             "click " + Hub + "m_WindowList1/Btn-Prize1", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 1", "show",
             "click " + Hub + "m_WindowList1/Btn-Prize3", "click Base/m_Camera/Panel-ActivePrizeWindow/m_Button_GetPrize", "wait 1", "show"));
         Assert.Contains("m_Label_Progress: Active Progress30/120", output);
-        Assert.Contains("m_MoneyLabel: 5500", After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize1"));
+        Assert.Contains("m_MoneyLabel: 7800", After(output, "clicked " + Hub + "m_ButtonList1"));    // the orders paid 800 and 2000
+        Assert.Contains("m_MoneyLabel: 8300", After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize1"));
         string refused = After(output, "clicked " + Hub + "m_WindowList1/Btn-Prize3");
-        Assert.Contains("m_MoneyLabel: 5500", refused);     // not reached: its button is off, nothing more given
+        Assert.Contains("m_MoneyLabel: 8300", refused);     // not reached: its button is off, nothing more given
     }
 
     [Fact]
