@@ -144,7 +144,7 @@ public class ContestTests : GameTest
         Assert.DoesNotContain("no such object", output);
     }
 
-    /// <summary>The ticket opens the dressing screen of the first theme; the dress (7002) scores 4000 in it and 5000 in the second, summed.</summary>
+    /// <summary>The ticket opens the dressing screen of the first theme, whose girl (Panel-Theme-BG) takes the dress (7002); it scores 4000 in it and 5000 in the second, summed.</summary>
     [Fact]
     public void TheThemeContestTakesFiveStarsWithoutThemIsRefusedAndRanksItsBest()
     {
@@ -156,6 +156,7 @@ public class ContestTests : GameTest
         Assert.Contains("m_MissionName_Label: 春日花园", After(output, "clicked Panel-StarCostWindow/Btn-OK"));
         Assert.Contains("m_MissionName_Label: 星空晚宴", After(output, "clicked element-0"));
         Assert.Contains("m_Name_Label: 小美\n  m_Score_Label: 9000", After(output, "/Panel-Theme-Taxis").Replace("\r", ""));
+        Assert.DoesNotContain("at ClothingManager", log);
         output = Play(Then(join, "click Panel-Attire-Theme/Btn-Taxis", "wait 1", "show"));
         Assert.Contains("m_InfoLabel: 星星素材没有了", After(output, "clicked Panel-Attire-Theme/Btn-Join"));
         string ranking = After(output, "/Panel-Theme-Taxis");

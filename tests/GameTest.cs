@@ -28,19 +28,25 @@ public abstract class GameTest : IDisposable
         if (Directory.Exists(runDir)) Directory.Delete(runDir, true);
     }
 
-    /// <summary>Launches the game, types the commands, and gives back what it printed.</summary>
+    /// <summary>The game's log of the last run.</summary>
+    protected string log;
+
+    /// <summary>Launches the game, types the commands, and gives back what it printed (its log is kept in log).</summary>
     protected string Play(params string[] commands)
     {
         var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" " + address)
         {
-            RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
         };
         start.Environment["UNITY_RUN_DIR"] = runDir;
+        start.Environment["UNITY_LOG"] = "1";
         using (Process game = Process.Start(start))
         {
+            var error = game.StandardError.ReadToEndAsync();
             game.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
             game.StandardInput.Close();
             string output = game.StandardOutput.ReadToEnd();
+            log = error.Result;
             Assert.True(game.WaitForExit(60000));
             return output;
         }

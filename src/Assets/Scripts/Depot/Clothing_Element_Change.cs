@@ -119,14 +119,20 @@ public class Clothing_Element_Change : MonoBehaviour {
 			return;
 		}
 		
+		GameObject girl = Base.GetInit().m_Girl;
+		if (Base.GetInit().GetWindow("Panel-Theme-UI").activeSelf)
+		{
+			girl = Base.GetInit().GetWindow("Panel-Theme-BG");
+		}
+
 		AttireTle.EAvtPart part = (AttireTle.EAvtPart)(m_Data.nItemID/1000);
 		int nUseingID = GameData.GetAvtInfo(part);
 		if (nUseingID == m_Data.nItemID)
 		{
-			Base.GetInit().m_Girl.SendMessage("DebusClothing",m_Data.nItemID,SendMessageOptions.DontRequireReceiver);
+			girl.SendMessage("DebusClothing",m_Data.nItemID,SendMessageOptions.DontRequireReceiver);
 		}else
 		{
-			Base.GetInit().m_Girl.SendMessage("ChangeClothing",m_Data.nItemID,SendMessageOptions.DontRequireReceiver);
+			girl.SendMessage("ChangeClothing",m_Data.nItemID,SendMessageOptions.DontRequireReceiver);
 		}
 
 		AttireInst info = Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(m_Data.nItemID);
