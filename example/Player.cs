@@ -160,7 +160,7 @@ public static class Player
             foreach (UISprite s in g.GetComponentsInChildren<UISprite>())
                 if (s.spriteName.Length > 0 && WindowOf(s.transform) == g.transform) sb.AppendLine("  " + s.name + " (" + s.spriteName + ")");
             foreach (Collider c in g.GetComponentsInChildren<Collider>())
-                if (c.enabled && WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + PathOf(c.gameObject).Substring(PathOf(g).Length + 1) + "]");
+                if (c.enabled && WindowOf(c.transform) == g.transform) sb.AppendLine("  [" + (c.gameObject == g ? g.name : PathOf(c.gameObject).Substring(PathOf(g).Length + 1)) + "]");
         }
         return sb.ToString();
     }
