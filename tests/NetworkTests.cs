@@ -85,4 +85,24 @@ public class NetworkTests
         }
         finally { server.Stop(); }
     }
+
+    [Fact]
+    public void AnAnswerThatIsNotTheProtocolsOpensCueWindow()
+    {
+        int port = FreePort();
+        var server = new GameServer();
+        server.Start(port);
+        try
+        {
+            Scene(port);
+            UnityHttpHelper.InStance().Initialize("http://127.0.0.1:" + port + "/gpconfig.php", "KEY_HERE");     // a page that is not the game's answers
+            UnityHttpHelper.InStance().Post(new CSAskLadiesInfo { uid = "net-page" }, 10000, resp => { });
+            Assert.True(RunUntil(() => CueWindow.GetInit().cueObj.activeSelf));
+            CueInfo cue = CueWindow.GetInit().GetCurrentCue();
+            Assert.Equal(2004, cue.curNetPacket.op);
+            Engine.Frame(0.1f);
+            cue.cancelBtn.gameObject.SendMessage("OnClick");     // given up: its mask is let go
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -146,7 +146,19 @@ public class UnityHttpHelper : Singleton<UnityHttpHelper>
             yield break;
         }
         p.tmrecv = DateTime.Now;
-        p.response = JObject.Parse(Encrypt.DecryptDES(www.text, m_strKeys));
+        try
+        {
+            p.response = JObject.Parse(Encrypt.DecryptDES(www.text, m_strKeys));
+        }
+        catch (Exception e)
+        {
+            p.error = "response: " + e.Message;
+        }
+        if (p.error != string.Empty)
+        {
+            OnFailed(p);
+            yield break;
+        }
         m_Status = ENetStatus.ENS_IDLE;
         CloseMask(p);
         if (OnRecv != null)
