@@ -59,6 +59,10 @@ public class TimerManager : MonoBehaviour
         for (int i = 0; i < kList.Count; i++)
         {
             string key = kList[i];
+            if (!TimerDictionarys.ContainsKey(key))
+            {
+                continue;
+            }
             TimerDictionarys[key]--;
             if (TimerDictionarys[key] < 0)
             {
