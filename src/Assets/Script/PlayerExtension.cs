@@ -923,7 +923,7 @@ public class InvestContentHelper : Singleton<InvestContentHelper>{
     //请求投资
     public void OnAskInvestExe(System.Action<JObject>cb)
     {
-        if(Singleton<PlayerHelper>.InStance().GetGem() < m_prizes[m_time])
+        if(m_time >= m_prizes.Length || Singleton<PlayerHelper>.InStance().GetGem() < m_prizes[m_time])
         {
             return;
         }
