@@ -189,20 +189,25 @@ public class Achieve
                         || avtTle.nPart == (int)AttireTle.EAvtPart.WAISTDEC || avtTle.nPart == (int)AttireTle.EAvtPart.HEADDRESS || avtTle.nPart == (int)AttireTle.EAvtPart.ANKLET
                         || avtTle.nPart == (int)AttireTle.EAvtPart.HEADDRESS || avtTle.nPart == (int)AttireTle.EAvtPart.BAG)
                     {
-                        AttireInst[] ainst8 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)avtTle.nPart);
+                        AttireTle.EAvtPart[] accessParts = { AttireTle.EAvtPart.NECKLACE, AttireTle.EAvtPart.EARRINGS, AttireTle.EAvtPart.BRACELET,
+                            AttireTle.EAvtPart.WAISTDEC, AttireTle.EAvtPart.HEADDRESS, AttireTle.EAvtPart.ANKLET, AttireTle.EAvtPart.BAG };
                         int num8 = 0;
-                        if (ainst8 != null)
+                        foreach (AttireTle.EAvtPart accessPart in accessParts)
                         {
-                            for (int k = 0; k < ainst8.Length; k++)
+                            AttireInst[] ainst8 = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot(accessPart);
+                            if (ainst8 != null)
                             {
-                                if (ainst8[k].nActiveFlag == 0)
+                                for (int k = 0; k < ainst8.Length; k++)
                                 {
-                                    continue;
+                                    if (ainst8[k].nActiveFlag == 0)
+                                    {
+                                        continue;
+                                    }
+                                    num8++;
                                 }
-                                num8++;
                             }
-                            nProgress = num8;
                         }
+                        nProgress = num8;
                     }
                     break;
                 }
