@@ -326,6 +326,7 @@ public class DownResInfo : MonoBehaviour
         PlayerPrefs.SetInt(StrName + CommonData.dwonResKey, index);
         PlayerPrefs.Save();
         index++;
+        curIndex = index;
         if (index < maxCount)
         {
             StartCoroutine("IE_Down", index);
