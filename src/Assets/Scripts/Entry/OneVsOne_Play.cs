@@ -216,6 +216,8 @@ public class OneVsOne_Play : MonoBehaviour
                     CommitFail();
 
                     Base.GetInit().GetWindow("Panel-LoadingWindow").SetActive(false);
+
+                    m_bComplete = true;
                 }
                 else if (65 == nTemp)
                 {
@@ -323,6 +325,8 @@ public class OneVsOne_Play : MonoBehaviour
                 }
                 else if (44 == nTemp)
                 {
+                    CancelInvoke("GetResult_Repeat");
+                    m_ftGetResult_StartTime = -3600.0f;
                     CommitFail();
 
                     Base.GetInit().GetWindow("Panel-LoadingWindow").SetActive(false);
