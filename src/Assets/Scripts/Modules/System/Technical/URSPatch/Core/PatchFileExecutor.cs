@@ -40,6 +40,11 @@ public class PatchFileExecutor : Foundation.IGComponent
 		for (int i = 0; i < disp.mPatchFileFormat.files.Count; ++i)
 		{
 			string dstfile = datapath + disp.mPatchFileFormat.files[i].name;
+			if (!Path.GetFullPath(dstfile).StartsWith(Path.GetFullPath(datapath), StringComparison.Ordinal))
+			{
+				DebugLogManager.LogError("文件:" + disp.mPatchFileFormat.files[i].name + "路径无效");
+				continue;
+			}
 
 			//从内存拿数据，一次性读取
 			buffer	= new byte[disp.mPatchFileFormat.files[i].length];
