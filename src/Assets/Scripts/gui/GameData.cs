@@ -1000,9 +1000,9 @@ public class GameData : MonoBehaviour {
 			Singleton<DBHelper>.InStance().GetTleDBHelper().Close ();
 	}
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
-		isPause = !isPause;
+		isPause = pauseStatus;
 		if (isPause) 
 		{
 			CSAskLogout askLogout = new CSAskLogout();			
