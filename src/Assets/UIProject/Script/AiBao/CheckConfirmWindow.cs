@@ -71,6 +71,8 @@ public class CheckConfirmWindow : MonoBehaviour
     void Confirm()
     {
         m_nGem = Mathf.Clamp(m_nGem, m_nSalePrice_Min, 9999);
+        if (m_Data == null)
+            return;
         Singleton<ShopHelper>.InStance().OnAskOnlineAddItem(m_nCheckIndex, m_Data.nItemID, m_nGem, (JObject resp) =>
         {
             int nRes = (int)resp["result"];
