@@ -116,7 +116,7 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
       mp.isActive = 1;
 
       EMissionEvaLV evaLV = Common.MissionEvaLvByScore(child.Value.score);
-      if (evaLV >= EMissionEvaLV.EMISSIONEVA_LV_F)
+      if (evaLV > EMissionEvaLV.EMISSIONEVA_LV_F)
       {
         mm.nPassEva++;
       }
