@@ -89,7 +89,10 @@ public class EventWindow : MonoBehaviour
             case 1:
                 {
                     m_ftDestColor = 0.0f;
-                    m_BG_Obj.SetActive(true);
+                    if (null != m_BG_Obj)
+                    {
+                        m_BG_Obj.SetActive(true);
+                    }
                 }
                 break;
             case 2:
@@ -136,7 +139,7 @@ public class EventWindow : MonoBehaviour
                 {
                     m_BG_Obj = (GameObject)Instantiate(prefab);
                     m_BG_Obj.transform.parent = gameObject.transform;
-                    m_BG_Obj.SetActive(false);
+                    m_BG_Obj.SetActive(m_nProgress >= 1);
                 }
             });
 
