@@ -1,4 +1,4 @@
-// The server stand-in's rules for the activities and sign-ins (issue 9 of jobs.md): daily activeness and its chests,
+// The server stand-in's rules for the activities and sign-ins: daily activeness and its chests,
 // the monthly sign-in, the 7-day login prize, the daily free power, the online gift, New Year, the constellation
 // exchange, Valentine's pay gifts, the coin bank, the mission gift, the first-charge gifts and the month cards;
 // prizes and prices from the seed (section 9) where no table holds them; paid gifts need the record's rmb (RulesPay.cs). Days are UTC days (Today); refused: Failed (Notice.ENotice_Failed).

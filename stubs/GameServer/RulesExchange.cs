@@ -1,4 +1,4 @@
-// The server stand-in's rules for the daily suit exchange, the codes, the prize centre and the achievements (issue 14's jobs).
+// The server stand-in's rules for the daily suit exchange, the codes, the prize centre and the achievements.
 using System;
 using System.Collections.Generic;
 using System.Linq;
