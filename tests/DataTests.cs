@@ -39,6 +39,15 @@ public class DataTests
     }
 
     [Fact]
+    public void ASimplifiedChineseSystemReadsTheSimplifiedColumn()
+    {
+        // The engine stand-in's system language is ChineseSimplified.
+        Singleton<DBHelper>.InStance().GetTleDBHelper().ExeQuery("UPDATE language SET TW = '我的店舖' WHERE ID = 50120").Dispose();
+        Singleton<LanguageHelper>.InStance().Clear();
+        Assert.Equal("我的店铺", Singleton<LanguageHelper>.InStance().FindLanguage(50120));
+    }
+
+    [Fact]
     public void UnknownGarmentIdsGiveNoGarment()
     {
         AttireTleHelper attires = Singleton<AttireTleHelper>.InStance();

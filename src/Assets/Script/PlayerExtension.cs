@@ -984,6 +984,7 @@ public partial class LanguageHelper : Singleton<LanguageHelper> {
         switch(Application.systemLanguage)
         {
             case SystemLanguage.Chinese:
+            case SystemLanguage.ChineseSimplified:
                 SetLanguage(SystemLanguage.Chinese);
                 break;
             case SystemLanguage.Korean:
